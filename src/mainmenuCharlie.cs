@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class mainmenuCharlie : MonoBehaviour
+{
+    private void Start()
+    {
+        GetComponentInChildren<Animator>().SetTrigger("Wake");
+    }
+}
