@@ -8,7 +8,6 @@ using TMPro;
 using InControl;
 using System;
 using UnityEngine.Rendering.PostProcessing;
-using Playerdata;
 using Steamworks;
 
 public class MainMenuScript : MonoBehaviour
@@ -660,6 +659,9 @@ public class MainMenuScript : MonoBehaviour
                 break;
             case "Surgery":
                 SceneManager.LoadSceneAsync("Surgery");
+                break;
+            case "EndingLaboratory":
+                SceneManager.LoadSceneAsync("EndingLaboratory");
                 break;
             case "BurgerFarm":
                 FileBasedPrefs.SetString("lastScene", "City");

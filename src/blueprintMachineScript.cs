@@ -328,18 +328,19 @@ public class blueprintMachineScript : MonoBehaviour
                         Destroy(autoSave);
                     }
 
-                    // The key is chosen from totalItems as it stands after the increment above.
-                    if(totalItems == 0)
+                    // The key is chosen from totalItems as it stands after the increment above: the first
+                    // item is 1.
+                    if(totalItems == 1)
                     {
                     FileBasedPrefs.SetString("fab1",other.transform.name);
                     }
 
-                     if(totalItems == 1)
+                     if(totalItems == 2)
                     {
                     FileBasedPrefs.SetString("fab2",other.transform.name);
                     }
 
-                     if(totalItems == 2)
+                     if(totalItems == 3)
                     {
                     FileBasedPrefs.SetString("fab3",other.transform.name);
                     }

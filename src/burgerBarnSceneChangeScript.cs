@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class burgerBarnSceneChangeScript : MonoBehaviour
+public class burgerBarnSceneChangeScript : MonoBehaviour, ICrosshair, IInteractive
 {
     [SerializeField] burgerBarnSceneChangeScript door;
     bool isChanging;

@@ -1,15 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using FreeRoam.Steam;
-using FreeRoam;
-using FreeRoam.Interactions;
-using FreeRoam.Entities.AI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using FreeRoam.UI;
-using FreeRoam.ScriptableObjects;
 using UnityEngine.Rendering;
 using GameManagement;
 using InControl;

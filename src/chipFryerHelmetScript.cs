@@ -54,7 +54,7 @@ public class chipFryerHelmetScript : MonoBehaviour, ICrosshair, IUsable
 		StartCoroutine(Sequence());
 		if (progressManager.instance.workRetrieval == 1)
 		{
-			Object.Destroy(GameObject.Find("Get To Work Happy"));
+			Object.Destroy(GameObject.Find("Get To Work Happy(Clone)"));
 			progressManager.instance.workRetrieval = 0;
 			progressManager.instance.workTimer = 600f;
 		}

@@ -86,7 +86,7 @@ public class cook_BurgerScript : MonoBehaviour, ICrosshair
 
 	private Rigidbody rb;
 
-	private MeshRenderer rend;
+	private Renderer rend;
 
 	private SkinnedMeshRenderer rend2;
 
@@ -114,15 +114,15 @@ public class cook_BurgerScript : MonoBehaviour, ICrosshair
 		cookSound = GetComponent<AudioSource>();
 		level = CookLevel.raw;
 		rb = GetComponent<Rigidbody>();
-		// Rats use a skinned mesh, so rend stays null for them; code that sets rend.material
-		// assumes a non-rat.
+		// Rats use a skinned mesh, which rend then points to as well, so the rot and burnt
+		// materials reach it.
 		if (!isRat)
 		{
 			rend = GetComponent<MeshRenderer>();
         }
 
 		else
-			rend2 = GetComponentInChildren<SkinnedMeshRenderer>();
+			rend = rend2 = GetComponentInChildren<SkinnedMeshRenderer>();
 
 		cookSound.clip = sounds[0];
 		// Two minutes off heat before spoiling; grill contact adds one second back each time.

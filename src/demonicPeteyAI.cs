@@ -197,7 +197,7 @@ public class demonicPeteyAI : MonoBehaviour
                 DisappearFakeBurger();
                 // Defeat is stored both in prefs and on progressManager, so the respawn check in
                 // Start stays off.
-                FileBasedPrefs.SetInt("DefeatPetey", 1);
+                FileBasedPrefs.SetInt("defeatpetey", 1);
                 progressManager.instance.defeatPetey = 1;
                 break;
 

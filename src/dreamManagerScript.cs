@@ -32,8 +32,8 @@ public class dreamManagerScript : MonoBehaviour
     private int currentDay, finalItem;
     private void Start()
     {
-        // Sets the saved "woke" flag to 0 on every dream start.
-        FileBasedPrefs.SetInt("woke", 0);
+        // Sets the saved "Woke" flag to 0 on every dream start.
+        FileBasedPrefs.SetInt("Woke", 0);
         DayCheck();
     }
     private void DayCheck()

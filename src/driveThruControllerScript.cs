@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 /// <summary>
 /// Drive-thru on/off state, its lights, animation and sounds; lights[0] shows off, lights[1] shows
 /// on.

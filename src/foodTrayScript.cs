@@ -46,9 +46,6 @@ public class foodTrayScript : MonoBehaviour
                 //if the sweet spot lets go and it touches the food tag, itl be put on the current tray
 
                 hasFood = true;
-                // Incremented before use, so slot 0 is never filled and the first item goes to
-                // slot 1; more items than slots minus one throw.
-                foodPlacementIndex++;
 
                 GameObject temp = col.transform.gameObject;
 
@@ -63,6 +60,9 @@ public class foodTrayScript : MonoBehaviour
                 // Parented so the item moves with the tray.
                 temp.transform.parent = this.transform;
                 temp.transform.position = foodPlacement[foodPlacementIndex].transform.position;
+                // Incremented after use, so the first item goes to slot 0; more items than slots
+                // throw.
+                foodPlacementIndex++;
                 temp.transform.rotation = Quaternion.identity;
 
                 AddFood(col.transform.gameObject);

@@ -3,7 +3,7 @@ using GameManagement;
 
 /// <summary>
 /// Crosshair-targetable machine that charges 10 currency to pick a horse, but only while the
-/// depot's arcade mode is off.
+/// depot is in its selection mode.
 /// </summary>
 public class horseRace_select : MonoBehaviour, ICrosshair, IInteractive
 {
@@ -13,9 +13,9 @@ public class horseRace_select : MonoBehaviour, ICrosshair, IInteractive
 
     public void Interact()
     {
-        // Any mode other than off is treated as a race in progress, so no money is taken and only
+        // Any mode other than selection is treated as a race in progress, so no money is taken and only
         // the wait notice is shown.
-        if (depot.mode == horseRaceDepotScript.arcadeMode.off)
+        if (depot.mode == horseRaceDepotScript.Mode.selection)
         {
             // The fee check uses >=, so a balance of exactly 10 is enough and leaves 0 after the
             // charge.

@@ -73,11 +73,10 @@ public class iceWallScript : MonoBehaviour, ICrosshair, IExplodable, IInteractiv
 
 	private void Start()
 	{
-		// In endless mode the saved flag is ignored, so the wall is always present, and
-		// explosionSound is left unassigned.
+		explosionSound = GetComponentInChildren<AudioSource>();
+		// In endless mode the saved flag is ignored, so the wall is always present.
 		if (!burgerFarmManager.instance.EndlessMode)
 		{
-			explosionSound = GetComponentInChildren<AudioSource>();
 			if (FileBasedPrefs.GetInt(playerPrefID, 0) == 1)
 			{
 				Object.Destroy(base.gameObject);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RFLib.NET;
 using GameManagement;
 using InControl;
 using UnityEngine;
@@ -7,7 +6,6 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using RayFire;
-using Es3Scripts;
 using UnityEngine.EventSystems;
 
 public class moddedPlayerInteraction : MonoBehaviour

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using KinematicCharacterController;
 using KinematicCharacterController.Examples;
-using RFLib;
-using CBGames.Core;
 
 /// <summary>
 /// Pauses and resumes the player's control components, fades in the global volume at start, and

@@ -55,19 +55,18 @@ public class stealAndSellVendingDepotScript : MonoBehaviour
     IEnumerator StockDelay()
     {
         yield return new WaitForSeconds(3f);
-        for (int i = 0; i < vendingItems.Count; i++)
+        for (int i = vendingItems.Count - 1; i >= 0; i--)
         {
 
 
 
-            // Removing while indexing forward shifts the next element down into slot i, so it is
-            // skipped this pass; the TV check just below then reads the shifted element, or runs
-            // past the end if the jukebox was last.
+            // Walking backward, a removal only shifts items already checked; an item removed as
+            // the jukebox is not checked again as the TV.
             if (vendingItems[i].name == "Old Jukebox Vending Item" && FileBasedPrefs.GetInt(vendingItems[i].playerPrefID) == 1)
             {
                 vendingItems.Remove(vendingItems[i]);
             }
-            if (vendingItems[i].name == "Flatscreen TV Vending Item" && FileBasedPrefs.GetInt(vendingItems[i].playerPrefID) == 1)
+            else if (vendingItems[i].name == "Flatscreen TV Vending Item" && FileBasedPrefs.GetInt(vendingItems[i].playerPrefID) == 1)
             {
                 vendingItems.Remove(vendingItems[i]);
             }
@@ -192,8 +191,8 @@ public class stealAndSellVendingDepotScript : MonoBehaviour
                     if (vendingItems[selectionIndex].name == "Old Jukebox Vending Item")
                     {
                         collectibleManager.instance.jukebox = 1;
-                        // After Remove, selectionIndex now points at the item that followed, so
-                        // the camera and TV checks below read that item instead of the one bought.
+                        // After Remove, selectionIndex points at the item that followed; the
+                        // camera and TV checks below are skipped for it.
                         vendingItems.Remove(vendingItems[selectionIndex]); //Remove the Jukebox from the vending machine already FUCKER
                         // Steam calls are wrapped so a missing Steam connection only logs a
                         // warning and the purchase still completes.
@@ -209,9 +208,9 @@ public class stealAndSellVendingDepotScript : MonoBehaviour
                         // Advances so the screen no longer shows the removed entry.
                         NextItemButton();
                     }
-                    if (vendingItems[selectionIndex].name == "Digital Camera Vending Item")
+                    else if (vendingItems[selectionIndex].name == "Digital Camera Vending Item")
                         collectibleManager.instance.camera = 1;
-                    if (vendingItems[selectionIndex].name == "Flatscreen TV Vending Item")
+                    else if (vendingItems[selectionIndex].name == "Flatscreen TV Vending Item")
                     {
                         collectibleManager.instance.flatScreen = 1;
                         vendingItems.Remove(vendingItems[selectionIndex]);

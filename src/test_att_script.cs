@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using TMPro;
 using InControl;
 using UnityEngine.UI;
-using Coffee.UIEffects;
+using GameManagement;
 using UnityEngine.SceneManagement;
 
 /// <summary>
