@@ -84,7 +84,7 @@ public class seasonManager : MonoBehaviour
         }
         // Only wraps to 1; month 13 or 14 both become 1 rather than counting past January.
         if (month > 12) {
-            month = 1;
+            month -= 12;
         }
     }
 

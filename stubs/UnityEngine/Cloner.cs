@@ -60,6 +60,26 @@ namespace UnityEngine
             return copy;
         }
 
+        // Unity's serializer never leaves a serialized field of a script null: strings are empty,
+        // arrays and lists empty, serializable classes created.
+        internal static void FillSerializedNulls(object target, int depth = 0)
+        {
+            if (target.GetType().Assembly == typeof(Object).Assembly || depth > 6) return;
+            foreach (FieldInfo f in Fields(target.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.GetValue(target) != null || !Serialized(t, false) || typeof(Object).IsAssignableFrom(t)) continue;
+                if (t == typeof(string)) f.SetValue(target, "");
+                else if (t.IsArray) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsClass && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                {
+                    object value = Activator.CreateInstance(t, true);
+                    f.SetValue(target, value);
+                    if (!(value is IList)) FillSerializedNulls(value, depth + 1);
+                }
+            }
+        }
+
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
         static FieldInfo[] Fields(Type type)

@@ -88,6 +88,7 @@ namespace UnityEngine
         internal Component AddComponentInternal(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
+            Cloner.FillSerializedNulls(c);
             c.gameObjectRef = this;
             components.Add(c);
             return c;
@@ -142,6 +143,8 @@ namespace UnityEngine
             }
             return null;
         }
+
+        public static GameObject CreatePrimitive(PrimitiveType type) => Primitives.Create(type);
 
         public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
 

@@ -177,6 +177,8 @@ namespace UnityEngine.SceneManagement
         // The host starts the world in a scene, as pressing Play in the editor with that scene open.
         internal static void Reset(string sceneName)
         {
+            sceneLoaded = null;
+            sceneUnloaded = null;
             pending.Clear();
             loaded.Clear();
             buildScenes = null;

@@ -27,7 +27,7 @@ namespace UnityEngine.StandIn
             Application.openedUrls.Clear();
             Application.quitRequested = false;
             SceneContents = null;
-            foreach (Action reset in Engine.onReset) reset();
+            foreach (Action reset in Engine.onReset.ToArray()) reset();
             SceneManager.Reset(scene);
         }
 
@@ -55,6 +55,14 @@ namespace UnityEngine.StandIn
         public static void SetAxis(string axis, float value) => Input.axes[axis] = value;
 
 
+
+        public static void SetDevice(InControl.InputDevice device) => InControl.InputManager.SetActiveDevice(device);
+
+        public static void Hear(string phrase) => Windows.Speech.KeywordRecognizer.Hear(phrase);
+
+        // Sends a collision with the other collider to the target, as the physics engine would.
+        public static void Collide(GameObject target, Collider other, Vector3 point, Vector3 relativeVelocity, string message = "OnCollisionEnter")
+            => target.SendMessage(message, new Collision(other, point, relativeVelocity), SendMessageOptions.DontRequireReceiver);
 
         public static IEnumerable<string> Log => Debug.log.Select(l => l.message);
 

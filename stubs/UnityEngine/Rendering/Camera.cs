@@ -1,0 +1,75 @@
+// Stand-in for the Unity engine: Camera. Nothing is drawn; a camera keeps its settings, and its view
+// (position, rotation, field of view, clip planes, culling mask and the screen's or target
+// texture's aspect) decides which renderers are visible.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Camera : Behaviour, IEngineComponent
+    {
+        // The enabled cameras on active objects, in the order they became live.
+        static readonly List<Camera> live = new List<Camera>();
+
+        static Camera() => Engine.onReset.Add(live.Clear);
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in live)
+                    if (Alive(c) && c.CompareTag("MainCamera")) return c;
+                return null;
+            }
+        }
+
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public int cullingMask { get; set; } = -1;
+        public RenderTexture targetTexture { get; set; }
+
+        internal float aspect => targetTexture != null && targetTexture.height > 0
+            ? targetTexture.width / (float)targetTexture.height
+            : Screen.width / (float)Screen.height;
+
+        void IEngineComponent.OnEnabled()
+        {
+            if (!live.Contains(this)) live.Add(this);
+        }
+
+        void IEngineComponent.OnDisabled() => live.Remove(this);
+
+        internal static bool AnySees(Renderer r)
+        {
+            Vector3[] corners = null;
+            foreach (Camera c in live)
+            {
+                if (!Alive(c) || (c.cullingMask & (1 << r.gameObject.layer)) == 0) continue;
+                if (c.Sees(corners ??= r.WorldCorners())) return true;
+            }
+            return false;
+        }
+
+        // A box is out of view when all its corners lie outside one plane of the view frustum.
+        bool Sees(Vector3[] worldCorners)
+        {
+            Quaternion toView = Quaternion.Inverse(transform.rotation);
+            Vector3 eye = transform.position;
+            float tanY = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), tanX = tanY * aspect;
+            var outside = new bool[6] { true, true, true, true, true, true };
+            foreach (Vector3 w in worldCorners)
+            {
+                Vector3 v = toView * (w - eye);
+                outside[0] &= v.z < nearClipPlane;
+                outside[1] &= v.z > farClipPlane;
+                outside[2] &= v.x > v.z * tanX;
+                outside[3] &= -v.x > v.z * tanX;
+                outside[4] &= v.y > v.z * tanY;
+                outside[5] &= -v.y > v.z * tanY;
+            }
+            foreach (bool o in outside)
+                if (o) return false;
+            return true;
+        }
+    }
+}
