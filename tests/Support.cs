@@ -42,9 +42,10 @@ public abstract class GameTest : IDisposable
         throw new MissingFieldException(target.GetType().Name, field);
     }
 
-    // The persistent managers the boot scene holds.
+    // The persistent managers the boot scene holds, with the save the boot leaves behind.
     protected static progressManager Managers()
     {
+        FileBasedPrefs.ManualySave();
         var progress = new GameObject("Progress Manager").AddComponent<progressManager>();
         new GameObject("Season Manager").AddComponent<seasonManager>();
         new GameObject("Collectible Manager").AddComponent<collectibleManager>();
