@@ -24,6 +24,17 @@ public abstract class BossTest : GameTest
         return go.AddComponent<T>();
     }
 
+    // Something the player drops or throws, with its collider (and body, as food has).
+    protected static GameObject Food(string name, string tag = "Untagged")
+    {
+        var food = With<BoxCollider>(name).gameObject;
+        food.AddComponent<Rigidbody>();
+        food.tag = tag;
+        return food;
+    }
+
+    protected Collider PlayerCollider => Body.GetComponent<Collider>();
+
     // The player: the rig with its helper, the "Main Character" with the motor and its collider,
     // the "Camera", and the HUD with its icons and sounds.
     protected void Player(string language = "English")

@@ -66,13 +66,6 @@ public class PeteyTests : BossTest
         foreach (int id in new[] { 2, 4, 1, 3 }) boxes[id - 1].Interact();
     }
 
-    static GameObject Food(string name, string tag = "Untagged")
-    {
-        var food = With<BoxCollider>(name).gameObject;
-        food.tag = tag;
-        return food;
-    }
-
     static bool Lit(powerBoxScript box) => Get<GameObject[]>(box, "lightRef")[0].activeSelf;
 
     [Fact]
