@@ -327,7 +327,8 @@ public class FacilityTests : BossTest
         Assert.Equal(evilCharlieAI.Behaviors.chase, charlie.behavior);
 
         Host.Step(60);
-        Assert.Equal((0f, 0.27f), (Mathf.Max(0f, music[0].volume), Mathf.Round(music[1].volume * 100f) / 100f));
+        Assert.True(music[0].volume <= 0f);
+        Assert.InRange(music[1].volume, 0.27f, 0.275f);
         Assert.Contains("Attack", charlieAnim.firedTriggers);
         Assert.True(charlie.GetComponent<UnityEngine.AI.NavMeshAgent>().isStopped);
         charlieAnim.RaiseAnimationEvent("Attack");
