@@ -156,7 +156,9 @@ namespace UnityEngine.SceneManagement
                 }
                 BuildContents(scene);
                 load.operation.Finish();
-                sceneLoaded?.Invoke(scene, load.mode);
+                // As in Unity, a callback that throws is logged and the load stands.
+                try { sceneLoaded?.Invoke(scene, load.mode); }
+                catch (Exception e) { Debug.LogException(e); }
             }
         }
 
