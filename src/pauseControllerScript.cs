@@ -947,11 +947,12 @@ public class pauseControllerScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 0 turns vsync on. 1 turns it off and caps the frame rate at 90. This handler does not save
-	/// the choice itself, and while vsync is on the target frame rate is left as it is.
+	/// 0 turns vsync on. 1 turns it off and caps the frame rate at 90. The choice is saved under
+	/// "o_targetfps", which WriteValues reads; while vsync is on the target frame rate is left as it is.
 	/// </summary>
 	public void ChangeFPSLock(int sel)
 	{
+		FileBasedPrefs.SetInt("o_targetfps", sel);
 		switch (sel)
 		{
 		case 0:
