@@ -93,4 +93,18 @@ public abstract class MenuTest : GameTest
     }
 
     protected static GameObject Menu(pauseControllerScript pause, string menu) => Get<GameObject>(pause, menu);
+
+    // A play scene reached through the boot (the save exists, English chosen): the managers, the
+    // player, the post-processing volume and the pause canvas, started.
+    protected static pauseControllerScript PlayScene()
+    {
+        FileBasedPrefs.SetString("language", "English");
+        Managers().language = "English";
+        Events();
+        Player();
+        PostProcessing();
+        pauseControllerScript pause = PauseCanvas();
+        UnityEngine.StandIn.Host.Step(2);
+        return pause;
+    }
 }

@@ -22,14 +22,8 @@ public class PauseTests : MenuTest
 
     void Open()
     {
-        FileBasedPrefs.SetString("language", "English");
-        progress = Managers();
-        progress.language = "English";
-        Events();
-        player = Player();
-        effects = PostProcessing();
-        pause = PauseCanvas();
-        Host.Step(2);
+        pause = PlayScene();
+        (progress, player, effects) = (progressManager.instance, playerFunctionHelper.instance, postProcessingControlScript.instance);
     }
 
     ExampleCharacterCamera Cam => ExampleCharacterCamera.instance;
