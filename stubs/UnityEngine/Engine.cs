@@ -27,10 +27,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (GameObject go in objects.ToArray())
-            {
-                go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
-            }
+                foreach (Object o in go.components.Cast<Object>().Append(go)) o.destroyed = true;
             objects.Clear();
             pendingDestroy.Clear();
             fixedAccumulator = 0f;

@@ -113,10 +113,10 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c)) found.Add(c);
             }
-            // Like Unity, the array is of the type asked for, so the scripts' `as T[]` works on it.
-            Object[] typed = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
-            found.CopyTo(typed);
-            return typed;
+            // An array of the type asked for, as Unity gives (scripts cast it with `as T[]`).
+            Object[] result = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
+            found.CopyTo(result);
+            return result;
         }
     }
 }
