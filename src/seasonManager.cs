@@ -79,10 +79,10 @@ public class seasonManager : MonoBehaviour
         while(day > 31) {
             month++;
             int remainder = day - 31;
-            day = 1;
+            day = 0;
             day += remainder;
         }
-        // Only wraps to 1; month 13 or 14 both become 1 rather than counting past January.
+        // Wraps past December, so month 13 or 14 becomes 1 or 2.
         if (month > 12) {
             month -= 12;
         }

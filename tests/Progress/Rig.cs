@@ -1,0 +1,109 @@
+using System.Linq;
+using KinematicCharacterController;
+using KinematicCharacterController.Examples;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+// Issue 7: what the gameplay scenes hold around the player for saving, progress and the HUD.
+public abstract class ProgressTest : GameTest
+{
+    protected ProgressTest(string scene = "City") : base(scene) { }
+
+    public override void Dispose() { System.IO.File.AppendAllText("/tmp/i7exc.txt", GetType().Name + ": " + string.Join(" | ", UnityEngine.StandIn.Host.Errors) + "\n"); base.Dispose(); } // DEBUG
+
+    // The boot scene has written the save before the managers start.
+    protected static new progressManager Managers()
+    {
+        FileBasedPrefs.ManualySave();
+        return GameTest.Managers();
+    }
+
+    protected static AudioClip Clip(float seconds = 1f) => AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false);
+
+    // The player rig: "Player" with the helper, "Main Character" with the motor and its collider,
+    // "Camera" with the interaction script, and the HUD on "PlayerCanvas".
+    protected static GameObject Player()
+    {
+        GameObject root = Build("Player", go =>
+        {
+            go.AddComponent<ExamplePlayer>();
+            go.AddComponent<playerFunctionHelper>().hudSFX = go.AddComponent<AudioSource>();
+        });
+        Build("Main Character", go =>
+        {
+            go.AddComponent<KinematicCharacterMotor>();
+            go.AddComponent<ExampleCharacterController>();
+            go.AddComponent<CapsuleCollider>();
+            go.AddComponent<playerFootstepScript>().enabled = false;
+        }, root.transform);
+        Build("Camera", go =>
+        {
+            go.AddComponent<ExampleCharacterCamera>();
+            go.AddComponent<AudioListener>();
+            go.AddComponent<newPlayerInteraction>().enabled = false;
+        }, root.transform);
+        new GameObject("Equip Position").transform.SetParent(root.transform);
+        Hud();
+        return root;
+    }
+
+    protected static playerHudScript Hud()
+    {
+        GameObject canvas = Build("PlayerCanvas", go =>
+        {
+            go.AddComponent<Canvas>();
+            go.AddComponent<pauseControllerScript>().enabled = false;
+        });
+        var hud = new GameObject("Player HUD").AddComponent<playerHudScript>();
+        hud.transform.SetParent(canvas.transform);
+        Label("Money Text").gameObject.AddComponent<Animator>();
+        Label("Objective Text");
+        Label("Location Text");
+        new GameObject("Objective Panel").AddComponent<Animator>();
+        new GameObject("Glitch Effect Profile");
+        new GameObject("Super Glitch Effect");
+        hud.healthIcons = Icons("Health");
+        hud.energyIcons = Icons("Energy");
+        hud.inventoryIcons = Icons("Item");
+        hud.backPackIcon = new GameObject("Backpack Icon");
+        hud.backpackTrueIcon = new GameObject("Backpack").AddComponent<Image>();
+        Set(hud, "mixer", Resources.Load<AudioMixer>("Mixer"));
+        foreach (string anim in new[] { "healthAnim", "energyAnim" })
+            Set(hud, anim, new GameObject(anim).AddComponent<Animator>());
+        foreach (string source in new[] { "lowHealth", "lowEnergy", "moneyLost", "moneyGained" })
+            Set(hud, source, hud.gameObject.AddComponent<AudioSource>());
+        Set(hud, "painSounds", new[] { Clip() });
+        hud.yawnSounds = new[] { Clip(), Clip(), Clip() };
+        return hud;
+    }
+
+    static Image[] Icons(string name) => Enumerable.Range(0, 7).Select(i =>
+    {
+        var go = new GameObject(name + " Icon " + i);
+        go.AddComponent<Animator>();
+        return go.AddComponent<Image>();
+    }).ToArray();
+
+    protected static string Objective => GameObject.Find("Objective Text").GetComponent<TextMeshProUGUI>().text;
+
+    protected static Collider MainCharacter => GameObject.Find("Main Character").GetComponent<Collider>();
+
+    protected static void Enter(Component trigger, Collider other = null) => trigger.gameObject.SendMessage("OnTriggerEnter", other ?? MainCharacter);
+
+    // A child of a prefab, as the prefab asset holds it.
+    protected static GameObject PrefabChild(GameObject prefab, string name)
+    {
+        var child = new GameObject(name, true);
+        child.transform.SetParent(prefab.transform, false);
+        return child;
+    }
+
+    protected static GameObject Spawn(string name, Vector3 at)
+    {
+        var go = new GameObject(name);
+        go.transform.position = at;
+        return go;
+    }
+}
