@@ -38,6 +38,8 @@ public class talvebexTriggerScript : MonoBehaviour
             if (onlyHappensOnce && !hashap)
             {
                 hashap = true;
+                source.Play();
+                if (onlyHappensOnceEver) FileBasedPrefs.SetInt(occuranceID, 1);
             }
 
         }

@@ -36,7 +36,10 @@ public abstract class ProgressTest : GameTest
             go.AddComponent<KinematicCharacterMotor>();
             go.AddComponent<ExampleCharacterController>();
             go.AddComponent<CapsuleCollider>();
-            go.AddComponent<playerFootstepScript>().enabled = false;
+            var steps = go.AddComponent<playerFootstepScript>();
+            steps.enabled = false;
+            Set(steps, "fallingWind", go.AddComponent<AudioSource>());
+            Set(steps, "footstepSource", go.AddComponent<AudioSource>());
         }, root.transform);
         Build("Camera", go =>
         {
