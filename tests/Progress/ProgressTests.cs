@@ -127,7 +127,7 @@ public class ProgressTests : ProgressTest
 
         File.WriteAllText(Path.Combine(SaveFolder, "saveData.txt"), "");
         Host.Reset();
-        Managers();
+        GameTest.Managers();
         Host.Step();
         Assert.Contains("\"Currency\"", File.ReadAllText(backup));
     }

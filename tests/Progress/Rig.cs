@@ -11,8 +11,6 @@ public abstract class ProgressTest : GameTest
 {
     protected ProgressTest(string scene = "City") : base(scene) { }
 
-    public override void Dispose() { System.IO.File.AppendAllText("/tmp/i7exc.txt", GetType().Name + ": " + string.Join(" | ", UnityEngine.StandIn.Host.Errors) + "\n"); base.Dispose(); } // DEBUG
-
     // The boot scene has written the save before the managers start.
     protected static new progressManager Managers()
     {
@@ -78,6 +76,7 @@ public abstract class ProgressTest : GameTest
         foreach (string source in new[] { "lowHealth", "lowEnergy", "moneyLost", "moneyGained" })
             Set(hud, source, hud.gameObject.AddComponent<AudioSource>());
         Set(hud, "painSounds", new[] { Clip() });
+        Set(hud, "fallSounds", new[] { Clip() });
         hud.yawnSounds = new[] { Clip(), Clip(), Clip() };
         return hud;
     }
@@ -86,7 +85,9 @@ public abstract class ProgressTest : GameTest
     {
         var go = new GameObject(name + " Icon " + i);
         go.AddComponent<Animator>();
-        return go.AddComponent<Image>();
+        var icon = go.AddComponent<Image>();
+        icon.color = new Color(1f, 1f, 1f, 0.25f);
+        return icon;
     }).ToArray();
 
     protected static string Objective => GameObject.Find("Objective Text").GetComponent<TextMeshProUGUI>().text;
