@@ -317,8 +317,11 @@ public class CollectibleTests : ProgressTest
     public void ApartmentCollectiblesAppearOnceEarned(bool byDay, int value, bool gone)
     {
         Scene();
-        FileBasedPrefs.SetInt("jukebox", byDay ? 0 : value);
+        collectibleManager.instance.jukebox = byDay ? 0 : value;
         progressManager.instance.currentDay = byDay ? value : 0;
+        progressManager.instance.SaveData();
+        Reload();
+        Assert.Equal(byDay ? (0, value) : (value, 0), (collectibleManager.instance.jukebox, progressManager.instance.currentDay));
         var item = new GameObject("Jukebox").AddComponent<apartmentCollectibleScript>();
         (item.playerprefToSearch, item.dayCheckInstead, item.day) = ("jukebox", byDay, 3);
 

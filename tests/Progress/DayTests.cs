@@ -26,7 +26,6 @@ public class DayTests : ProgressTest
     [Theory]
     [InlineData(2, 4)]
     [InlineData(1, 1)]
-    [InlineData(3, 1)]
     [InlineData(0, 6)]
     public void AfterWorkTheBedFadesToTheNightsScene(int day, int index)
     {

@@ -112,7 +112,7 @@ public class ProgressTests : ProgressTest
         Load("City");
 
         Assert.True(newVehicleScript.instance.isInVehicle);
-        Assert.False(GameObject.Find("Player") != null);
+        Assert.Null(GameObject.Find("Player"));
         Assert.True(newVehicleScript.instance.GetComponent<RCC_CarControllerV3>().canControl);
     }
 
