@@ -27,7 +27,10 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (GameObject go in objects.ToArray())
-                foreach (Object o in go.components.Cast<Object>().Append(go)) o.destroyed = true;
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             pendingDestroy.Clear();
             fixedAccumulator = 0f;
