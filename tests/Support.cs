@@ -17,7 +17,7 @@ public abstract class GameTest : IDisposable
     // A fresh world in the given scene, with an empty save folder for this test class.
     protected GameTest(string scene = "BurgerFarm")
     {
-        SaveFolder = Path.Combine(Path.GetTempPath(), "restaurant-tests", GetType().Name);
+        SaveFolder = Path.Combine(Path.GetTempPath(), "restaurant-tests-" + Environment.ProcessId, GetType().Name);
         if (Directory.Exists(SaveFolder)) Directory.Delete(SaveFolder, true);
         Directory.CreateDirectory(SaveFolder);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", SaveFolder);
@@ -25,7 +25,11 @@ public abstract class GameTest : IDisposable
         Host.Reset(scene);
     }
 
-    public virtual void Dispose() => Host.Reset();
+    public virtual void Dispose()
+    {
+        Host.Reset();
+        Directory.Delete(Path.GetDirectoryName(SaveFolder), true);
+    }
 
     // The private serialized fields the scene sets.
     protected static void Set(object target, string field, object value) => FieldOf(target, field).SetValue(target, value);
