@@ -1131,12 +1131,12 @@ public class newPlayerInteraction : MonoBehaviour
                         Scene currentScene = SceneManager.GetActiveScene();
 
                         // In the Apartment scene the manager is told to drop the item from its
-                        // saved set. The call passes currentItem, and errors are swallowed.
+                        // saved set. The call passes the hit item, and errors are swallowed.
                         if (currentScene.name == "Apartment")
                         {
                             try
                             {
-                                newSavableItemManagerScript.instance.RemoveItemFromManager(currentItem);
+                                newSavableItemManagerScript.instance.RemoveItemFromManager(hit.transform.gameObject);
                             }
                             catch { }
                         }

@@ -112,7 +112,7 @@ public abstract class PlayerTest : GameTest
 
     // The whole player: "Player" with the helper, "Main Character" on a concrete floor, "Camera" with
     // the hands, flashlight, manual and backpack, and the HUD.
-    protected void Player(string scene = null)
+    protected void Player(bool modded = false)
     {
         Hud_();
         var floor = Make<BoxCollider>("Floor", new Vector3(0f, 0f, 0f));
@@ -147,11 +147,11 @@ public abstract class PlayerTest : GameTest
         Pack.gameObject.AddComponent<AudioSource>();
         Pack.backpackCanvas = backpackCanvas;
         Wire(Pack);
-        Hands = Cam.AddComponent<newPlayerInteraction>();
-        Hands.backpackCanvas = backpackCanvas;
-        Set(Hands, "motor", Motor);
-        Set(Hands, "layersToIgnore", (LayerMask)(1 << 29));
-        Wire(Hands, "currentItem");
+        MonoBehaviour hands = modded ? Cam.AddComponent<moddedPlayerInteraction>() : Hands = Cam.AddComponent<newPlayerInteraction>();
+        if (Hands != null) Hands.backpackCanvas = backpackCanvas;
+        Set(hands, "motor", Motor);
+        Set(hands, "layersToIgnore", (LayerMask)(1 << 29));
+        Wire(hands, "currentItem");
         Helper = root.AddComponent<playerFunctionHelper>();
         Helper.hudSFX = root.AddComponent<AudioSource>();
     }
@@ -168,5 +168,13 @@ public abstract class PlayerTest : GameTest
         Host.Seconds(0.5f);
     }
 
-    protected int Health => Progress.health;
+    protected static void Tap(InControl.InputControl control)
+    {
+        control.SetPressed(true);
+        Host.Step();
+        control.SetPressed(false);
+        Host.Step();
+    }
+
+    protected static void Clean() => Xunit.Assert.False(Host.Exceptions.Any(), string.Join("\n", Host.Exceptions));
 }
