@@ -88,6 +88,12 @@ namespace GameManagement{
         }
 
         public static void ContextHint(string text){
+            // Shown through the same popup as ContextPopup, with no title and not kept in the notes.
+            NotificationManager not = GameObject.Find("Popup Notification").GetComponent<NotificationManager>();
+            not.title = "";
+            not.description = text;
+            not.UpdateUI();
+            not.OpenNotification();
         }
 
         //---USED TO ADD NOTE/RECEIPT DATA TO THE NOTE PAD---//

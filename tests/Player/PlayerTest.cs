@@ -51,6 +51,7 @@ public abstract class PlayerTest : GameTest
                 else if (ft == typeof(AudioMixer)) f.SetValue(script, Resources.Load<AudioMixer>("Mixer"));
                 else if (ft == typeof(GameObject)) f.SetValue(script, Child(script.transform, f.Name));
                 else if (Wired.Contains(ft)) f.SetValue(script, Child(script.transform, f.Name).AddComponent(ft));
+                if (f.GetValue(script) is AudioSource source && source.clip == null) source.clip = Clip(f.Name);
             }
         return script;
     }
@@ -94,6 +95,7 @@ public abstract class PlayerTest : GameTest
         Note = Popup();
         new GameObject("EventSystem").AddComponent<EventSystem>();
         var canvas = new GameObject("PlayerCanvas");
+        canvas.AddComponent<Canvas>();
         canvas.AddComponent<pauseControllerScript>().enabled = false;
         Hud = Child(canvas.transform, "Player HUD").AddComponent<playerHudScript>();
         Hud.healthIcons = Icons(Hud.transform, "Health", 7);
