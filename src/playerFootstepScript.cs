@@ -173,7 +173,7 @@ public class playerFootstepScript : MonoBehaviour
 
                     if(currentMaterial.name == "Surface_Wet (Instance)")
                     {
-                        footstepSource.PlayOneShot(wetWalk[Random.Range(0, wetWalk.Length)]);
+                        footstepSource.PlayOneShot(wetRun[Random.Range(0, wetRun.Length)]);
                     }
 
                     if(currentMaterial.name == "Surface_Wood (Instance)")

@@ -167,6 +167,9 @@ public class swimmingScript : MonoBehaviour {
     {
         footSteps.enabled = false;
         isSwimming = true;
+        // The rigidbody takes over from the motor until StopSwimming.
+        motor.enabled = false;
+        rb.isKinematic = false;
         // Carries the last motor speed into the water.
         rb.velocity = (lastVelocity);
         if (!submerganceSource.isPlaying)
