@@ -62,6 +62,8 @@ public class newVehicleScript : MonoBehaviour, IInteractive
         isInVehicle = true;
 
         rcc_camera.SetActive(true);
+        // Saved before the player, and with it the "Camera" SaveInventory looks up, is hidden.
+        progressManager.instance.SaveInventory();
         // The on-foot player is hidden while the car camera takes over; ExitVehicle reverses both.
         player.SetActive(false);
         rcc.StartEngine();
@@ -77,9 +79,8 @@ public class newVehicleScript : MonoBehaviour, IInteractive
         {
             headlight.SetActive(true);
         }
-        // Stores the in-vehicle state as 1 and saves; ExitVehicle sets 0 but does not save.
+        // Stores the in-vehicle state as 1; ExitVehicle sets 0 but does not save.
         progressManager.instance.inVehicle = 1;
-        progressManager.instance.SaveInventory();
     }
 
     void ExitVehicle()
