@@ -80,7 +80,7 @@ public class BackpackTests : PlayerTest
     [Fact]
     public void TheWorldBackpackBagsEightItemsAndDropsTheOldestFirst()
     {
-        Hud_();
+        PlayerCanvas();
         GameObject pack = Item("Backpack", new Vector3(0f, 1f, 0f), "Crafted Item", typeof(backpackScript));
         var bag = pack.GetComponent<backpackScript>();
         GameObject[] items = Enumerable.Range(0, 9).Select(i => Item("Loose" + i, Vector3.zero, i % 2 == 0 ? "Equippable" : "Meat")).ToArray();

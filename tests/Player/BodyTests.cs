@@ -12,7 +12,7 @@ public class BodyTests : PlayerTest
     [Fact]
     public void HintsShowTheirTextWithoutKeepingItInTheNotes()
     {
-        Hud_();
+        PlayerCanvas();
         var trigger = Make<dialogueTrigger>("Dialogue");
         Set(trigger, "dialogue", "Something smells off in here...");
         var player = Make<CapsuleCollider>("Main Character");
@@ -121,7 +121,7 @@ public class BodyTests : PlayerTest
     [Fact]
     public void NoiseFollowsTheSpeedOnTheGroundAndLightTheDistanceToASpotlight()
     {
-        Hud_();
+        PlayerCanvas();
         var body = Make<KinematicCharacterMotor>("Main Character", new Vector3(0f, 1f, 0f));
         var noise = body.gameObject.AddComponent<playerVisibilityScript>();
         var capsule = body.gameObject.AddComponent<CapsuleCollider>();

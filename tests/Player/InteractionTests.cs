@@ -164,7 +164,7 @@ public class InteractionTests : PlayerTest
     [Fact]
     public void TheOldestHandsPickUpInteractAndThrowWithE()
     {
-        Hud_();
+        PlayerCanvas();
         var cam = new GameObject("Camera");
         cam.transform.position = new Vector3(0f, 1.6f, 0f);
         cam.AddComponent<AudioSource>();
@@ -222,7 +222,7 @@ public class ApartmentHandsTests : PlayerTest
     }
 
     [Fact]
-    public void TheModdedHandsMarkAThrownItemForTheAutoSave()
+    public void TheModdedHandsPickUpInteractAndMarkAThrownItemForTheAutoSave()
     {
         Player(modded: true);
         GameObject box = Item("Box", Ahead());
@@ -234,6 +234,11 @@ public class ApartmentHandsTests : PlayerTest
         Assert.Equal(("Equippable", 28), (box.tag, box.layer));
         Assert.NotNull(box.GetComponent<ES3AutoSave>());
         Assert.True(File.Exists(Path.Combine(SaveFolder, "SaveFile.es3")));
+
+        var shower = Item("Shower", Ahead(2f), "Untagged", typeof(showerScrip)).GetComponent<showerScrip>();
+        Host.Step();
+        Key(KeybindingActions.Interact);
+        Assert.True(Get<ParticleSystem>(shower, "showerVFX").isPlaying);
         Clean();
     }
 }

@@ -70,7 +70,7 @@ public class MovementTests : PlayerTest
     [Fact]
     public void TheDrunkEffectFadesInWhileInvincibleAndOutAfter()
     {
-        Hud_();
+        PlayerCanvas();
         drunkscript drunk = null;
         Build("Drunk Effect", go =>
         {

@@ -11,7 +11,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.EventSystems;
-using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
@@ -35,7 +34,8 @@ public abstract class PlayerTest : GameTest
         typeof(HorizontalSelector), typeof(MeshRenderer), typeof(Canvas), typeof(TextMeshProUGUI), typeof(LineRenderer), typeof(Aura2API.AuraCamera) };
 
     // Sets what the scene wires into a script's serialized fields that are still empty: a child object
-    // (with the component asked for) named after the field, a mixer, and four clips "<field>0".."<field>3".
+    // (with the component asked for) named after the field, a mixer, a clip named after the field (also
+    // on a source) and four clips "<field>0".."<field>3" for a clip list.
     protected static T Wire<T>(T script, params string[] except) where T : Component
     {
         for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -85,7 +85,7 @@ public abstract class PlayerTest : GameTest
     protected static Vector3 Ahead(float distance = 1.5f) => new Vector3(0f, 1.6f, distance);
 
     // The HUD canvas with its icons and labels, the managers, the popup and the event system.
-    protected void Hud_()
+    protected void PlayerCanvas()
     {
         FileBasedPrefs.SetString("language", "English");
         Progress = Managers();
@@ -116,7 +116,7 @@ public abstract class PlayerTest : GameTest
     // the hands, flashlight, manual and backpack, and the HUD.
     protected void Player(bool modded = false)
     {
-        Hud_();
+        PlayerCanvas();
         var floor = Make<BoxCollider>("Floor", new Vector3(0f, 0f, 0f));
         floor.size = new Vector3(40f, 1f, 40f);
         floor.material = new PhysicMaterial("Surface_Concrete");
