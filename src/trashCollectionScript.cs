@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds an audio source and clips but does nothing else here.
+/// The bin of the trash event: each loose bag thrown in is counted towards the event.
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 public class trashCollectionScript : MonoBehaviour {
@@ -18,5 +18,16 @@ public class trashCollectionScript : MonoBehaviour {
     // Use this for initialization
     void Start () {
         source = GetComponent<AudioSource>();
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.GetComponent<trashbagScript>() != null && other.transform.parent == null)
+        {
+            source.clip = clips[Random.Range(0, clips.Length)];
+            source.Play();
+            Destroy(other.gameObject);
+            tes.bagsTossed++;
+        }
     }
 }
