@@ -151,6 +151,8 @@ public abstract class CreatureTest : GameTest
     protected static void Enter(Component target, Component other, string message = "OnTriggerEnter")
         => target.gameObject.SendMessage(message, other.GetComponent<Collider>());
 
+    protected static void Enter(Component target, GameObject other, string message = "OnTriggerEnter") => Enter(target, other.transform, message);
+
     protected static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
     protected static AudioSource Sound(Component script, string field) => Get<AudioSource>(script, field);
