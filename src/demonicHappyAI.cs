@@ -392,11 +392,6 @@ public class demonicHappyAI : MonoBehaviour
 			burgerFarmManager.instance?.ToggleEvilFarm(false);
 			dailyInfractionBoardScript.instance.RemoveStrike();
 
-			if (dailyInfractionBoardScript.instance.strikeIndex > 0)
-			{
-				dailyInfractionBoardScript.instance.strikeIndex--;
-			}
-
 			playerHudScript.instance.Glitch();
 			// The catch keeps the burger handling going when Steam is not running.
 			try

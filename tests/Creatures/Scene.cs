@@ -16,6 +16,7 @@ public abstract class CreatureTest : GameTest
     public override void Dispose()
     {
         string[] thrown = Host.Exceptions.ToArray();
+        foreach (string e in thrown) System.Console.WriteLine(e);
         base.Dispose();
         Xunit.Assert.Empty(thrown);
     }
@@ -88,7 +89,7 @@ public abstract class CreatureTest : GameTest
 
     // The player as a scene holds it: "Player" (example player, playerFunctionHelper) with "Main
     // Character" (motor, controller, footsteps, capsule, body) and "Camera" (the main camera at eye
-    // height, looking along +z); and "PlayerCanvas" with the pause controller.
+    // height, looking along +z); "PlayerCanvas" with the pause controller; the floor.
     protected static GameObject Player(Vector3 at = default)
     {
         var root = new GameObject("Player", typeof(ExamplePlayer));
@@ -96,13 +97,16 @@ public abstract class CreatureTest : GameTest
         var body = new GameObject("Main Character", typeof(KinematicCharacterMotor), typeof(ExampleCharacterController), typeof(CapsuleCollider), typeof(Rigidbody));
         body.tag = "Player";
         body.transform.SetParent(root.transform, false);
-        body.AddComponent<playerFootstepScript>().enabled = false;
+        Fill(body.AddComponent<playerFootstepScript>());
         var cam = new GameObject("Camera", typeof(Camera), typeof(ExampleCharacterCamera)) { tag = "MainCamera" };
         cam.transform.SetParent(root.transform, false);
         cam.transform.localPosition = new Vector3(0, 1.6f, 0);
         cam.AddComponent<newPlayerInteraction>().enabled = false;
         Fill(root.AddComponent<playerFunctionHelper>());
         new GameObject("PlayerCanvas").AddComponent<pauseControllerScript>().enabled = false;
+        var floor = new GameObject("Floor").AddComponent<BoxCollider>();
+        floor.size = new Vector3(400, 0.2f, 400);
+        floor.transform.position = at + new Vector3(0, -0.2f, 0);
         return body;
     }
 
