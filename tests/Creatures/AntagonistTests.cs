@@ -266,4 +266,114 @@ public class AntagonistTests : CreatureTest
         Host.Seconds(5.1f);
         Assert.Equal("Apartment", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void TheVentOpensWhileHappyIsInIt()
+    {
+        var vent = Spawn<happyVentToggle>("Vent", Vector3.zero);
+        var happy = new GameObject("Evil Happy Root", typeof(CapsuleCollider));
+        Enter(vent, happy);
+        Assert.True(Get<Animator>(vent, "anim").GetBool("Open"));
+        Enter(vent, happy, "OnTriggerExit");
+        Assert.False(Get<Animator>(vent, "anim").GetBool("Open"));
+    }
+
+    [Fact]
+    public void HappysWalkBlendFollowsHerSpeed()
+    {
+        var motor = new GameObject("Happy").AddComponent<KinematicCharacterMotor>();
+        var model = Spawn<happyMovementScript>("Model", Vector3.zero, typeof(Animator));
+        model.transform.SetParent(motor.transform);
+        motor.BaseVelocity = new Vector3(0, 0, 6);
+        Host.Step();
+        Assert.Equal(0.8f, model.GetComponent<Animator>().floats["Blend"], 3);
+    }
+
+    [Fact]
+    public void WorkHappyChasesThePlayerAndHurtsEverySecondOfTouch()
+    {
+        Scene();
+        var happy = Spawn<workHappyScript>("Get To Work Happy(Clone)", new Vector3(0, 0, -20), typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider));
+        Host.Seconds(1);
+        Assert.InRange(happy.transform.position.z, -17f, -16f);
+        Enter(happy, player);
+        Assert.True(Glitch(hud, true).activeSelf);
+        for (int i = 0; i < 62; i++) { Enter(happy, player, "OnTriggerStay"); Host.Step(); }
+        Assert.Equal(6, progress.health);
+    }
+
+    [Fact]
+    public void TheGhostShowsWhileStoppedLeavesFootprintsWalkingAndItsTouchTurnsTheFarmEvil()
+    {
+        Scene();
+        var ghost = Spawn<ghostHappyAI>("Ghost Happy", new Vector3(0, 0, -10), typeof(NavMeshAgent), typeof(CapsuleCollider));
+        Host.Seconds(0.2f);
+        Assert.True(Get<SkinnedMeshRenderer[]>(ghost, "happyMesh")[0].enabled && ghost.GetComponent<CapsuleCollider>().enabled);
+        Host.Seconds(15);
+        Assert.NotEqual(0, Count("Bloody Footprint(Clone)"));
+        Enter(ghost, player);
+        Host.Step();
+        Assert.True(ghost == null);
+        Assert.True(farm.acm && Glitch(hud, true).activeSelf);
+    }
+
+    [Fact]
+    public void TheGhostStaysAwayInEndlessMode()
+    {
+        Scene();
+        FileBasedPrefs.SetInt("EndlessMode", 1);
+        var ghost = Spawn<ghostHappyAI>("Ghost Happy", new Vector3(0, 0, -10), typeof(NavMeshAgent), typeof(CapsuleCollider));
+        Host.Step();
+        Assert.True(ghost == null);
+    }
+
+    [Fact]
+    public void TheVentChaseStartsOnceAndHappyCrawlsFromWaypointToWaypoint()
+    {
+        Scene();
+        var chase = new GameObject("Happy Vent Scene");
+        chase.SetActive(false);
+        var happy = Spawn<ventHappy>("Evil Happy Root", new Vector3(0, 0, -10), typeof(NavMeshAgent), typeof(CapsuleCollider));
+        happy.transform.SetParent(chase.transform);
+        Transform first = Get<GameObject>(happy, "firstWaypoint").transform;
+        first.SetParent(null);
+        first.position = new Vector3(0, 0, -5);
+        var point = Spawn<ventHappyNavPointScript>("Nav Point", first.position, typeof(BoxCollider));
+        Set(point, "happy", happy.GetComponent<NavMeshAgent>());
+        Transform next = Get<GameObject>(point, "nextWaypoint").transform;
+        next.position = new Vector3(5, 0, -5);
+        var start = Spawn<startHappyVentChaseTrigger>("Vent Chase Trigger", Vector3.zero);
+        Set(start, "happyVentScene", chase);
+        Enter(start, player);
+        Host.Seconds(2);
+        Assert.Equal(first.position, happy.transform.position);
+        Enter(point, happy);
+        Host.Seconds(2);
+        Assert.Equal(next.position, happy.transform.position);
+    }
+
+    [Fact]
+    public void TheSewerHappyIsLetLooseAndTakesSevenHealthOnContact()
+    {
+        Scene();
+        var sewer = new GameObject("Sewer Happy");
+        sewer.SetActive(false);
+        var kaiju = Spawn<sewerHappyScript>("Kaiju", new Vector3(0, 0, -30), typeof(CapsuleCollider));
+        kaiju.transform.SetParent(sewer.transform);
+        GameObject gate = Get<GameObject>(kaiju, "gate");
+        gate.transform.SetParent(null);
+        gate.SetActive(true);
+        var ai = new GameObject("Sewer Antagonist").AddComponent<antagonistAI>();
+        ai.enabled = false;
+        var trigger = Spawn<sewerHappyTrigger>("Sewer Trigger", Vector3.zero);
+        Set(trigger, "sewerH", sewer);
+        Set(trigger, "sewerHappy", ai);
+        Enter(trigger, player);
+        Assert.Equal(States.slasher, ai.behavior);
+        Host.Seconds(1);
+        Assert.False(gate.activeSelf);
+        Assert.InRange(kaiju.transform.position.z, -23f, -21f);
+        Enter(kaiju, player);
+        Assert.Equal(0, progress.health);
+    }
 }

@@ -96,6 +96,7 @@ public abstract class CreatureTest : GameTest
         root.transform.position = at;
         var body = new GameObject("Main Character", typeof(KinematicCharacterMotor), typeof(ExampleCharacterController), typeof(CapsuleCollider), typeof(Rigidbody));
         body.tag = "Player";
+        body.GetComponent<CapsuleCollider>().center = Vector3.up;
         body.transform.SetParent(root.transform, false);
         Fill(body.AddComponent<playerFootstepScript>());
         var cam = new GameObject("Camera", typeof(Camera), typeof(ExampleCharacterCamera)) { tag = "MainCamera" };
