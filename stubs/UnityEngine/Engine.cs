@@ -189,8 +189,10 @@ namespace UnityEngine
             while (Time.fixedDeltaTime > 0f && fixedAccumulator >= Time.fixedDeltaTime)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
+                Time.inFixedStep = true;
                 CallUpdates("FixedUpdate");
                 ResumeCoroutines(Coroutine.Phase.FixedUpdate);
+                Time.inFixedStep = false;
             }
 
             foreach (MonoBehaviour mb in Behaviours())

@@ -4,7 +4,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
+        // Inside FixedUpdate (and the coroutines resumed there) deltaTime is the fixed step, as in Unity.
+        public static float deltaTime { get => inFixedStep ? fixedDeltaTime : frameDeltaTime; private set => frameDeltaTime = value; }
+        static float frameDeltaTime;
+        internal static bool inFixedStep;
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;

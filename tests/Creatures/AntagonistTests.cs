@@ -33,7 +33,9 @@ public class AntagonistTests : CreatureTest
     antagonistAI Antagonist(Vector3 at)
     {
         var ai = Spawn<antagonistAI>("Demonic Happy", at, typeof(NavMeshAgent), typeof(Animator), typeof(AudioSource), typeof(CapsuleCollider), typeof(MeshRenderer));
-        Set(ai, "exitWaypoint", new GameObject("Exit"));
+        var head = new GameObject("Head");
+        head.transform.SetParent(ai.transform, false);
+        Set(ai, "head", head);
         return ai;
     }
 
@@ -336,7 +338,6 @@ public class AntagonistTests : CreatureTest
         var happy = Spawn<ventHappy>("Evil Happy Root", new Vector3(0, 0, -10), typeof(NavMeshAgent), typeof(CapsuleCollider));
         happy.transform.SetParent(chase.transform);
         Transform first = Get<GameObject>(happy, "firstWaypoint").transform;
-        first.SetParent(null);
         first.position = new Vector3(0, 0, -5);
         var point = Spawn<ventHappyNavPointScript>("Nav Point", first.position, typeof(BoxCollider));
         Set(point, "happy", happy.GetComponent<NavMeshAgent>());
@@ -361,7 +362,6 @@ public class AntagonistTests : CreatureTest
         var kaiju = Spawn<sewerHappyScript>("Kaiju", new Vector3(0, 0, -30), typeof(CapsuleCollider));
         kaiju.transform.SetParent(sewer.transform);
         GameObject gate = Get<GameObject>(kaiju, "gate");
-        gate.transform.SetParent(null);
         gate.SetActive(true);
         var ai = new GameObject("Sewer Antagonist").AddComponent<antagonistAI>();
         ai.enabled = false;

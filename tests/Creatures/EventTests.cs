@@ -168,17 +168,20 @@ public class EventTests : CreatureTest
         Assert.Equal((title, text, true), Shown(popup));
     }
 
-    [Fact]
-    public void TheAutopilotStartsAnEventFortyToSixtyNineSecondsAfterTheLast()
+    // Seed 3 waits 67 s and draws the rat event; seed 2 waits 45 s and draws the empty fifth.
+    [Theory]
+    [InlineData(3, true)]
+    [InlineData(2, false)]
+    public void TheAutopilotDrawsAnEventFortyToSixtyNineSecondsAfterTheLast(int seed, bool drawn)
     {
         Restaurant();
-        Random.InitState(3);
+        Random.InitState(seed);
         events.StartEventSystem();
         Host.Seconds(39.9f);
         Assert.False(events.eventActive);
         Host.Seconds(30f);
-        Assert.True(events.eventActive);
-        Assert.NotEqual("", Task);
+        Assert.Equal(drawn, events.eventActive);
+        Assert.Equal(drawn, Task != "");
     }
 
     [Theory]

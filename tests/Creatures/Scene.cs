@@ -10,21 +10,20 @@ using UnityEngine.UI;
 // Issue 11: what the scenes hold for the restaurant's events, the scares and the creatures.
 public abstract class CreatureTest : GameTest
 {
-    protected CreatureTest(string scene = "BurgerFarm") : base(scene) { }
+    // The draws start from the same seed in every test.
+    protected CreatureTest(string scene = "BurgerFarm") : base(scene) => UnityEngine.Random.InitState(0);
 
     // No script may have thrown on the way.
     public override void Dispose()
     {
         string[] thrown = Host.Exceptions.ToArray();
-        foreach (string e in thrown) System.Console.WriteLine(e);
         base.Dispose();
-        Xunit.Assert.Empty(thrown);
+        Xunit.Assert.True(thrown.Length == 0, string.Join("\n", thrown));
     }
 
-    // Sets the engine references the scene sets and the test leaves empty: a child object (inactive,
-    // as the scene's effects wait to be shown) for a GameObject, a child with the component for a
-    // component, a one-second clip, two of each for an empty array. The game's scripts are placed by
-    // the test.
+    // Sets the engine references the scene sets and the test leaves empty: an object (inactive, as the
+    // scene's effects wait to be shown) for a GameObject, a child with the component for a component,
+    // a one-second clip, two of each for an empty array. The game's scripts are placed by the test.
     protected static T Fill<T>(T script) where T : Component
     {
         for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -52,9 +51,13 @@ public abstract class CreatureTest : GameTest
         if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {
             var go = new GameObject(name);
+            if (type == typeof(GameObject))
+            {
+                go.SetActive(false);
+                return go;
+            }
             go.transform.SetParent(parent, false);
-            if (type == typeof(GameObject)) go.SetActive(false);
-            return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)Add(go, type);
+            return type == typeof(Transform) ? go.transform : (object)Add(go, type);
         }
         return typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : Activator.CreateInstance(type, true);
     }
