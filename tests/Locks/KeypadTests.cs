@@ -78,9 +78,7 @@ public class KeypadTests : LockTest
             Set(hacker, "buttonMat", plain);
             Set(hacker, "glowMat", glow);
             Set(hacker, "wrongGlowMat", wrong);
-            var blast = Child(go, "Explosion").AddComponent<ParticleSystem>();
-            blast.playOnAwake = false;
-            Set(hacker, "explosion", blast);
+            Set(hacker, "explosion", Fx(go, "Explosion"));
             foreach (string s in new[] { "hackingSound", "tick", "success", "failure", "explosionSound" }) Set(hacker, s, Sound(go, s));
         });
         Hold(hacker.gameObject);

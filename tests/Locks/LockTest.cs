@@ -53,6 +53,14 @@ public abstract class LockTest : GameTest
 
     protected static bool Heard(AudioSource source) => source.played.Count > 0;
 
+    // A particle effect that waits to be played.
+    protected static ParticleSystem Fx(GameObject parent, string name)
+    {
+        var fx = Child(parent, name).AddComponent<ParticleSystem>();
+        fx.playOnAwake = false;
+        return fx;
+    }
+
     protected static Material Mat(string name) => Resources.Load<Material>("Materials/" + name);
 
     // The player standing at the origin, looking along +z from its camera at eye height: the
@@ -108,7 +116,46 @@ public abstract class LockTest : GameTest
         Hands.currentItem = item;
         Hud.inventoryCount = 1;
         item.tag = "Inventory";
-        item.GetComponent<IUsable>()?.OnEquip();
+        IUsable usable = item.GetComponent<IUsable>();
+        usable.usable = true;
+        usable.OnEquip();
+        BoxCollider box = item.GetComponent<BoxCollider>();
+        if (box != null) box.enabled = false;
+    }
+
+    // A burger bomb lying (or held) at a place.
+    protected static burgerBombScript Bomb(Vector3 at, bool noDamage = false)
+    {
+        burgerBombScript bomb = null;
+        Build("Burger Bomb", go =>
+        {
+            go.tag = "Crafted Item";
+            go.transform.position = at;
+            go.AddComponent<Rigidbody>();
+            go.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+            bomb = go.AddComponent<burgerBombScript>();
+            bomb.noDamage = noDamage;
+            Set(bomb, "explosionSounds", new[] { Clip("boom") });
+            foreach (string s in new[] { "idleTick", "countdownSound", "armSound", "explosionSound" }) Set(bomb, s, Sound(go, s));
+            Set(bomb, "indicators", new[] { Child(go, "Safe Light").AddComponent<MeshRenderer>(), Child(go, "Armed Light").AddComponent<MeshRenderer>() });
+            Fx(go, "Blast");
+        });
+        return bomb;
+    }
+
+    // The museum's breakable wall, whose collider a blast finds.
+    protected static museumWall MuseumWall(Vector3 at, string key = "MuseumWall")
+    {
+        museumWall wall = null;
+        Build("Museum Wall", go =>
+        {
+            go.transform.position = at;
+            go.AddComponent<BoxCollider>();
+            wall = go.AddComponent<museumWall>();
+            Set(wall, "playerpref", key);
+            Set(wall, "particle", Fx(go, "Dust"));
+        });
+        return wall;
     }
 
     // Holds the bound key of an action for one frame.
