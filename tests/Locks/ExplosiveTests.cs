@@ -9,6 +9,9 @@ using Xunit;
 // and Charlie's egg.
 public class ExplosiveTests : LockTest
 {
+    // A fresh run, with no Charlie left from another test.
+    public ExplosiveTests() => evilCharlieAI.instance = null;
+
     static readonly Vector3 InHand = new Vector3(0.3f, 1.3f, 0.6f);
 
     static RayfireRigid Breakable(string name, Vector3 at, int layer = 0)
@@ -188,7 +191,6 @@ public class ExplosiveTests : LockTest
     [Fact]
     public void CharliesEggBlastsWhenThePlayerComesNear()
     {
-        evilCharlieAI.instance = null;
         Game();
         Player();
         charlieEggScript egg = Egg(new Vector3(0f, 0f, 1.2f));

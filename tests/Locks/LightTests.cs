@@ -132,6 +132,7 @@ public class LightTests : LockTest
             Build("Breaker", b => { Source(b, "Flip"); breaker = b.AddComponent<electricSwitchScript>(); }, go.transform);
         }).GetComponent<switchboxScript>();
         Host.Step();
+        Quaternion on = breaker.transform.rotation;
 
         breaker.SwitchOff();
         Assert.Equal((5, false), (box.toggledSwitches, breaker.isToggled));
@@ -140,7 +141,7 @@ public class LightTests : LockTest
         breaker.Interact();
         breaker.Interact();
         Assert.Equal((6, true), (box.toggledSwitches, breaker.isToggled));
-        Assert.Equal(Quaternion.identity, breaker.transform.rotation);
+        Assert.Equal(on, breaker.transform.rotation);
         Assert.Single(breaker.GetComponent<AudioSource>().played);
     }
 }
