@@ -26,7 +26,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+            foreach (GameObject go in objects.ToArray())
+                foreach (Object o in go.components.Prepend<Object>(go)) o.destroyed = true;
             objects.Clear();
             pendingDestroy.Clear();
             fixedAccumulator = 0f;
