@@ -7,6 +7,8 @@ using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
+using UnityEngine.StandIn;
+using Xunit;
 
 public abstract class MediaTest : GameTest
 {
@@ -22,6 +24,8 @@ public abstract class MediaTest : GameTest
         Progress.health = Progress.energy = 7;
         Box = Popup();
     }
+
+    public override void Dispose() { var e = Host.Exceptions.ToList(); base.Dispose(); Assert.Empty(e); }
 
     protected static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 100), 1, 100, false);
 
