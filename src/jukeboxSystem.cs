@@ -97,7 +97,7 @@ public class jukeboxSystem : MonoBehaviour
         {
             // When the clip reaches its end the next track starts, wrapping to the first after the
             // last.
-            if (currentSongTime >= restaurantAudio.clip.length)
+            if (currentSongTime >= restaurantAudio.clip.length || !restaurantAudio.isPlaying)
             {
                 SkipTrack();
             }
