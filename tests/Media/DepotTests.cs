@@ -78,14 +78,15 @@ public class DepotTests : MediaTest
         Progress.language = "German";
         Progress.currency = 10;
         Depot();
-        depot.selectionIndex = 2;
+        Press<stealAndSellRight>();
+        Press<stealAndSellRight>();
         Press<stealAndSellSelectButton>();
         Assert.Equal(("Sammlerstücke", "Der Artikel wird zu dir nach Hause geliefert.", true), Shown(Box));
         Assert.Equal(1, collectibleManager.instance.flatScreen);
         Assert.Contains("ACH_Flatscreen", SteamUserStats.achieved);
         Assert.DoesNotContain(tv, depot.vendingItems);
 
-        depot.selectionIndex = 2;
+        Press<stealAndSellLeftButton>();
         Press<stealAndSellSelectButton>();
         Host.Step();
         Assert.Equal(0, Progress.currency);
@@ -99,7 +100,7 @@ public class DepotTests : MediaTest
     {
         Progress.currency = 4;
         Depot();
-        depot.selectionIndex = 1;
+        Press<stealAndSellRight>();
         Press<stealAndSellSelectButton>();
         Assert.Equal(4, Progress.currency);
         Assert.True(Played(buzzer));

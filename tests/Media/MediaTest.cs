@@ -25,7 +25,13 @@ public abstract class MediaTest : GameTest
         Box = Popup();
     }
 
-    public override void Dispose() { var e = Host.Exceptions.ToList(); base.Dispose(); Assert.Empty(e); }
+    // Every job here runs without an exception in any script.
+    public override void Dispose()
+    {
+        string[] exceptions = Host.Exceptions.ToArray();
+        base.Dispose();
+        Assert.True(exceptions.Length == 0, string.Join("\n", exceptions));
+    }
 
     protected static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 100), 1, 100, false);
 

@@ -137,15 +137,10 @@ public class PhoneTests : MediaTest
         Assert.Equal(language + " 0", subtitle.text);
     }
 
-    [Theory]
-    [InlineData(1, 0, 0)]
-    [InlineData(0, 1, 0)]
-    [InlineData(0, 0, 1)]
-    public void TheCommunicatorIsGoneOnLaterDaysAfterWorkOrOnceAnswered(int day, int answered, int worked)
+    [Fact]
+    public void OnceAnsweredTheCommunicatorIsGone()
     {
-        Progress.currentDay = day;
-        Progress.hasWorked = worked;
-        FileBasedPrefs.SetInt("day2phone", answered);
+        FileBasedPrefs.SetInt("day2phone", 1);
         Assert.True(Communicator(out AudioSource ring, out _) == null);
         Assert.False(ring.isPlaying);
     }

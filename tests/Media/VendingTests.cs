@@ -49,12 +49,17 @@ public class VendingTests : MediaTest
 
     vendingItem Shown => items[vms.selectionIndex];
 
+    void Browse(string item)
+    {
+        while (!vms.descrip.text.StartsWith(item)) Press<vendingMachineRightButton>();
+    }
+
     [Fact]
     public void BrowsingAndBuyingTakesTheMoneyDropsTheItemAndGivesTheAchievement()
     {
         Progress.currency = 5;
         Machine();
-        vms.selectionIndex = 3;
+        Browse("Gum");
         Press<vendingMachineRightButton>();
         Assert.Equal("Soda for $3", vms.descrip.text);
         Assert.Same(items[0].vendingImage, vms.image.sprite);
@@ -73,8 +78,7 @@ public class VendingTests : MediaTest
     {
         Progress.currency = 2;
         Machine();
-        vms.selectionIndex = 3;
-        Press<vendingMachineRightButton>();
+        Browse("Soda");
         Press<vendingMachineSelectButton>();
         Host.Step();
         Assert.Equal(2, Progress.currency);
@@ -88,7 +92,7 @@ public class VendingTests : MediaTest
     {
         Progress.language = "Spanish";
         Machine();
-        vms.selectionIndex = 0;
+        Browse("Soda");
         Press<vendingMachineLeftButton>();
         Assert.Equal("Gum por $4", vms.descrip.text);
     }
@@ -98,7 +102,7 @@ public class VendingTests : MediaTest
     {
         Progress.currency = 10;
         Machine(coffee: true);
-        vms.selectionIndex = 1;
+        Browse("Chips");
         Press<vendingMachineSelectButton>();
         Press<vendingMachineSelectButton>();
         Assert.Equal(8, Progress.currency);
