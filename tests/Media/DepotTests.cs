@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Steamworks;
 using UnityEngine;
@@ -30,12 +31,12 @@ public class DepotTests : MediaTest
     void Depot(params vendingItem[] stock)
     {
         Build("Pawn Shop", go => go.AddComponent<pawnShopScript>().pawnItemPositions =
-            new System.Collections.Generic.List<GameObject> { Child(go, "Shelf", new Vector3(5, 1, 0)) });
+            new List<GameObject> { Child(go, "Shelf", new Vector3(5, 1, 0)) });
         Build("Depot", go =>
         {
             depot = go.AddComponent<stealAndSellVendingDepotScript>();
-            depot.vendingItems = stock.Length > 0 ? stock.ToList() : new System.Collections.Generic.List<vendingItem> { soda, jukebox, tv, camera };
-            depot.pawnItems = new System.Collections.Generic.List<vendingItem> { ring };
+            depot.vendingItems = stock.Length > 0 ? stock.ToList() : new List<vendingItem> { soda, jukebox, tv, camera };
+            depot.pawnItems = new List<vendingItem> { ring };
             Set(depot, "soundSource", buzzer = Source(go));
             Set(depot, "selectSound", Source("Select", go.transform));
             Set(depot, "spawnSound", Source("Spawn", go.transform));

@@ -1,5 +1,6 @@
 // Issue 14: what the scenes of the shop, arcade, music, screen and phone jobs share: the managers,
 // the popup, the player, the HUD and the subtitle bar, built as the scenes hold them.
+using System.Collections.Generic;
 using System.Linq;
 using KinematicCharacterController;
 using KinematicCharacterController.Examples;
@@ -147,8 +148,8 @@ public abstract class MediaTest : GameTest
     protected static subtitleScript Card(string line, float seconds = 2f)
     {
         var card = ScriptableObject.CreateInstance<subtitleScript>();
-        card.lines = new System.Collections.Generic.List<string> { line };
-        card.timingSeconds = new System.Collections.Generic.List<float> { seconds };
+        card.lines = new List<string> { line };
+        card.timingSeconds = new List<float> { seconds };
         return card;
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -16,8 +17,8 @@ public class RadioTests : MediaTest
         Build("Boombox", go =>
         {
             radio = go.AddComponent<boomboxScript>();
-            radio.radioAds = new System.Collections.Generic.List<AudioClip> { Clip("Ad A", 3f), Clip("Ad B", 3f) };
-            radio.talkshowBits = new System.Collections.Generic.List<AudioClip> { Clip("Talk A", 5f), Clip("Talk B", 5f) };
+            radio.radioAds = new List<AudioClip> { Clip("Ad A", 3f), Clip("Ad B", 3f) };
+            radio.talkshowBits = new List<AudioClip> { Clip("Talk A", 5f), Clip("Talk B", 5f) };
             Set(radio, "radioSoundSource", speaker = Source("Speaker", go.transform));
             Button<boomboxStartbutton>(go);
             Button<boomboxOffButton>(go);
@@ -46,8 +47,8 @@ public class RadioTests : MediaTest
         Build("Boombox", go =>
         {
             var radio = go.AddComponent<boomboxScript>();
-            radio.radioAds = new System.Collections.Generic.List<AudioClip> { Clip("Ad", 3f) };
-            radio.talkshowBits = new System.Collections.Generic.List<AudioClip> { Clip("Talk", 3f) };
+            radio.radioAds = new List<AudioClip> { Clip("Ad", 3f) };
+            radio.talkshowBits = new List<AudioClip> { Clip("Talk", 3f) };
             radio.startOn = true;
             Set(radio, "radioSoundSource", speaker = Source("Speaker", go.transform));
         });
@@ -133,7 +134,7 @@ public class RadioTests : MediaTest
         Build("Audio Manager", go =>
         {
             manager = go.AddComponent<audioManager>();
-            manager.clips = new System.Collections.Generic.List<AudioClip> { Clip("Thud", 1f), Clip("Bang", 1f) };
+            manager.clips = new List<AudioClip> { Clip("Thud", 1f), Clip("Bang", 1f) };
             voice = Source("Voice", go.transform);
         });
         Build("Audio Manager", go => go.AddComponent<audioManager>());

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.Video;
@@ -75,7 +76,7 @@ public class ScreenTests : MediaTest
             var tv = go.AddComponent<instructionalTvScript>();
             videos = new[] { Child(go, "Video 0"), Child(go, "Video 1") };
             foreach (GameObject v in videos) v.SetActive(false);
-            tv.videos = new System.Collections.Generic.List<GameObject>(videos);
+            tv.videos = new List<GameObject>(videos);
         });
         Host.Step();
         Assert.InRange(tape.time, 0.1, 5000);
