@@ -77,6 +77,7 @@ public abstract class KitchenTest : GameTest
         new GameObject("Out of Order Sign Drinks");
         GameObject full = Resources.Load<GameObject>(shake ? "Food/Shake" : "Food/Soft Drink");
         full.tag = "Finished Food Item";
+        if (full.GetComponent<Collider>() == null) full.AddComponent<BoxCollider>();
         return Build(shake ? "Shake Machine" : "Soda Machine", go =>
         {
             go.AddComponent<AudioSource>();
