@@ -11,6 +11,7 @@ public class ApplianceTests : KitchenTest
     fryerBasketScript fryer;
     drinkMachineScript soda;
     bakedGoodsButtonScript ovenButton;
+    bakedGoodsOvenScript oven;
     hotdog_WarmerScript warmer;
     indicatorLightScript[] lights;
     applianceControlScript control;
@@ -21,7 +22,8 @@ public class ApplianceTests : KitchenTest
         progress.currentDay = day;
         Farm(open);
         Upgrades();
-        (grill, fryer, soda, ovenButton, warmer) = (Grill(), Fryer(), DrinkMachine(), Oven().button, Warmer());
+        (grill, fryer, soda, warmer) = (Grill(), Fryer(), DrinkMachine(), Warmer());
+        (ovenButton, oven, _) = Oven();
         lights = new[] { Indicator("Grill"), Indicator("Fryer"), Indicator("Hotdogs") };
         control = Build("Appliance Control", go =>
         {
@@ -60,7 +62,10 @@ public class ApplianceTests : KitchenTest
         Assert.All(lights, l => Assert.True(Lit(l)));
         Assert.True(button.GetComponent<Animator>().GetBool("Power"));
 
-        Host.Seconds(0.5f);
+        Host.Seconds(0.4f);
+        button.Interact();
+        Assert.True(control.appliancesEnabled);
+        Host.Seconds(0.15f);
         button.Interact();
         Assert.Equal(new bool[5], Powered());
         Assert.All(lights, l => Assert.False(Lit(l)));
@@ -87,25 +92,29 @@ public class ApplianceTests : KitchenTest
     }
 
     [Fact]
-    public void PressesWithinHalfASecondOfASwitchAreDropped()
-    {
-        Kitchen();
-        button.Interact();
-        Host.Seconds(0.4f);
-        button.Interact();
-        Assert.True(control.appliancesEnabled);
-        Host.Seconds(0.15f);
-        button.Interact();
-        Assert.False(control.appliancesEnabled);
-    }
-
-    [Fact]
     public void BeforeDayFourTheHotDogWarmerAndItsLightAreLeftOff()
     {
         Kitchen(day: 3);
         button.Interact();
         Assert.Equal(new[] { true, true, true, true, false }, Powered());
         Assert.Equal(new[] { true, true, false }, lights.Select(Lit));
+    }
+
+    [Fact]
+    public void InEndlessModeTheFryerDrinksAndOvenWorkFromTheFirstDayWithoutPower()
+    {
+        FileBasedPrefs.SetInt("EndlessMode", 1);
+        Kitchen(day: 0);
+        var cookie = Item("Cookie(Clone)", "Untagged", typeof(MeshRenderer), typeof(bakedGoodsScript)).GetComponent<bakedGoodsScript>();
+        Host.Step();
+        Touch(Item("Fry Bag", "Equippable"), fryer.gameObject);
+        Touch(Item("Empty Soft Drink", "Equippable"), soda.gameObject);
+        Enter(oven.gameObject, cookie.gameObject);
+        ovenButton.Interact();
+        Host.Seconds(50.1f);
+        fryer.Interact();
+        Assert.Equal((5, true, bakedGoodsScript.Levels.cooked), (hotTrayScript.instance.fryIndex, GameObject.Find("Soft Drink(Clone)") != null, cookie.levels));
+        Assert.Empty(new[] { "Fryer", "Drinks", "Oven" }.Where(s => GameObject.Find("Out of Order Sign " + s) != null));
     }
 
     [Fact]

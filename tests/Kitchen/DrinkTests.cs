@@ -108,15 +108,4 @@ public class DrinkTests : KitchenTest
         Assert.Equal("Equippable", cup.tag);
         Assert.Null(GameObject.Find("Out of Order Sign Drinks"));
     }
-
-    [Fact]
-    public void InEndlessModeTheMachineFillsOnTheFirstDayWithoutPower()
-    {
-        FileBasedPrefs.SetInt("EndlessMode", 1);
-        progress.currentDay = 0;
-        var soda = Machine(on: false);
-        Touch(Item("Empty Soft Drink", "Equippable"), soda.gameObject);
-        Host.Seconds(4.1f);
-        Assert.NotNull(GameObject.Find("Soft Drink(Clone)"));
-    }
 }

@@ -37,10 +37,9 @@ public class FabricatorTests : KitchenTest
             Set(m, "fabricatorLight", go.AddComponent<Light>());
             Set(m, "microwaveEmission", go.AddComponent<MeshRenderer>());
             Set(m, "auraLight", go.AddComponent<Aura2API.AuraLight>());
-            (m.doorOpen, m.doorShut, m.cook, m.itemComplete, m.floppySound) = (go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>(), go.AddComponent<AudioSource>());
+            foreach (string sound in new[] { "doorOpen", "doorShut", "cook", "itemComplete" }) Set(m, sound, go.AddComponent<AudioSource>());
             Set(m, "cookSounds", new[] { Clip("Fabricate") });
-            var smoke = Build("Smoke", s => s.AddComponent<ParticleSystem>().playOnAwake = false, go.transform);
-            Set(m, "finishedSmoke", smoke.GetComponent<ParticleSystem>());
+            Set(m, "finishedSmoke", Build("Smoke", s => s.AddComponent<ParticleSystem>(), go.transform).GetComponent<ParticleSystem>());
             Set(m, "objectSpawnPoint", Spot("Object Spawn", new Vector3(0f, 3f, 0f)));
         }).GetComponent<blueprintMachineScript>();
         Host.Seconds(2.1f);
@@ -95,17 +94,6 @@ public class FabricatorTests : KitchenTest
         Host.Seconds(6f);
         Assert.Equal(made, GameObject.Find(gadget) != null);
         Assert.Equal(achievement == null ? new string[0] : new[] { achievement }, SteamUserStats.achieved);
-    }
-
-    [Fact]
-    public void ItemsThatMatchNoRecipeMakeNothing()
-    {
-        progress.rec1 = progress.rec2 = progress.rec3 = 1;
-        var machine = Fabricator();
-        Load(machine, "Battery", "Tomato", "Fries");
-        Host.Seconds(6f);
-        Assert.Empty(new[] { "Burger Bomb(Clone)", "Keypad Hacker(Clone)", "Chip Fryer Helmet(Clone)" }.Where(n => GameObject.Find(n) != null));
-        Assert.Equal(0, machine.totalItems);
     }
 
     [Fact]

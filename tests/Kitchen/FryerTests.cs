@@ -81,18 +81,6 @@ public class FryerTests : KitchenTest
     }
 
     [Fact]
-    public void InEndlessModeTheFryerWorksFromTheFirstDayWithoutPower()
-    {
-        FileBasedPrefs.SetInt("EndlessMode", 1);
-        Kitchen(day: 0, on: false);
-        Touch(Item("Fry Bag", "Equippable"), fryer.gameObject);
-        Host.Seconds(50.1f);
-        fryer.Interact();
-        Assert.Equal(5, tray.fryIndex);
-        Assert.True(GameObject.Find("Out of Order Sign Fryer") == null);
-    }
-
-    [Fact]
     public void EachServingTakenShrinksThePileUntilTheTrayIsEmpty()
     {
         Kitchen();

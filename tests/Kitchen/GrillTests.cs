@@ -130,17 +130,12 @@ public class GrillTests : KitchenTest
     public void ASteakCooksOnlyWhileOnTheGrillAndIsDoneAtThirtySecondsAndBurntAtFortyFive()
     {
         var grill = Grill();
-        var steak = Build("Steak(Clone)", go =>
-        {
-            go.AddComponent<Rigidbody>();
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<MeshRenderer>();
-            var s = go.AddComponent<steakScript>();
-            Set(s, "cookedMats", new[] { Paint("Steak Done"), Paint("Steak Burnt") });
-            Set(s, "grease", go.AddComponent<ParticleSystem>());
-            Set(s, "cookSound", go.AddComponent<AudioSource>());
-            s.finishedFoodItemName = "Steak";
-        });
+        var steak = Item("Steak(Clone)", "Untagged", typeof(MeshRenderer), typeof(AudioSource), typeof(ParticleSystem));
+        var s = steak.AddComponent<steakScript>();
+        Set(s, "cookedMats", new[] { Paint("Steak Done"), Paint("Steak Burnt") });
+        Set(s, "grease", steak.GetComponent<ParticleSystem>());
+        Set(s, "cookSound", steak.GetComponent<AudioSource>());
+        s.finishedFoodItemName = "Steak";
         Host.Step();
         Touch(steak, grill.gameObject);
         Host.Seconds(20f);
@@ -152,7 +147,7 @@ public class GrillTests : KitchenTest
         Host.Seconds(10.2f);
         Assert.Equal(("Finished Food Item", "Steak", "Steak Done"), (steak.tag, steak.name, Look(steak.transform)));
         Host.Seconds(15f);
-        Assert.True(steak.GetComponent<steakScript>().burntSteak);
+        Assert.True(s.burntSteak);
         Assert.Equal("Steak Burnt", Look(steak.transform));
     }
 

@@ -143,29 +143,26 @@ public abstract class KitchenTest : GameTest
         Set(dog, "frySound", go.AddComponent<AudioSource>());
         Set(dog, "cookedMat", Paint("Hotdog Cooked"));
         Set(dog, "burntMat", Paint("Hotdog Burnt"));
-        dog.ketchup = Off("Ketchup");
-        dog.mustard = Off("Mustard");
-        dog.ketchup.transform.SetParent(go.transform);
-        dog.mustard.transform.SetParent(go.transform);
+        (dog.ketchup, dog.mustard) = (Off("Ketchup", go), Off("Mustard", go));
     }).GetComponent<hotdogScript>();
 
     // An everyday item that heat and cold act on.
-    protected static immersiveItemScript Immersive(string name, bool canBurn = false) => Build(name, go =>
+    protected static immersiveItemScript Immersive(string name, bool canBurn = false)
     {
-        go.AddComponent<Rigidbody>();
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<MeshRenderer>();
+        var item = Item(name, "Equippable", typeof(MeshRenderer), typeof(immersiveItemScript)).GetComponent<immersiveItemScript>();
         var data = ScriptableObject.CreateInstance<immersiveItem>();
         data.canBurn = canBurn;
-        Set(go.AddComponent<immersiveItemScript>(), "itemRef", data);
-    }).GetComponent<immersiveItemScript>();
+        Set(item, "itemRef", data);
+        return item;
+    }
 
     protected static AudioClip Clip(string name, float seconds = 1f) => AudioClip.Create(name, (int)(seconds * 100), 1, 100, false);
 
-    protected static GameObject Off(string name)
+    protected static GameObject Off(string name, GameObject parent = null)
     {
         var go = new GameObject(name);
         go.SetActive(false);
+        if (parent != null) go.transform.SetParent(parent.transform);
         return go;
     }
 

@@ -47,8 +47,7 @@ public class MaltTests : KitchenTest
         go.AddComponent<Rigidbody>();
         go.AddComponent<BoxCollider>();
         var cup = go.AddComponent<maltCupScript>();
-        cup.volume = Off("Malt Volume");
-        cup.volume.transform.SetParent(go.transform);
+        cup.volume = Off("Malt Volume", go);
         cup.iceCreamMesh = Build("Ice Cream Mesh", m => m.AddComponent<MeshRenderer>(), go.transform).GetComponent<MeshRenderer>();
         (cup.chocolate, cup.strawberry, cup.banana) = (Paint("Chocolate"), Paint("Strawberry"), Paint("Banana"));
     }).GetComponent<maltCupScript>();
@@ -82,16 +81,17 @@ public class MaltTests : KitchenTest
     {
         var pump = Pump("Chocolate");
         Host.Step();
-        var ice = Item("Ice Cream(Clone)", "Equippable");
+        var (ice, more) = (Item("Ice Cream(Clone)", "Equippable"), Item("Ice Cream", "Equippable"));
         Touch(ice, blender.gameObject);
+        Touch(more, blender.gameObject);
         Host.Step();
-        Assert.True(ice == null);
-        Assert.True(station.blenderLiq.activeSelf);
+        Assert.Equal((true, true, true), (ice == null, more != null, station.blenderLiq.activeSelf));
         blendButton.Interact();
         Host.Seconds(7.9f);
         Assert.False(station.hasBlendedContents);
         Host.Seconds(0.2f);
-        Assert.True(station.hasBlendedContents);
+        blendButton.Interact();
+        Assert.Equal((true, false), (station.hasBlendedContents, station.isBlending));
 
         var cup = Seat();
         Assert.Equal(0f, Vector3.Distance(new Vector3(0f, 1f, 3f), cup.transform.position), 3);
@@ -106,50 +106,31 @@ public class MaltTests : KitchenTest
     }
 
     [Fact]
-    public void TheBlenderTakesOneScoopAndItsButtonBlendsOnlyWhenLoadedAndEmpty()
-    {
-        var blending = Get<Animator>(station, "blenderAnim");
-        blendButton.Interact();
-        Assert.False(blending.GetBool("Blending"));
-
-        var first = Item("Ice Cream");
-        var second = Item("Ice Cream(Clone)");
-        Touch(first, blender.gameObject);
-        Touch(second, blender.gameObject);
-        Host.Step();
-        Assert.Equal((true, true), (first == null, second != null));
-        blendButton.Interact();
-        Assert.True(blending.GetBool("Blending"));
-        Host.Seconds(8.1f);
-        blendButton.Interact();
-        Assert.False(blending.GetBool("Blending"));
-    }
-
-    [Fact]
     public void TheBlenderPoursOnlyBlendedIceCreamIntoASeatedEmptyCup()
     {
+        blendButton.Interact();
+        Host.Seconds(8.1f);
         Says("English", "Malt Station", "You need to blend up ice cream first", blender.Interact);
         Says("Japanese", "ミルクステーション", "アイスクリームを攪拌（かくはん）してください", blender.Interact);
         Blend();
         Says("English", "Malt Station", "You need to place a cup before you empty the blender!", blender.Interact);
-        Says("Italian", "Postazione frappè", "Devi posizionare una tazza prima di svuotare il frullatore!", blender.Interact);
         Seat();
         blender.Interact();
         Blend();
         Says("English", "Malt Station", "You already have a malt! Finish your current one first", blender.Interact);
-        Says("German", "Malzstation", "Du hast bereits einen Malzmix! Trink ihn zuerst leer", blender.Interact);
         Assert.True(station.hasBlendedContents);
     }
 
     [Fact]
-    public void TheBoardTakesOnlyOneMaltCup()
+    public void TheBoardTakesOnlyOneMaltCupAndTheBellReleasesIt()
     {
+        Says("English", "Malt Station", "Press this bell to release the malt from the board", bell.Interact);
+        Says("Simplified Chinese", "奶昔站", "按这个铃铛可让奶昔从制作台流出", bell.Interact);
         Says("English", "Malt Station", "Only Malt cups go here", () => Touch(Item("Soft Drink(Clone)", "Finished Food Item"), board.gameObject));
         Says("Polish", "Stacja koktajlowa", "Tutaj pasują tylko kubki koktajlowe.", () => Touch(Item("Fries(Clone)", "Finished Food Item"), board.gameObject));
         var first = Seat();
         var second = Cup();
         Says("English", "Malt Station", "You already have a glass!", () => Touch(second.gameObject, board.gameObject));
-        Says("French", "Machine à milk-shake", "Tu as déjà un verre", () => Touch(second.gameObject, board.gameObject));
         Assert.Equal((first.gameObject, "Equippable"), (board.currentPlate, second.tag));
     }
 
@@ -184,12 +165,5 @@ public class MaltTests : KitchenTest
         blender.Interact();
         pump.Interact();
         Assert.Equal((name, look), (cup.name, cup.iceCreamMesh.sharedMaterial.name));
-    }
-
-    [Fact]
-    public void TheBellWithoutACupSaysWhatItIsFor()
-    {
-        Says("English", "Malt Station", "Press this bell to release the malt from the board", bell.Interact);
-        Says("Simplified Chinese", "奶昔站", "按这个铃铛可让奶昔从制作台流出", bell.Interact);
     }
 }

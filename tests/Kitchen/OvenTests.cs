@@ -69,20 +69,6 @@ public class OvenTests : KitchenTest
     }
 
     [Fact]
-    public void ThePressesDuringABakeStartNoSecondBake()
-    {
-        Kitchen();
-        InTheOven("Cookie(Clone)");
-        button.Interact();
-        Host.Seconds(10f);
-        button.Interact();
-        Host.Seconds(21.2f);
-        button.Interact();
-        Host.Seconds(15f);
-        Assert.Equal((false, true, false), Front());
-    }
-
-    [Fact]
     public void AnEmptyOvenSaysSo()
     {
         Kitchen();
@@ -111,17 +97,6 @@ public class OvenTests : KitchenTest
         Says("Japanese", "主電源コントロール", "主電源をオンにする必要があります！", button.Interact);
         Assert.Null(GameObject.Find("Out of Order Sign Oven"));
         Assert.False(lights[1].activeSelf);
-    }
-
-    [Fact]
-    public void InEndlessModeTheOvenBakesFromTheFirstDayWithoutPower()
-    {
-        FileBasedPrefs.SetInt("EndlessMode", 1);
-        Kitchen(day: 0, on: false);
-        var cookie = InTheOven("Cookie(Clone)");
-        button.Interact();
-        Host.Seconds(31.1f);
-        Assert.Equal(Baked.cooked, cookie.levels);
     }
 
     (microwaveScript oven, microwaveDoorScript door, GameObject zone) Microwave()

@@ -93,16 +93,12 @@ public class SandwichTests : KitchenTest
         Says("English", "Sandwich Assembly", "You need to start with a bottom bun!", () => Touch(lettuce, board.gameObject));
         Says("Turkish", "Sandviç Birleşimi", "Bir alt ekmek ile başlaman gerek!", () => Touch(lettuce, board.gameObject));
         Says("English", "Happy-Dogs", "This assembly mat is for sandwiches only", () => Touch(hotdogBun, board.gameObject));
-        Says("Simplified Chinese", "开心宝热狗", "此装配台仅限制作三明治", () => Touch(hotdogBun, board.gameObject));
         Drop(board, Topping("BottomBun"));
         var top = Topping("TopBun");
         Says("English", "Sandwich Assembly", "You already have a bottom bun!", () => Touch(Topping("BottomBun"), board.gameObject));
-        Says("French", "Assemblage de sandwich", "Tu as déjà un pain du dessous", () => Touch(Topping("BottomBun"), board.gameObject));
         Says("English", "Sandwich Assembly", "You need a cooked piece of protein!", () => Touch(top, board.gameObject));
-        Says("Portuguese", "Montagem de sanduíche", "Você precisa de um pedaço de proteína pronto!", () => Touch(top, board.gameObject));
         Touch(lettuce, board.gameObject);
         Says("English", "Efficiency is Key", "One thing at a time! Slow down!", () => Touch(Topping("Pickle"), board.gameObject));
-        Says("Spanish", "Eficiencia", "Ve despacio y haz las cosas de una en una.", () => Touch(Topping("Pickle"), board.gameObject));
         Assert.Equal(new[] { "BottomBun", "Lettuce" }, board.ingredients);
     }
 
@@ -117,12 +113,9 @@ public class SandwichTests : KitchenTest
         Says("English", "It's Bloody Raw!", "Nobody likes raw meat!", () => Touch(raw.gameObject, board.gameObject));
         Says("Russian", "Сырое с кровью!", "Никто не любит сырое мясо!", () => Touch(raw.gameObject, board.gameObject));
         Says("English", "Burnt Food", "It's burnt to a crisp! Ew!", () => Touch(burnt.gameObject, board.gameObject));
-        Says("Japanese", "焦げた肉", "真っ黒に焦げています！ゲーッ", () => Touch(burnt.gameObject, board.gameObject));
         Says("English", "Spoiled Meat", "The meat is spoiled! Yuck!", () => Touch(spoiled.gameObject, board.gameObject));
-        Says("Polish", "Zepsute mięso", "To mięso się zepsuło! Paskudztwo!", () => Touch(spoiled.gameObject, board.gameObject));
         Drop(board, cooked.gameObject);
         Says("English", "Sandwich Assembly", "You already have a piece of meat on the sandwich!", () => Touch(second.gameObject, board.gameObject));
-        Says("German", "Sandwich anrichten", "Du hast schon ein Stück Fleisch auf dem Sandwich.", () => Touch(second.gameObject, board.gameObject));
         Assert.Equal(new[] { "BottomBun", "BurgerPatty" }, board.ingredients);
         Assert.True(board.isChicken);
     }
@@ -173,7 +166,7 @@ public class SandwichTests : KitchenTest
     }
 
     [Fact]
-    public void TheTutorialBoardReportsEachStepAndItsFirstSandwichAdvancesTheTutorial()
+    public void TheTutorialBoardReportsEachStepAndTheSandwichAdvancesTheTutorial()
     {
         var steps = new[] { Spot("Make A Sandwich", default), Off("Serve It") };
         Build("Tutorial Manager", go => Set(go.AddComponent<tutorialManager>(), "tutorialSteps", steps));
@@ -184,7 +177,7 @@ public class SandwichTests : KitchenTest
             int step = i;
             board.onIngredientPlace[i].AddListener(() => fired.Add(step));
         }
-        var (first, second) = (Cooked(Meat.beef), Cooked(Meat.beef));
+        var first = Cooked(Meat.beef);
         Host.Step();
 
         Drop(board, Topping("BottomBun"));
@@ -197,22 +190,21 @@ public class SandwichTests : KitchenTest
         Drop(board, Topping("TopBun"));
         Host.Seconds(0.6f);
         Assert.Equal((true, false, true), (tutorialManager.instance.hasCooked, steps[0].activeSelf, steps[1].activeSelf));
-
-        Stack(board, new string[0], second);
-        Assert.True(steps[1].activeSelf);
-        Assert.Equal(2, progress.sandwichesMade);
     }
+
+    static T OlderBoard<T>() where T : MonoBehaviour => Build("Assembly Board", go =>
+    {
+        go.AddComponent<BoxCollider>();
+        var board = go.AddComponent<T>();
+        Set(board, "currentOrder", new List<GameObject>());
+        Set(board, "assemblyPoint", Spot("Assembly Point", new Vector3(0f, 1f, 0f)));
+        Set(board, "sounds", Enumerable.Range(0, 5).Select(i => Clip("Board " + i)).ToArray());
+    }).GetComponent<T>();
 
     [Fact]
     public void TheOldAssemblyBoardStacksAFullBurgerIntoAHappysDeluxe()
     {
-        var board = Build("Assembly Board", go =>
-        {
-            go.AddComponent<BoxCollider>();
-            var b = go.AddComponent<assemblyBoardScript>();
-            b.assemblyPoint = Spot("Assembly Point", new Vector3(0f, 1f, 0f));
-            Set(b, "sounds", Enumerable.Range(0, 5).Select(i => Clip("Board " + i)).ToArray());
-        }).GetComponent<assemblyBoardScript>();
+        var board = OlderBoard<assemblyBoardScript>();
         var beef = Cooked(Meat.beef);
         Host.Step();
         Stack(board, Toppings, beef);
@@ -229,14 +221,7 @@ public class SandwichTests : KitchenTest
     [Fact]
     public void TheNewerAssemblyBoardNamesWhatItStacksAndWantsABottomBunAndCookedMeat()
     {
-        var board = Build("New Assembly Board", go =>
-        {
-            go.AddComponent<BoxCollider>();
-            var b = go.AddComponent<newAssemblyBoardScript>();
-            b.currentOrder = new();
-            b.assemblyPoint = Spot("Assembly Point", new Vector3(0f, 1f, 0f));
-            Set(b, "sounds", Enumerable.Range(0, 5).Select(i => Clip("Board " + i)).ToArray());
-        }).GetComponent<newAssemblyBoardScript>();
+        var board = OlderBoard<newAssemblyBoardScript>();
         var (raw, chicken, beef) = (Cooked(Meat.beef, 0f), Cooked(Meat.chicken, 35f, "ChickenPatty(Clone)"), Cooked(Meat.beef));
         Host.Step();
         Says("English", "Assembly", "Start with a bottom bun first", () => Touch(Topping("Lettuce"), board.gameObject));

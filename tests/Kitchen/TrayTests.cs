@@ -100,10 +100,9 @@ public class TrayTests : KitchenTest
         var plate = go.AddComponent<dinerPlateScript>();
         plate.foodItems = new();
         Set(plate, "foodPositions", new[] { Spot("Food Spot 1", new Vector3(0f, 1.2f, 0.1f)), Spot("Food Spot 2", new Vector3(0f, 1.2f, -0.1f)) });
-        var piece = Off("Plate Shard");
+        var piece = Off("Plate Shard", go);
         piece.AddComponent<Rigidbody>();
         piece.AddComponent<autoDeleteBreakScript>().disappearTimer = 5f;
-        piece.transform.SetParent(go.transform);
         Set(plate, "brokenPieces", new[] { piece });
         Set(plate, "brokenPlateSound", Clip("Plate Break"));
         Set(plate, "brokenPlateSource", Build("Break Sound", s => s.AddComponent<AudioSource>(), go.transform).GetComponent<AudioSource>());
