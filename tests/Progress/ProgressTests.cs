@@ -127,7 +127,7 @@ public class ProgressTests : ProgressTest
 
         File.WriteAllText(Path.Combine(SaveFolder, "saveData.txt"), "");
         Host.Reset();
-        GameTest.Managers();
+        new GameObject("Progress Manager").AddComponent<progressManager>();
         Host.Step();
         Assert.Contains("\"Currency\"", File.ReadAllText(backup));
     }
