@@ -362,10 +362,10 @@ public class burgerFarmManager : baseSimulation, ISimulation
                         item.SetActive(true);
                     }
 
+                    kitchenLights.canBeUsed = true;
                     if (!kitchenLights.lightsEnabled) {
                         kitchenLights.Interact();
                     }
-                    kitchenLights.canBeUsed = true;
                     Destroy(currentEvilHappy);
                     // The overflow queue is emptied without sending those customers away.
                     overflowCustomers.Clear();

@@ -1,0 +1,338 @@
+// What the BurgerFarm scene holds for the shift's tests: the managers, the HUD and the player, the
+// farm manager with its register screens, order timers, board, order zones, time clock, event
+// system, lights, doors and windows, and the prefabs the scripts load from Resources.
+using System;
+using KinematicCharacterController;
+using Michsky.UI.ModernUIPack;
+using TMPro;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.Audio;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+public abstract class RestaurantTest : GameTest
+{
+    protected progressManager progress;
+    protected NotificationManager popup;
+
+    protected burgerFarmManager farm;
+    protected timeClockSystem clock;
+    protected eventSystemScript events;
+    protected Text register, driveThruScreen;
+    protected orderTimerScript orderTimer;
+    protected driveThruOrderTimerScript driveThruTimer;
+    protected dailyInfractionBoardScript board;
+    protected TextMeshProUGUI infractions, served, income, summary;
+    protected orderZoneScript orderZone;
+    protected orderFulfillmentScript fulfillment;
+    protected lightSwitchScript lightSwitch, kitchenLights;
+    protected doorScript backDoor;
+    protected GameObject window, despawn;
+
+    protected RestaurantTest(string scene = "BurgerFarm") : base(scene) => Managers(scene);
+
+    // The boot's save and the managers kept across scenes, as the scene finds them.
+    void Managers(string scene)
+    {
+        FileBasedPrefs.SetString("language", "English");
+        progress = Managers();
+        progress.language = "English";
+        progress.health = progress.energy = 7;
+        popup = Popup();
+    }
+
+    // Starts the scene again from what is saved.
+    protected void Reload(string scene = "BurgerFarm")
+    {
+        Host.Reset(scene);
+        Managers(scene);
+    }
+
+    protected static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);
+
+    protected static GameObject At(string name, float x, float z = 0f)
+    {
+        var go = new GameObject(name);
+        go.transform.position = new Vector3(x, 0f, z);
+        return go;
+    }
+
+    protected static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
+    protected static AudioSource Sound(string name = "Sound") => Add<AudioSource>(name);
+
+    // The prefab Resources.Load gives for a path, with the components a test puts on it.
+    protected static GameObject Prefab(string path, params Type[] components)
+    {
+        GameObject prefab = Resources.Load<GameObject>(path);
+        foreach (Type t in components) prefab.AddComponent(t);
+        return prefab;
+    }
+
+    protected static GameObject PrefabChild(GameObject prefab, string name)
+    {
+        var child = new GameObject(name, true);
+        child.transform.SetParent(prefab.transform, false);
+        return child;
+    }
+
+    protected static string Screen(Text text) => text.text;
+
+    protected static TextMeshProUGUI Money => GameObject.Find("Money Text").GetComponent<TextMeshProUGUI>();
+
+    protected static string Objective => GameObject.Find("Objective Text").GetComponent<TextMeshProUGUI>().text;
+
+    // The player and the HUD that shows money, objective, clock icon and glitches.
+    protected static playerHudScript Hud()
+    {
+        new GameObject("Main Character").AddComponent<KinematicCharacterMotor>();
+        new GameObject("Glitch Effect Profile");
+        new GameObject("Super Glitch Effect");
+        Label("Money Text").gameObject.AddComponent<Animator>();
+        Label("Objective Text");
+        Label("Location Text");
+        new GameObject("Objective Panel").AddComponent<Animator>();
+        return Build("HUD", go =>
+        {
+            var hud = go.AddComponent<playerHudScript>();
+            hud.healthIcons = Icons();
+            hud.energyIcons = Icons();
+            hud.clockIcon = new GameObject("Clock Icon");
+            hud.backPackIcon = new GameObject("Backpack Icon");
+            Set(hud, "mixer", new AudioMixer());
+            var anim = go.AddComponent<Animator>();
+            Set(hud, "healthAnim", anim);
+            Set(hud, "energyAnim", anim);
+            foreach (string f in new[] { "lowHealth", "lowEnergy", "moneyLost", "moneyGained" }) Set(hud, f, go.AddComponent<AudioSource>());
+        }).GetComponent<playerHudScript>();
+    }
+
+    static Image[] Icons()
+    {
+        var icons = new Image[7];
+        for (int i = 0; i < icons.Length; i++)
+        {
+            var icon = new GameObject("Icon " + i);
+            icon.AddComponent<Animator>();
+            icons[i] = icon.AddComponent<Image>();
+        }
+        return icons;
+    }
+
+    // A customer prefab as the farm spawns it: tagged, walking on the nav mesh, holding a bag spot.
+    protected static GameObject CustomerPrefab(string path)
+    {
+        GameObject prefab = Prefab(path, typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider), typeof(burgerFarmCustomerScript));
+        prefab.tag = "Customer";
+        prefab.GetComponent<burgerFarmCustomerScript>().bagHoldingSpot = PrefabChild(prefab, "Bag Holding Spot");
+        return prefab;
+    }
+
+    // The BurgerFarm restaurant on the given day (endless mode when the save says so).
+    protected void Restaurant(int day = 0)
+    {
+        progress.currentDay = day;
+        CustomerPrefab("AI/Male Customer");
+        CustomerPrefab("AI/Female Customer");
+        Hud();
+        despawn = At("Despawn Customer", -40f);
+        Add<Animator>("Asset Containment Shutters");
+        Sound("Scary Music Sound Source");
+        Add<applianceControlScript>("Appliances");
+        Add<grillFireEvent>("Grill Fire");
+        clock = Build("Time Clock", go =>
+        {
+            go.AddComponent<Animator>();
+            go.AddComponent<AudioSource>();
+            Set(go.AddComponent<timeClockSystem>(), "timeClockBlocker", new GameObject("Time Clock Blocker"));
+        }).GetComponent<timeClockSystem>();
+        events = Build("Event System", go =>
+        {
+            go.AddComponent<AudioSource>();
+            var e = go.AddComponent<eventSystemScript>();
+            Set(e, "timerText", Label("Event Timer"));
+            Set(e, "timerTaskName", Label("Event Task"));
+            Set(e, "eventAlarm", Sound("Event Alarm"));
+            Set(e, "strike", Sound("Strike"));
+            Set(e, "screenBG", Add<Image>("Event Screen"));
+        }).GetComponent<eventSystemScript>();
+        register = Add<Text>("Register Text");
+        register.text = "Current Order:";
+        Build("Register Screen", go =>
+        {
+            var s = go.AddComponent<registerScreenScript>();
+            Set(s, "order", register);
+            Set(s, "source", go.AddComponent<AudioSource>());
+        });
+        driveThruScreen = Add<Text>("Drive Thru Register Text");
+        driveThruScreen.text = "Current Order:";
+        Build("Drive Thru Register Screen", go =>
+        {
+            var s = go.AddComponent<driveThruRegisterScreenScript>();
+            Set(s, "order", driveThruScreen);
+            Set(s, "source", go.AddComponent<AudioSource>());
+        });
+        orderTimer = Build("Order Timer", go =>
+        {
+            var t = go.AddComponent<orderTimerScript>();
+            Set(t, "timerText", Label("Order Timer Text"));
+            Set(t, "errorSound", Sound("Error"));
+            Set(t, "tick", Sound("Tick"));
+        }).GetComponent<orderTimerScript>();
+        driveThruTimer = Build("Drive Thru Order Timer", go =>
+        {
+            var t = go.AddComponent<driveThruOrderTimerScript>();
+            Set(t, "timerText", Label("Drive Thru Timer Text"));
+            Set(t, "errorSound", Sound("Error"));
+            Set(t, "tick", Sound("Tick"));
+        }).GetComponent<driveThruOrderTimerScript>();
+        infractions = Label("Infractions Text");
+        served = Label("Customers Served Text");
+        income = Label("Daily Income Text");
+        summary = Label("Summary Text");
+        board = Build("Infraction Board", go =>
+        {
+            var b = go.AddComponent<dailyInfractionBoardScript>();
+            b.infractionIcons = new[] { new GameObject("Strike 1"), new GameObject("Strike 2"), new GameObject("Strike 3") };
+            foreach (GameObject icon in b.infractionIcons) icon.SetActive(false);
+            Set(b, "infractionsText", infractions);
+            Set(b, "customersServedText", served);
+            Set(b, "dailyIncomeText", income);
+            Set(b, "summaryText", summary);
+        }).GetComponent<dailyInfractionBoardScript>();
+        orderZone = Build("Order Zone", go =>
+        {
+            go.AddComponent<AudioSource>();
+            Set(go.AddComponent<orderZoneScript>(), "register", Sound("Register"));
+        }).GetComponent<orderZoneScript>();
+        fulfillment = Build("Order Fulfillment", go =>
+        {
+            go.AddComponent<AudioSource>();
+            var f = go.AddComponent<orderFulfillmentScript>();
+            Set(f, "sounds", new[] { Clip("Correct"), Clip("Wrong") });
+            Set(f, "particleSpawn", new GameObject("Particle Spawn"));
+        }).GetComponent<orderFulfillmentScript>();
+        Build("Delivery System", go =>
+        {
+            var d = go.AddComponent<burgerDeliverySystemScript>();
+            Set(d, "carSpawnPosition", At("Car Spawn", 60f));
+            Set(d, "deliveryBell", go.AddComponent<AudioSource>());
+        });
+        Build("Drive Thru Controller", go =>
+        {
+            go.AddComponent<Animator>();
+            go.AddComponent<AudioSource>();
+            var c = go.AddComponent<driveThruControllerScript>();
+            Set(c, "lights", new[] { new GameObject("Drive Thru Off Light"), new GameObject("Drive Thru On Light") });
+            Set(c, "sounds", new[] { Clip("Off"), Clip("On") });
+            Set(c, "driveThruLights", new GameObject("Drive Thru Lights"));
+            new GameObject("Handle").AddComponent<driveThruControllerHandleScript>().transform.SetParent(go.transform);
+        });
+        lightSwitch = Switch("Lobby Light Switch");
+        kitchenLights = Switch("Kitchen Light Switch");
+        backDoor = Build("Back Door", go =>
+        {
+            go.AddComponent<Animator>();
+            go.AddComponent<AudioSource>();
+            go.AddComponent<doorScript>();
+        }).GetComponent<doorScript>();
+        window = Build("Window", go =>
+        {
+            go.AddComponent<MeshCollider>();
+            go.AddComponent<MeshRenderer>();
+            Set(go.AddComponent<glassBreakScript>(), "breakSounds", new[] { Clip("Glass Break") });
+        });
+        farm = Build("Burger Farm Manager", go =>
+        {
+            var f = go.AddComponent<burgerFarmManager>();
+            Set(f, "basementWater", Add<Animator>("Basement Water").gameObject);
+            Set(f, "shiftWall", new GameObject("Shift Wall"));
+            Set(f, "customerSpawnPositions", new[] { At("Customer Spawn", 30f) });
+            At("Customer Spawn (1)", 35f);
+            f.linePositions = new[] { At("Order Position", 10f), At("Order Window", 12f, 5f) };
+            f.waitingPositions = new[] { At("Wait 1", 14f), At("Wait 2", 16f), At("Wait 3", 18f) };
+            Set(f, "evilHappySpawnPoint", At("Evil Happy Spawn", 5f, 5f));
+            Set(f, "evilFarmPP", new GameObject("Evil Farm PP"));
+            Set(f, "evilFarmParticles", new GameObject("Evil Farm Particles"));
+            Set(f, "evilObjects", new GameObject("Evil Objects"));
+            foreach (string n in new[] { "evilFarmPP", "evilFarmParticles", "evilObjects" }) Get<GameObject>(f, n).SetActive(false);
+            var ambience = Sound("Evil Ambience");
+            ambience.enabled = false;
+            Set(f, "evilAmbience", ambience);
+            var evilLight = new GameObject("Evil Light");
+            evilLight.SetActive(false);
+            Set(f, "evilFarmLights", new[] { evilLight });
+            Set(f, "regularLights", new[] { new GameObject("Regular Light") });
+            Set(f, "reflectionProbes", new[] { new GameObject("Reflection Probe") });
+            Set(f, "kitchenLights", kitchenLights);
+            Set(f, "alarm", Sound("Alarm"));
+            f.sandwichorderableItems = new() { "Fantastic Fowl Sandwich", "Happys Deluxe", "Poppin Pork Sandwich" };
+            f.day2orderableItems = new() { "Fries", "Salmon Nuggets" };
+            f.day3orderableItems = new() { "Fries", "Salmon Nuggets", "Soft Drink" };
+            f.day4orderableItems = new() { "Fantastic Fowl Sandwich", "Happys Deluxe", "Poppin Pork Sandwich", "Fries", "Salmon Nuggets", "Soft Drink" };
+            f.endlessModeItems = new() { "Hot Dog", "Cookie" };
+            Set(f, "endOfShift", Sound("End Of Shift"));
+            Set(f, "shutterSounds", new[] { Clip("Shutter Close"), Clip("Shutter Open") });
+            Set(f, "shutterSoundSources", new[] { Sound("Shutter") });
+            Set(f, "basementDrainSoundSources", new[] { Sound("Drain") });
+            Set(f, "alarmSoundSources", new[] { Sound("Containment Alarm") });
+            Set(f, "scarySongs", new[] { Clip("Scary Song") });
+            var open = new GameObject("Open Sign");
+            open.SetActive(false);
+            Set(f, "signStatus", new[] { new GameObject("Closed Sign"), open });
+            Set(f, "blockers", new[] { new GameObject("Tutorial Blocker") });
+            Set(f, "lightSwitch", lightSwitch);
+            Set(f, "windows", new[] { window });
+            Set(f, "backDoor", backDoor);
+            Set(f, "normalHappyMascot", new GameObject("Happy Mascot"));
+            Set(f, "endlessModeBlocker", new GameObject("Endless Mode Blocker"));
+            Set(f, "timerText", new GameObject("Shift Timer Text"));
+            Set(f, "itemsToHide", new[] { new GameObject("Endless Item") });
+            Set(f, "hotdogMachine", new GameObject("Hot Dog Machine"));
+            Set(f, "addtlEndlessModeStuff", new GameObject("Endless Mode Stuff"));
+            foreach (string n in new[] { "endlessModeBlocker", "hotdogMachine", "addtlEndlessModeStuff" }) Get<GameObject>(f, n).SetActive(false);
+            Get<GameObject[]>(f, "itemsToHide")[0].SetActive(false);
+            Set(f, "grossTexture", new Material(Shader.Find("Standard")) { name = "Gross" });
+            Set(f, "meshToChange", new[] { Add<MeshRenderer>("Counter") });
+        }).GetComponent<burgerFarmManager>();
+        Host.Step();
+    }
+
+    static lightSwitchScript Switch(string name) => Build(name, go =>
+    {
+        go.AddComponent<Animator>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<lightSwitchScript>().lightsEnabled = true;
+    }).GetComponent<lightSwitchScript>();
+
+    // Clocks in and opens the restaurant, as the time clock and the open sign do.
+    protected void Open()
+    {
+        clock.UseClock();
+        farm.OpenRestaurant();
+    }
+
+    // A customer in the lobby, in the queue as the farm spawns it.
+    protected burgerFarmCustomerScript Customer()
+    {
+        farm.GenerateCustomer();
+        Host.Step();
+        return farm.currentCustomers[farm.currentCustomers.Count - 1].GetComponent<burgerFarmCustomerScript>();
+    }
+
+    // A to-go bag with these items, dropped (no parent) as the player throws it.
+    protected static bagScript Bag(params string[] items)
+    {
+        var bag = Build("To Go Bag", go =>
+        {
+            go.AddComponent<Rigidbody>();
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<bagScript>();
+        }).GetComponent<bagScript>();
+        foreach (string item in items) bag.AddFood(item);
+        return bag;
+    }
+
+    protected static Collider Collider(Component c) => c.GetComponent<Collider>();
+}
