@@ -63,7 +63,7 @@ public class BoardTests : RestaurantTest
         board.AddStrike();
         Host.Seconds(0.6f);
         Assert.True(farm.isEvilFarm);
-        Assert.True(GameObject.Find("Demonic Happy(Clone)") != null);
+        Assert.True(Shows("Demonic Happy(Clone)"));
         NoErrors();
     }
 
@@ -85,12 +85,9 @@ public class BoardTests : RestaurantTest
     {
         FileBasedPrefs.SetInt("CurrentDay", 3);
         FileBasedPrefs.SetFloat("Money", 5f);
-        var happy = new GameObject("Evil Happy");
-        happy.SetActive(false);
-        var ai = happy.AddComponent<antagonistAI>();
+        var ai = Off("Evil Happy").AddComponent<antagonistAI>();
         var burgers = new[] { new GameObject("Burger 1"), new GameObject("Burger 2"), new GameObject("Burger 3") };
-        var probe = new GameObject("Light Probe");
-        probe.SetActive(false);
+        var probe = Off("Light Probe");
         var strikes = Build("Strike Board", go =>
         {
             go.AddComponent<AudioSource>();
@@ -169,20 +166,6 @@ public class BoardTests : RestaurantTest
     }
 
     [Fact]
-    public void ABoardClearedWithDutiesLeftPaysNothingAndTakesNoMore()
-    {
-        Duties(seed: 10);
-        Restaurant();
-        duties.SatisfyDuty("- Pick up and dispose of trash in lobby", dutyManagerScript.Duties.pickup_trash);
-        duties.ClearBoard();
-        duties.SatisfyDuty("- Pick up and reset rat traps around exterior", dutyManagerScript.Duties.reset_traps);
-        duties.SatisfyDuty("- Move deliveries near back door to indoor shelves", dutyManagerScript.Duties.move_deliveries);
-        duties.ClearBoard();
-        Assert.Equal(0, progress.currency);
-        Assert.Equal(2, duties.totalDuties);
-    }
-
-    [Fact]
     public void NoDutiesAreSetOnceTheDayIsWorked()
     {
         progress.hasWorked = 1;
@@ -190,6 +173,9 @@ public class BoardTests : RestaurantTest
         Restaurant();
         Assert.Equal(0, duties.totalDuties);
         Assert.Empty(Object.FindObjectsOfType<trashItemScript>());
+        duties.ClearBoard();
+        Assert.Equal(0, progress.currency);
+        Assert.False(popup.isOn);
     }
 
     [Fact]

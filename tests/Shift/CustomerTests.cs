@@ -19,7 +19,7 @@ public class CustomerTests : RestaurantTest
 
         Host.Seconds(3.1f);
         Assert.NotEmpty(farm.currentOrder);
-        Assert.StartsWith("Current Order:\n•  ", Screen(register));
+        Assert.StartsWith("Current Order:\n•  ", register.text);
         Assert.True(orderTimer.timerStarted);
 
         Host.Seconds(3f);
@@ -121,8 +121,7 @@ public class CustomerTests : RestaurantTest
         Hud();
         var steps = new[] { new GameObject("Step 1"), new GameObject("Step 2"), new GameObject("Step 3") };
         Build("Tutorial Manager", go => Set(go.AddComponent<tutorialManager>(), "tutorialSteps", steps));
-        var evilHappy = new GameObject("Evil Happy");
-        evilHappy.SetActive(false);
+        var evilHappy = Off("Evil Happy");
         var song = Sound("Tutorial Song");
         song.clip = Clip("Happy Song");
         var body = Add<SkinnedMeshRenderer>("Tutorial Customer Body");
@@ -138,7 +137,7 @@ public class CustomerTests : RestaurantTest
         customer.SendMessage("OnTriggerEnter", Add<BoxCollider>("To Go Bag"));
         Assert.True(evilHappy.activeSelf && song.isPlaying);
         Assert.False(body.enabled);
-        Assert.True(GameObject.Find("Glitch Effect Profile") != null);
+        Assert.True(Shows("Glitch Effect Profile"));
         Assert.False(steps[0].activeSelf);
         Assert.True(steps[1].activeSelf);
     }
@@ -158,7 +157,7 @@ public class CustomerTests : RestaurantTest
     }
 
     [Fact]
-    public void TheLobbyDoorOpensForCustomersButNotThePlayerOrWhenLocked()
+    public void DoorsOpenForCustomersAndOnlyNpcDoorsWhenLocked()
     {
         var door = Door(locked: false);
         var trigger = Build("Door Trigger", go => Set(go.AddComponent<customerDoorTrigger>(), "door", door));
@@ -175,21 +174,17 @@ public class CustomerTests : RestaurantTest
         Set(trigger.GetComponent<customerDoorTrigger>(), "door", locked);
         trigger.SendMessage("OnTriggerEnter", Walker("Customer"));
         Assert.False(locked.isOpen);
+
+        var npcDoor = Build("NPC Door Trigger", go => Set(go.AddComponent<npcDoorScript>(), "door", locked));
+        npcDoor.SendMessage("OnTriggerEnter", Walker("Weird Customer"));
+        Assert.False(locked.isOpen);
+        npcDoor.SendMessage("OnTriggerEnter", Walker("NPC"));
+        npcDoor.SendMessage("OnTriggerEnter", Walker("Customer"));
+        Assert.True(locked.isOpen);
+        npcDoor.SendMessage("OnTriggerExit", Walker("Customer"));
+        Assert.False(locked.isOpen);
     }
 
-    [Fact]
-    public void AnNpcDoorOpensForCustomersAndNpcsEvenWhenLocked()
-    {
-        var door = Door(locked: true);
-        var trigger = Build("NPC Door Trigger", go => Set(go.AddComponent<npcDoorScript>(), "door", door));
-        trigger.SendMessage("OnTriggerEnter", Walker("Weird Customer"));
-        Assert.False(door.isOpen);
-        trigger.SendMessage("OnTriggerEnter", Walker("NPC"));
-        trigger.SendMessage("OnTriggerEnter", Walker("Customer"));
-        Assert.True(door.isOpen);
-        trigger.SendMessage("OnTriggerExit", Walker("Customer"));
-        Assert.False(door.isOpen);
-    }
 
     [Fact]
     public void ACustomerWalksIdlesAndHoldsATrayInItsAnimation()

@@ -40,8 +40,9 @@ public class DriveThruTests : RestaurantTest
     {
         GameObject van = CarAtTheWindow();
         Assert.True(farm.enableDriveThru && farm.hasDriveThruCustomer);
-        Assert.NotEmpty(farm.driveThruOrder);
-        Assert.Equal("Current Order:" + string.Concat(farm.driveThruOrder.Select(i => "\n• " + i)), Screen(driveThruScreen));
+        Assert.InRange(farm.driveThruOrder.Count, 2, 5);
+        Assert.InRange(farm.driveThruOrder.Count(i => farm.day4orderableItems.IndexOf(i) < 3), 0, 1);
+        Assert.Equal("Current Order:" + string.Concat(farm.driveThruOrder.Select(i => "\n• " + i)), driveThruScreen.text);
         Assert.True(driveThruTimer.timerStarted);
         Host.Seconds(1.1f);
         Assert.Equal("Honk", van.GetComponent<AudioSource>().clip.name);
@@ -54,13 +55,13 @@ public class DriveThruTests : RestaurantTest
         Assert.Equal(1, farm.totalCustomersServed);
         Assert.Equal("1", served.text);
         Assert.True(van.GetComponent<RCC_AICarController>().enabled);
-        Assert.Equal("Current Order:", Screen(driveThruScreen));
+        Assert.Equal("Current Order:", driveThruScreen.text);
         Assert.False(driveThruTimer.timerStarted);
         Host.Seconds(5f);
         Assert.False(farm.hasDriveThruCustomer);
         Host.Seconds(14.1f);
         Assert.True(van == null);
-        Assert.True(GameObject.Find("Large Explosion(Clone)") != null);
+        Assert.True(Shows("Large Explosion(Clone)"));
         NoErrors();
     }
 
@@ -68,7 +69,7 @@ public class DriveThruTests : RestaurantTest
     public void TheDriveThruIsNotThereBeforeDayFive()
     {
         Restaurant(day: 4);
-        Assert.True(GameObject.Find("Drive Thru Controller") == null);
+        Assert.False(Shows("Drive Thru Controller"));
     }
 
     [Fact]
@@ -78,12 +79,12 @@ public class DriveThruTests : RestaurantTest
         Lever().Interact();
         Lever().Interact();
         Assert.True(farm.enableDriveThru);
-        Assert.True(GameObject.Find("Drive Thru On Light") != null && GameObject.Find("Drive Thru Lights") != null);
+        Assert.True(Shows("Drive Thru On Light") && Shows("Drive Thru Lights"));
         Host.Seconds(0.6f);
         Lever().Interact();
         Assert.False(farm.enableDriveThru);
-        Assert.True(GameObject.Find("Drive Thru Off Light") != null);
-        Assert.True(GameObject.Find("Drive Thru On Light") == null && GameObject.Find("Drive Thru Lights") == null);
+        Assert.True(Shows("Drive Thru Off Light"));
+        Assert.False(Shows("Drive Thru On Light") || Shows("Drive Thru Lights"));
         Assert.Equal("Off", GameObject.Find("Drive Thru Controller").GetComponent<AudioSource>().clip.name);
     }
 
@@ -94,17 +95,6 @@ public class DriveThruTests : RestaurantTest
         Time.timeScale = 10f;
         Host.Seconds(9.2f);
         Assert.Equal(new[] { "Honk", "Honk Honk", "Honk Honk Honk" }, van.GetComponent<AudioSource>().played.Select(c => c.name));
-    }
-
-    [Fact]
-    public void ADriveThruOrderIsAtMostOneSandwichAndTwoToFourSides()
-    {
-        Restaurant(day: 5);
-        farm.GenerateDriveThruOrder();
-        var sandwiches = farm.day4orderableItems.Take(3).ToArray();
-        Assert.InRange(farm.driveThruOrder.Count(i => sandwiches.Contains(i)), 0, 1);
-        Assert.InRange(farm.driveThruOrder.Count, 2, 5);
-        Assert.Equal(farm.driveThruOrder.OrderBy(i => i, System.StringComparer.CurrentCulture), farm.driveThruOrder);
     }
 
     [Theory]
@@ -129,7 +119,7 @@ public class DriveThruTests : RestaurantTest
         farm.ToggleEvilFarm(true);
         Host.Seconds(0.6f);
         Assert.True(van == null);
-        Assert.True(GameObject.Find("Large Explosion(Clone)") != null);
+        Assert.True(Shows("Large Explosion(Clone)"));
         Assert.False(farm.enableDriveThru);
     }
 

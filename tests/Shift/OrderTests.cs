@@ -25,7 +25,7 @@ public class OrderTests : RestaurantTest
     {
         OrderTaken();
         progress.currency = 10;
-        Assert.Equal("Current Order:\n•  " + farm.currentOrder[0], Screen(register));
+        Assert.Equal("Current Order:\n•  " + farm.currentOrder[0], register.text);
         Assert.Equal("1:59", Shown(orderTimer));
         Time.timeScale = 10f;
         Host.Seconds(12.2f);
@@ -84,7 +84,7 @@ public class OrderTests : RestaurantTest
         Assert.Equal(1, progress.correctOrders);
         Assert.Equal("1", served.text);
         Assert.Equal("$" + farm.dailyMoneyTotal, income.text);
-        Assert.Equal("Current Order:", Screen(register));
+        Assert.Equal("Current Order:", register.text);
         Assert.False(orderTimer.timerStarted);
         Assert.Equal(customer.bagHoldingSpot.transform, bag.transform.parent);
         Assert.Equal(despawn.transform.position, customer.GetComponent<NavMeshAgent>().destination);
@@ -143,7 +143,7 @@ public class OrderTests : RestaurantTest
         Assert.InRange(farm.dailyMoneyTotal, 8, 9);
         Assert.Equal(0, progress.currency);
         Assert.Equal("1", served.text);
-        Assert.Equal("Current Order:", Screen(register));
+        Assert.Equal("Current Order:", register.text);
         Assert.Equal(despawn.transform.position, customer.GetComponent<NavMeshAgent>().destination);
         Assert.Equal(2f, farm.shiftTimer);
     }

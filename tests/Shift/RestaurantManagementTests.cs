@@ -21,38 +21,21 @@ public class RestaurantManagementTests : RestaurantTest
         At("Customer Door", 40f).tag = "Spawnpoint";
         At("Exit Position", -40f);
         Label("Objective Text");
-        screen = Add<Text>("Screen Text");
-        var register = Build("Register", go =>
-        {
-            var r = go.AddComponent<registerScreenScript>();
-            Set(r, "order", screen);
-            Set(r, "source", go.AddComponent<AudioSource>());
-        }).GetComponent<registerScreenScript>();
-        lights = Build("Light Switch", go =>
-        {
-            go.tag = "Light Switch";
-            go.AddComponent<Animator>();
-            go.AddComponent<AudioSource>();
-            go.AddComponent<lightSwitchScript>();
-        }).GetComponent<lightSwitchScript>();
-        shutters = new GameObject("Shutters");
-        shutters.AddComponent<Animator>();
-        shutters.AddComponent<MeshCollider>();
-        shutters.AddComponent<MeshRenderer>();
-        happyText = new GameObject("Happy Text");
-        happyText.SetActive(false);
-        var containment = new GameObject("Containment Lighting");
-        containment.SetActive(false);
+        screen = Screen<registerScreenScript>("Register");
+        lights = With<lightSwitchScript>("Light Switch");
+        lights.tag = "Light Switch";
+        shutters = new GameObject("Shutters", typeof(Animator), typeof(MeshCollider), typeof(MeshRenderer));
+        happyText = Off("Happy Text");
         manager = Build("Restaurant Manager", go =>
         {
             var m = go.AddComponent<restaurantManagement>();
-            Set(m, "registerScreens", new[] { register });
+            Set(m, "registerScreens", new[] { GameObject.Find("Register").GetComponent<registerScreenScript>() });
             m.customerLinePositions = Enumerable.Range(0, 5).Select(i => At("Line " + i, 2f * i, 4f)).ToArray();
             m.waitPosition = At("Wait Here", 0f, 10f);
             Set(m, "assetContainmentShutters", shutters);
             Set(m, "reflectionProbes", new[] { new GameObject("Probe") });
             Set(m, "alarms", new[] { Sound("Alarm") });
-            Set(m, "lightingFixtures", new[] { new GameObject("Normal Lighting"), containment });
+            Set(m, "lightingFixtures", new[] { new GameObject("Normal Lighting"), Off("Containment Lighting") });
             Set(m, "happyText", happyText);
         }).GetComponent<restaurantManagement>();
         Get<AudioSource[]>(manager, "alarms")[0].clip = Clip("Siren");
@@ -113,7 +96,7 @@ public class RestaurantManagementTests : RestaurantTest
         Assert.True(shutters.GetComponent<MeshCollider>().enabled && happyText.activeSelf);
         Assert.True(Get<AudioSource[]>(manager, "alarms")[0].isPlaying);
         Assert.False(lights.canBeUsed);
-        Assert.True(GameObject.Find("Containment Lighting") != null && GameObject.Find("Normal Lighting") == null);
+        Assert.True(Shows("Containment Lighting") && !Shows("Normal Lighting"));
         Assert.Equal("Escape Happy by completing the order!", Objective);
         manager.SpawnCustomer(true);
         Host.Step();

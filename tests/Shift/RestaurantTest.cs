@@ -2,6 +2,7 @@
 // farm manager with its register screens, order timers, board, order zones, time clock, event
 // system, lights, doors and windows, and the prefabs the scripts load from Resources.
 using System;
+using System.Linq;
 using KinematicCharacterController;
 using Michsky.UI.ModernUIPack;
 using TMPro;
@@ -77,7 +78,7 @@ public abstract class RestaurantTest : GameTest
         return child;
     }
 
-    protected static string Screen(Text text) => text.text;
+    protected static bool Shows(string name) => GameObject.Find(name) != null;
 
     protected static TextMeshProUGUI Money => GameObject.Find("Money Text").GetComponent<TextMeshProUGUI>();
 
@@ -108,17 +109,7 @@ public abstract class RestaurantTest : GameTest
         }).GetComponent<playerHudScript>();
     }
 
-    static Image[] Icons()
-    {
-        var icons = new Image[7];
-        for (int i = 0; i < icons.Length; i++)
-        {
-            var icon = new GameObject("Icon " + i);
-            icon.AddComponent<Animator>();
-            icons[i] = icon.AddComponent<Image>();
-        }
-        return icons;
-    }
+    static Image[] Icons() => Enumerable.Range(0, 7).Select(i => Add<Animator>("Icon " + i).gameObject.AddComponent<Image>()).ToArray();
 
     // A customer prefab as the farm spawns it: tagged, walking on the nav mesh, holding a bag spot.
     protected static GameObject CustomerPrefab(string path)
@@ -128,6 +119,41 @@ public abstract class RestaurantTest : GameTest
         prefab.GetComponent<burgerFarmCustomerScript>().bagHoldingSpot = PrefabChild(prefab, "Bag Holding Spot");
         return prefab;
     }
+
+    protected static GameObject Off(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    protected static Text Screen<T>(string name) where T : MonoBehaviour
+    {
+        var text = Add<Text>(name + " Text");
+        text.text = "Current Order:";
+        Build(name, go =>
+        {
+            var s = go.AddComponent<T>();
+            Set(s, "order", text);
+            Set(s, "source", go.AddComponent<AudioSource>());
+        });
+        return text;
+    }
+
+    static T Timer<T>(string name) where T : MonoBehaviour => Build(name, go =>
+    {
+        var t = go.AddComponent<T>();
+        Set(t, "timerText", Label(name + " Text"));
+        Set(t, "errorSound", Sound("Error"));
+        Set(t, "tick", Sound("Tick"));
+    }).GetComponent<T>();
+
+    protected static T With<T>(string name) where T : Component => Build(name, go =>
+    {
+        go.AddComponent<Animator>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<T>();
+    }).GetComponent<T>();
 
     // The BurgerFarm restaurant on the given day (endless mode when the save says so).
     protected void Restaurant(int day = 0)
@@ -141,12 +167,8 @@ public abstract class RestaurantTest : GameTest
         Sound("Scary Music Sound Source");
         Add<applianceControlScript>("Appliances");
         Add<grillFireEvent>("Grill Fire");
-        clock = Build("Time Clock", go =>
-        {
-            go.AddComponent<Animator>();
-            go.AddComponent<AudioSource>();
-            Set(go.AddComponent<timeClockSystem>(), "timeClockBlocker", new GameObject("Time Clock Blocker"));
-        }).GetComponent<timeClockSystem>();
+        clock = With<timeClockSystem>("Time Clock");
+        Set(clock, "timeClockBlocker", new GameObject("Time Clock Blocker"));
         events = Build("Event System", go =>
         {
             go.AddComponent<AudioSource>();
@@ -157,36 +179,10 @@ public abstract class RestaurantTest : GameTest
             Set(e, "strike", Sound("Strike"));
             Set(e, "screenBG", Add<Image>("Event Screen"));
         }).GetComponent<eventSystemScript>();
-        register = Add<Text>("Register Text");
-        register.text = "Current Order:";
-        Build("Register Screen", go =>
-        {
-            var s = go.AddComponent<registerScreenScript>();
-            Set(s, "order", register);
-            Set(s, "source", go.AddComponent<AudioSource>());
-        });
-        driveThruScreen = Add<Text>("Drive Thru Register Text");
-        driveThruScreen.text = "Current Order:";
-        Build("Drive Thru Register Screen", go =>
-        {
-            var s = go.AddComponent<driveThruRegisterScreenScript>();
-            Set(s, "order", driveThruScreen);
-            Set(s, "source", go.AddComponent<AudioSource>());
-        });
-        orderTimer = Build("Order Timer", go =>
-        {
-            var t = go.AddComponent<orderTimerScript>();
-            Set(t, "timerText", Label("Order Timer Text"));
-            Set(t, "errorSound", Sound("Error"));
-            Set(t, "tick", Sound("Tick"));
-        }).GetComponent<orderTimerScript>();
-        driveThruTimer = Build("Drive Thru Order Timer", go =>
-        {
-            var t = go.AddComponent<driveThruOrderTimerScript>();
-            Set(t, "timerText", Label("Drive Thru Timer Text"));
-            Set(t, "errorSound", Sound("Error"));
-            Set(t, "tick", Sound("Tick"));
-        }).GetComponent<driveThruOrderTimerScript>();
+        register = Screen<registerScreenScript>("Register Screen");
+        driveThruScreen = Screen<driveThruRegisterScreenScript>("Drive Thru Register Screen");
+        orderTimer = Timer<orderTimerScript>("Order Timer");
+        driveThruTimer = Timer<driveThruOrderTimerScript>("Drive Thru Order Timer");
         infractions = Label("Infractions Text");
         served = Label("Customers Served Text");
         income = Label("Daily Income Text");
@@ -194,8 +190,7 @@ public abstract class RestaurantTest : GameTest
         board = Build("Infraction Board", go =>
         {
             var b = go.AddComponent<dailyInfractionBoardScript>();
-            b.infractionIcons = new[] { new GameObject("Strike 1"), new GameObject("Strike 2"), new GameObject("Strike 3") };
-            foreach (GameObject icon in b.infractionIcons) icon.SetActive(false);
+            b.infractionIcons = new[] { Off("Strike 1"), Off("Strike 2"), Off("Strike 3") };
             Set(b, "infractionsText", infractions);
             Set(b, "customersServedText", served);
             Set(b, "dailyIncomeText", income);
@@ -219,24 +214,15 @@ public abstract class RestaurantTest : GameTest
             Set(d, "carSpawnPosition", At("Car Spawn", 60f));
             Set(d, "deliveryBell", go.AddComponent<AudioSource>());
         });
-        Build("Drive Thru Controller", go =>
-        {
-            go.AddComponent<Animator>();
-            go.AddComponent<AudioSource>();
-            var c = go.AddComponent<driveThruControllerScript>();
-            Set(c, "lights", new[] { new GameObject("Drive Thru Off Light"), new GameObject("Drive Thru On Light") });
-            Set(c, "sounds", new[] { Clip("Off"), Clip("On") });
-            Set(c, "driveThruLights", new GameObject("Drive Thru Lights"));
-            new GameObject("Handle").AddComponent<driveThruControllerHandleScript>().transform.SetParent(go.transform);
-        });
-        lightSwitch = Switch("Lobby Light Switch");
-        kitchenLights = Switch("Kitchen Light Switch");
-        backDoor = Build("Back Door", go =>
-        {
-            go.AddComponent<Animator>();
-            go.AddComponent<AudioSource>();
-            go.AddComponent<doorScript>();
-        }).GetComponent<doorScript>();
+        var driveThru = With<driveThruControllerScript>("Drive Thru Controller");
+        Set(driveThru, "lights", new[] { new GameObject("Drive Thru Off Light"), Off("Drive Thru On Light") });
+        Set(driveThru, "sounds", new[] { Clip("Off"), Clip("On") });
+        Set(driveThru, "driveThruLights", Off("Drive Thru Lights"));
+        new GameObject("Handle").AddComponent<driveThruControllerHandleScript>().transform.SetParent(driveThru.transform);
+        lightSwitch = With<lightSwitchScript>("Lobby Light Switch");
+        kitchenLights = With<lightSwitchScript>("Kitchen Light Switch");
+        lightSwitch.lightsEnabled = kitchenLights.lightsEnabled = true;
+        backDoor = With<doorScript>("Back Door");
         window = Build("Window", go =>
         {
             go.AddComponent<MeshCollider>();
@@ -253,16 +239,13 @@ public abstract class RestaurantTest : GameTest
             f.linePositions = new[] { At("Order Position", 10f), At("Order Window", 12f, 5f) };
             f.waitingPositions = new[] { At("Wait 1", 14f), At("Wait 2", 16f), At("Wait 3", 18f) };
             Set(f, "evilHappySpawnPoint", At("Evil Happy Spawn", 5f, 5f));
-            Set(f, "evilFarmPP", new GameObject("Evil Farm PP"));
-            Set(f, "evilFarmParticles", new GameObject("Evil Farm Particles"));
-            Set(f, "evilObjects", new GameObject("Evil Objects"));
-            foreach (string n in new[] { "evilFarmPP", "evilFarmParticles", "evilObjects" }) Get<GameObject>(f, n).SetActive(false);
+            Set(f, "evilFarmPP", Off("Evil Farm PP"));
+            Set(f, "evilFarmParticles", Off("Evil Farm Particles"));
+            Set(f, "evilObjects", Off("Evil Objects"));
             var ambience = Sound("Evil Ambience");
             ambience.enabled = false;
             Set(f, "evilAmbience", ambience);
-            var evilLight = new GameObject("Evil Light");
-            evilLight.SetActive(false);
-            Set(f, "evilFarmLights", new[] { evilLight });
+            Set(f, "evilFarmLights", new[] { Off("Evil Light") });
             Set(f, "regularLights", new[] { new GameObject("Regular Light") });
             Set(f, "reflectionProbes", new[] { new GameObject("Reflection Probe") });
             Set(f, "kitchenLights", kitchenLights);
@@ -278,33 +261,22 @@ public abstract class RestaurantTest : GameTest
             Set(f, "basementDrainSoundSources", new[] { Sound("Drain") });
             Set(f, "alarmSoundSources", new[] { Sound("Containment Alarm") });
             Set(f, "scarySongs", new[] { Clip("Scary Song") });
-            var open = new GameObject("Open Sign");
-            open.SetActive(false);
-            Set(f, "signStatus", new[] { new GameObject("Closed Sign"), open });
+            Set(f, "signStatus", new[] { new GameObject("Closed Sign"), Off("Open Sign") });
             Set(f, "blockers", new[] { new GameObject("Tutorial Blocker") });
             Set(f, "lightSwitch", lightSwitch);
             Set(f, "windows", new[] { window });
             Set(f, "backDoor", backDoor);
             Set(f, "normalHappyMascot", new GameObject("Happy Mascot"));
-            Set(f, "endlessModeBlocker", new GameObject("Endless Mode Blocker"));
+            Set(f, "endlessModeBlocker", Off("Endless Mode Blocker"));
             Set(f, "timerText", new GameObject("Shift Timer Text"));
-            Set(f, "itemsToHide", new[] { new GameObject("Endless Item") });
-            Set(f, "hotdogMachine", new GameObject("Hot Dog Machine"));
-            Set(f, "addtlEndlessModeStuff", new GameObject("Endless Mode Stuff"));
-            foreach (string n in new[] { "endlessModeBlocker", "hotdogMachine", "addtlEndlessModeStuff" }) Get<GameObject>(f, n).SetActive(false);
-            Get<GameObject[]>(f, "itemsToHide")[0].SetActive(false);
+            Set(f, "itemsToHide", new[] { Off("Endless Item") });
+            Set(f, "hotdogMachine", Off("Hot Dog Machine"));
+            Set(f, "addtlEndlessModeStuff", Off("Endless Mode Stuff"));
             Set(f, "grossTexture", new Material(Shader.Find("Standard")) { name = "Gross" });
             Set(f, "meshToChange", new[] { Add<MeshRenderer>("Counter") });
         }).GetComponent<burgerFarmManager>();
         Host.Step();
     }
-
-    static lightSwitchScript Switch(string name) => Build(name, go =>
-    {
-        go.AddComponent<Animator>();
-        go.AddComponent<AudioSource>();
-        go.AddComponent<lightSwitchScript>().lightsEnabled = true;
-    }).GetComponent<lightSwitchScript>();
 
     // Clocks in and opens the restaurant, as the time clock and the open sign do.
     protected void Open()

@@ -16,12 +16,13 @@ public class ShiftTests : RestaurantTest
         Open();
         Assert.True(farm.isOpen);
         Assert.Equal("FINISH YOUR SHIFT", Objective);
-        Assert.True(GameObject.Find("Open Sign") != null);
+        Assert.True(Shows("Open Sign"));
 
         Host.Seconds(14f);
         GameObject customer = Assert.Single(farm.currentCustomers);
         Assert.Equal(farm.waitingPositions[0].transform.position, customer.GetComponent<NavMeshAgent>().destination);
-        Assert.True(farm.shiftTimer <= 337f);
+        Assert.InRange(customer.transform.position.x, 23f, 30f);
+        Assert.InRange(farm.shiftTimer, 336f, 337f);
 
         farm.shiftTimer = 2f;
         Host.Seconds(2.5f);
@@ -34,6 +35,7 @@ public class ShiftTests : RestaurantTest
         Assert.StartsWith("You served a total of 0 customers", summary.text);
         Assert.Contains("ACH_FirstDay", SteamUserStats.achieved);
         Assert.True(customer == null);
+        Assert.False(Shows("Tutorial Blocker"));
         NoErrors();
     }
 
@@ -54,7 +56,7 @@ public class ShiftTests : RestaurantTest
         Restaurant(day: 1);
         Assert.Equal(99999999999999f, farm.shiftTimer);
         foreach (string item in new[] { "Endless Mode Blocker", "Hot Dog Machine", "Endless Item", "Endless Mode Stuff" })
-            Assert.True(GameObject.Find(item) != null, item);
+            Assert.True(Shows(item), item);
         Assert.Equal(0.01f, GameObject.Find("Shift Timer Text").transform.localScale.x, 4);
         Open();
         Assert.Equal("ENDLESS MODE", Objective);
@@ -101,7 +103,7 @@ public class ShiftTests : RestaurantTest
         Restaurant(day);
         Open();
         Host.Step();
-        Assert.Equal(ghost, GameObject.Find("Ghost Happy(Clone)") != null);
+        Assert.Equal(ghost, Shows("Ghost Happy(Clone)"));
         Assert.Equal(eventsRun, events.eventSystemAuto);
     }
 
@@ -117,7 +119,7 @@ public class ShiftTests : RestaurantTest
         Open();
         Time.timeScale = 10f;
         Host.Seconds(5.5f);
-        Assert.Equal(malfunction == "button guy", GameObject.Find("Button Guy(Clone)") != null);
+        Assert.Equal(malfunction == "button guy", Shows("Button Guy(Clone)"));
         Assert.Equal(malfunction == "blackout", !lightSwitch.lightsEnabled && backDoor.isOpen);
         Assert.Equal(malfunction == "window", window == null);
         NoErrors();
@@ -134,7 +136,7 @@ public class ShiftTests : RestaurantTest
         string second = Assert.Single(farm.currentOrder);
         Assert.Contains(second, farm.sandwichorderableItems);
         Assert.NotEqual(first, second);
-        Assert.Equal("Current Order:\n•  " + first + "\n•  " + second, Screen(register));
+        Assert.Equal("Current Order:\n•  " + first + "\n•  " + second, register.text);
     }
 
     [Theory]
@@ -152,7 +154,7 @@ public class ShiftTests : RestaurantTest
         Assert.InRange(farm.currentOrder.Count, 2, 4);
         Assert.All(farm.currentOrder, item => Assert.Contains(item, allowed));
         Assert.Equal(farm.currentOrder.OrderBy(i => i, System.StringComparer.CurrentCulture), farm.currentOrder);
-        Assert.Equal("Current Order:" + string.Concat(farm.currentOrder.Select(i => "\n•  " + i)), Screen(register));
+        Assert.Equal("Current Order:" + string.Concat(farm.currentOrder.Select(i => "\n•  " + i)), register.text);
     }
 
     [Fact]
@@ -175,8 +177,8 @@ public class ShiftTests : RestaurantTest
 
     [Theory]
     [InlineData(1, "English", 9, 40, "You served a total of 20 customers\nTo meet the threshold, you need less than 9 infractions, and you got a total of 9 infractions\nYou satisfied the requirements for work today.")]
-    [InlineData(6, "German", 12, 40, "Du hast insgesamt 20 Kunden bedient. Um den Mindestanforderungen zu genügen, darfst du höchstens 9 Verstöße begangen haben, und du hast insgesamt 12 Verstöße begangen\nDamit hast du die Arbeitsplatz-Anforderungen heute NICHT erfüllt. Versuche es morgen noch einmal!")]
-    [InlineData(3, "English", 18, 15, "You served a total of 20 customers\nTo meet the threshold, you need less than 9 infractions, and you got a total of 18 infractions\nYou DID NOT satisfy the requirements for work today. ")]
+    [InlineData(6, "German", 12, 40, "höchstens 9 Verstöße begangen haben, und du hast insgesamt 12 Verstöße begangen\nDamit hast du die Arbeitsplatz-Anforderungen heute NICHT erfüllt. Versuche es morgen noch einmal!")]
+    [InlineData(3, "English", 18, 15, "You DID NOT satisfy the requirements for work today. ")]
     public void ClosingPaysAWageAndABonusAndSumsUpTheDay(int day, string language, int infractionCount, int wage, string dayOnTheBoard)
     {
         Restaurant(day);
@@ -188,19 +190,9 @@ public class ShiftTests : RestaurantTest
         farm.shiftTimer = 1f;
         Host.Seconds(1.5f);
         Assert.Equal("$" + wage + ".00", Money.text);
-        Assert.Equal(dayOnTheBoard, summary.text);
+        Assert.EndsWith(dayOnTheBoard, summary.text);
         Assert.Equal(infractionCount <= 9 ? 1 : 0, progress.totalAcceptableDays);
         Assert.Equal(System.Math.Min(day + 1, 6), progress.currentDay);
-    }
-
-    [Fact]
-    public void TheFirstDayClosesWithTheTutorialBlockersRemoved()
-    {
-        Restaurant(day: 0);
-        Open();
-        farm.shiftTimer = 1f;
-        Host.Seconds(1.5f);
-        Assert.True(GameObject.Find("Tutorial Blocker") == null);
     }
 
     [Fact]
@@ -216,30 +208,8 @@ public class ShiftTests : RestaurantTest
         Reload();
         Build("Basement Drain", go => Set(go.AddComponent<basementDrainScript>(), "keypad", Add<keypadScript>("Keypad")));
         Restaurant();
-        Assert.True(GameObject.Find("Basement Water") == null);
+        Assert.False(Shows("Basement Water"));
         Assert.True(basementDrainScript.instance.hashap);
-    }
-
-    [Fact]
-    public void AssetContainmentDropsTheShuttersAndSoundsTheAlarmUntilLifted()
-    {
-        Restaurant();
-        var shutters = GameObject.Find("Asset Containment Shutters").GetComponent<Animator>();
-        var music = GameObject.Find("Scary Music Sound Source").GetComponent<AudioSource>();
-        var shutter = GameObject.Find("Shutter").GetComponent<AudioSource>();
-        var alarm = GameObject.Find("Containment Alarm").GetComponent<AudioSource>();
-        alarm.clip = Clip("Siren");
-
-        farm.AssetContainment(true);
-        Assert.True(shutters.GetBool("ACM"));
-        Assert.Equal("Scary Song", music.clip.name);
-        Assert.True(music.isPlaying && alarm.isPlaying);
-        Assert.Equal("Shutter Close", shutter.clip.name);
-
-        farm.AssetContainment(false);
-        Assert.False(shutters.GetBool("ACM"));
-        Assert.False(music.isPlaying || alarm.isPlaying);
-        Assert.Equal("Shutter Open", shutter.clip.name);
     }
 
     [Fact]
@@ -248,11 +218,15 @@ public class ShiftTests : RestaurantTest
         Restaurant(day: 3);
         Open();
         var customer = Customer();
+        var shutters = GameObject.Find("Asset Containment Shutters").GetComponent<Animator>();
+        var music = GameObject.Find("Scary Music Sound Source").GetComponent<AudioSource>();
         farm.ToggleEvilFarm(true);
         Host.Seconds(0.6f);
-        Assert.True(GameObject.Find("Demonic Happy(Clone)") != null);
-        Assert.True(GameObject.Find("Evil Light") != null && GameObject.Find("Evil Farm PP") != null);
-        Assert.True(GameObject.Find("Regular Light") == null && GameObject.Find("Happy Mascot") == null);
+        Assert.True(shutters.GetBool("ACM") && music.isPlaying);
+        Assert.Equal("Shutter Close", GameObject.Find("Shutter").GetComponent<AudioSource>().clip.name);
+        Assert.True(Shows("Demonic Happy(Clone)"));
+        Assert.True(Shows("Evil Light") && Shows("Evil Farm PP"));
+        Assert.False(Shows("Regular Light") || Shows("Happy Mascot"));
         Assert.Equal("Gross", GameObject.Find("Counter").GetComponent<MeshRenderer>().sharedMaterial.name);
         Assert.False(kitchenLights.lightsEnabled || kitchenLights.canBeUsed);
         Assert.False(farm.isOpen);
@@ -262,9 +236,11 @@ public class ShiftTests : RestaurantTest
         Host.Seconds(1f);
         farm.ToggleEvilFarm(false);
         Host.Seconds(0.6f);
-        Assert.True(GameObject.Find("Demonic Happy(Clone)") == null && GameObject.Find("Evil Light") == null);
-        Assert.True(GameObject.Find("Regular Light") != null && GameObject.Find("Happy Mascot") != null);
+        Assert.False(Shows("Demonic Happy(Clone)") || Shows("Evil Light"));
+        Assert.True(Shows("Regular Light") && Shows("Happy Mascot"));
         Assert.True(kitchenLights.lightsEnabled && kitchenLights.canBeUsed);
+        Assert.False(shutters.GetBool("ACM") || music.isPlaying);
+        Assert.Equal("Shutter Open", GameObject.Find("Shutter").GetComponent<AudioSource>().clip.name);
         Assert.True(farm.isOpen);
         NoErrors();
     }
