@@ -42,6 +42,7 @@ public class DriveThruTests : RestaurantTest
         Assert.True(farm.enableDriveThru && farm.hasDriveThruCustomer);
         Assert.InRange(farm.driveThruOrder.Count, 2, 5);
         Assert.InRange(farm.driveThruOrder.Count(i => farm.day4orderableItems.IndexOf(i) < 3), 0, 1);
+        Assert.Equal(farm.driveThruOrder.OrderBy(i => i, System.StringComparer.CurrentCulture), farm.driveThruOrder);
         Assert.Equal("Current Order:" + string.Concat(farm.driveThruOrder.Select(i => "\n• " + i)), driveThruScreen.text);
         Assert.True(driveThruTimer.timerStarted);
         Host.Seconds(1.1f);
