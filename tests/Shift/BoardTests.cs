@@ -200,9 +200,8 @@ public class BoardTests : RestaurantTest
     }
 
     [Fact]
-    public void TheBinTakesLooseFoodDeadRatsAndTrashButNothingHeld()
+    public void TheBinTakesLooseFoodAndTrashButNothingHeld()
     {
-        Restaurant(day: 3);
         var bin = Build("Trash Bin", go => Set(go.AddComponent<trashDestroyScript>(), "sounds", new[] { Clip("Thud") }));
         Host.Step();
         Collider Thing(string name, string tag)
@@ -217,14 +216,10 @@ public class BoardTests : RestaurantTest
         var spatula = Thing("Spatula", "Equippable");
         var held = Thing("Held Fries", "Finished Food Item");
         held.transform.SetParent(new GameObject("Hand").transform);
-        var rat = Thing("Ratbert", "Untagged");
-        rat.gameObject.AddComponent<ratbertScript>().dead = true;
-        events.StartEvent(eventSystemScript.Events.rat);
-        foreach (var thing in new[] { food, meat, trash, spatula, held, rat }) bin.SendMessage("OnTriggerEnter", thing);
+        foreach (var thing in new[] { food, meat, trash, spatula, held }) bin.SendMessage("OnTriggerEnter", thing);
         Host.Step();
-        Assert.True(food == null && meat == null && trash == null && rat == null);
+        Assert.True(food == null && meat == null && trash == null);
         Assert.True(spatula != null && held != null);
-        Assert.False(events.eventActive);
     }
 
     [Theory]

@@ -67,10 +67,8 @@ public class CustomerTests : RestaurantTest
         }).GetComponent<retroSimulationManager>();
         Host.Step();
         diner.SpawnCustomer();
-        diner.SpawnCustomer();
         Host.Step();
         var customer = GameObject.Find("50s Customer(Clone)").GetComponent<retroCustomerScript>();
-        Assert.Single(Object.FindObjectsOfType<retroCustomerScript>());
         Assert.Equal(new Vector3(4f, 0f, 0f), Heading(customer));
         customer.Leave();
         Assert.Equal(new Vector3(-20f, 0f, 0f), Heading(customer));

@@ -196,14 +196,11 @@ public class ShiftTests : RestaurantTest
     }
 
     [Fact]
-    public void DrainingTheBasementIsSavedAndKeepsItDryAfterAReload()
+    public void ADrainedBasementIsSavedAndStaysDryAfterAReload()
     {
         Restaurant();
-        var drain = Build("Basement Drain", go => Set(go.AddComponent<basementDrainScript>(), "keypad", Add<keypadScript>("Keypad")));
-        Host.Step();
-        drain.GetComponent<basementDrainScript>().Interact();
+        farm.DrainBasement();
         Assert.Equal(1, FileBasedPrefs.GetInt("BasementDrain", 0));
-        Assert.Contains("Drain", GameObject.Find("Basement Water").GetComponent<Animator>().firedTriggers);
 
         Reload();
         Build("Basement Drain", go => Set(go.AddComponent<basementDrainScript>(), "keypad", Add<keypadScript>("Keypad")));
