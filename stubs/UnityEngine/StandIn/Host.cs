@@ -15,7 +15,8 @@ namespace UnityEngine.StandIn
         // Creates what a scene holds, called when the scene loads (before sceneLoaded is raised).
         public static Action<Scene> SceneContents;
 
-        // Destroys everything and starts again in the given scene (by default the first of the build).
+        // Destroys everything and starts again in the given scene (by default the first of the build),
+        // with the random numbers seeded alike each time.
         public static void Reset(string scene = null)
         {
             Engine.Reset();
@@ -24,6 +25,7 @@ namespace UnityEngine.StandIn
             PlayerPrefs.Reset();
             Resources.Reset();
             Debug.log.Clear();
+            Random.InitState(0);
             Application.openedUrls.Clear();
             Application.quitRequested = false;
             SceneContents = null;
