@@ -1,8 +1,11 @@
 // Issue 15: what the story scenes hold for the player: the managers, the rig with the motor,
 // controller and camera, the "PlayerCanvas" with the pause controller and the HUD, and the popup.
+using System.Collections.Generic;
+using System.Linq;
 using KinematicCharacterController;
 using KinematicCharacterController.Examples;
 using Michsky.UI.ModernUIPack;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -51,6 +54,26 @@ public abstract class TravelTest : GameTest
         return go;
     }
 
+    // The subtitle player with English cards "Line 0", "Line 1"..., subtitles on.
+    protected static TextMeshProUGUI Subtitles(int cards = 3)
+    {
+        FileBasedPrefs.SetInt("Subtitles", 1);
+        TextMeshProUGUI text = null;
+        Build("Subtitles", go =>
+        {
+            var system = go.AddComponent<screenspaceSubtitleSystem>();
+            system.subtitleText = text = go.AddComponent<TextMeshProUGUI>();
+            system.subtitleCards_English = Enumerable.Range(0, cards).Select(i =>
+            {
+                var card = ScriptableObject.CreateInstance<subtitleScript>();
+                card.lines = new List<string> { "Line " + i };
+                card.timingSeconds = new List<float> { 5f };
+                return card;
+            }).ToArray();
+        });
+        return text;
+    }
+
     // The player, as the story scenes hold it, in the given language.
     protected void Player(string language = "English")
     {
@@ -87,7 +110,7 @@ public abstract class TravelTest : GameTest
             Cam.AddComponent<newPlayerInteraction>().enabled = false;
             GameObject floor = Child(rig, "Floor");
             floor.transform.position = new Vector3(0f, -0.75f, 0f);
-            floor.AddComponent<BoxCollider>();
+            floor.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
         });
         Build("PlayerCanvas", canvas =>
         {
