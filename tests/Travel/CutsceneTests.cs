@@ -193,7 +193,7 @@ public class CutsceneTests : TravelTest
     {
         Host.Reset("EndingLaboratory");
         AudioSource start = Sound("Start"), finish = Sound("Finish"), door = Sound("Door SFX"), hiss = Sound("Decontamination");
-        var smoke = new[] { With<ParticleSystem>("Smoke 1"), With<ParticleSystem>("Smoke 2") };
+        var smoke = new[] { Particles("Smoke 1"), Particles("Smoke 2") };
         var doorAnim = With<Animator>("Lab Door");
         Build("Laboratory", g =>
         {
@@ -207,7 +207,7 @@ public class CutsceneTests : TravelTest
         });
         Host.Step();
         Host.Seconds(3.9f);
-        Assert.False(Played(start));
+        Assert.False(Played(start) || smoke[0].isPlaying);
         Host.Seconds(0.2f);
         Assert.True(start.isPlaying);
         Host.Seconds(2f);

@@ -47,6 +47,14 @@ public abstract class TravelTest : GameTest
 
     protected static bool Played(AudioSource s) => s.played.Count > 0;
 
+    // Particles that play only when told.
+    protected static ParticleSystem Particles(string name)
+    {
+        var p = With<ParticleSystem>(name);
+        p.Stop();
+        return p;
+    }
+
     protected static GameObject Hidden(string name)
     {
         var go = new GameObject(name);
@@ -54,7 +62,7 @@ public abstract class TravelTest : GameTest
         return go;
     }
 
-    // The subtitle player with English cards "Line 0", "Line 1"..., subtitles on.
+    // The subtitle player with cards "Line 0", "Line 1"... in the language in use, subtitles on.
     protected static TextMeshProUGUI Subtitles(int cards = 3)
     {
         FileBasedPrefs.SetInt("Subtitles", 1);
@@ -63,13 +71,13 @@ public abstract class TravelTest : GameTest
         {
             var system = go.AddComponent<screenspaceSubtitleSystem>();
             system.subtitleText = text = go.AddComponent<TextMeshProUGUI>();
-            system.subtitleCards_English = Enumerable.Range(0, cards).Select(i =>
+            Set(system, "subtitleCards_" + progressManager.instance.language.Replace(' ', '_'), Enumerable.Range(0, cards).Select(i =>
             {
                 var card = ScriptableObject.CreateInstance<subtitleScript>();
                 card.lines = new List<string> { "Line " + i };
                 card.timingSeconds = new List<float> { 5f };
                 return card;
-            }).ToArray();
+            }).ToArray());
         });
         return text;
     }
