@@ -237,4 +237,31 @@ public class TutorialTests : TravelTest
         Assert.EndsWith("Customer(Clone)", farm.currentCustomers[0].name);
         NoErrors();
     }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void ATutorialSignStaysOnlyOnTheFirstDayAndGoesSevenSecondsAfterBeingSeen(int day)
+    {
+        FileBasedPrefs.SetInt("CurrentDay", day);
+        Player();
+        var sign = Build("Tutorial Sign", g =>
+        {
+            g.transform.position = new Vector3(0f, 1f, 5f);
+            g.AddComponent<Animator>();
+            g.AddComponent<BoxCollider>();
+            g.AddComponent<tut_script>().pop = AudioClip.Create("Pop", 500, 1, 1000, false);
+        });
+        Host.Seconds(2.1f);
+        Assert.Equal(day == 1, sign != null);
+        if (sign == null) return;
+        Assert.Equal(new Vector3(0f, 0f, 1f), sign.transform.forward);
+
+        sign.GetComponent<tut_script>().OnSeen();
+        Assert.Contains("Go", sign.GetComponent<Animator>().firedTriggers);
+        Assert.False(sign.GetComponent<BoxCollider>().enabled);
+        Host.Seconds(7.1f);
+        Assert.True(sign == null);
+        Assert.Contains(AudioSource.playedAtPoint, p => p.clip.name == "Pop");
+    }
 }
