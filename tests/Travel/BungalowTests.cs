@@ -114,7 +114,9 @@ public class BungalowTests : TravelTest
         Assert.True(ring.isPlaying);
         phone.Interact();
         Assert.True(call.isPlaying && !ring.isPlaying);
-        Host.Seconds(14.4f);
+        Host.Seconds(14.2f);
+        Assert.False(weeks.activeSelf);
+        Host.Seconds(0.2f);
         Assert.True(weeks.activeSelf && clutter.activeSelf && years.activeSelf);
         Assert.False(decades.activeSelf);
         Host.Seconds(2.2f);

@@ -25,6 +25,7 @@ public class DoorTests : TravelTest
         var door = Door(sceneChangeScript.Scenes.city);
         Host.Step();
         Progress.currency = 55;
+        collectibleManager.instance.jukebox = 1;
 
         door.Interact();
         Host.Step();
@@ -41,6 +42,7 @@ public class DoorTests : TravelTest
         Assert.Equal(-1, FileBasedPrefs.GetInt("Currency", -1));
         Host.Seconds(0.2f);
         Assert.Equal((55, "Apartment"), (FileBasedPrefs.GetInt("Currency"), FileBasedPrefs.GetString("lastScene")));
+        Assert.Equal(1, FileBasedPrefs.GetInt("jukebox"));
         Assert.True(Hud.invincible);
         Host.Seconds(1.8f);
         Assert.Equal("Apartment", Active);

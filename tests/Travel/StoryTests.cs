@@ -75,7 +75,9 @@ public class StoryTests : TravelTest
         Host.Seconds(0.2f);
         Assert.Equal((false, true), (doors[0].activeSelf, doors[1].activeSelf));
         Assert.True(smoke.isPlaying);
-        Host.Seconds(4.8f);
+        Host.Seconds(4.6f);
+        Assert.Single(impact.played);
+        Host.Seconds(0.2f);
         Assert.Equal(2, impact.played.Count);
         Host.Seconds(12f);
         Assert.Equal((false, true), (doors[1].activeSelf, doors[2].activeSelf));
