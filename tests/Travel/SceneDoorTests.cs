@@ -4,9 +4,9 @@ using UnityEngine.StandIn;
 using Xunit;
 
 // Issue 15: doors and triggers that take the player to another scene.
-public class DoorTests : TravelTest
+public class SceneDoorTests : TravelTest
 {
-    public DoorTests() : base("Apartment") { }
+    public SceneDoorTests() : base("Apartment") { }
 
     sceneChangeScript Door(sceneChangeScript.Scenes to)
     {
