@@ -114,7 +114,7 @@ public class ApplianceTests : KitchenTest
         Host.Seconds(50.1f);
         fryer.Interact();
         Assert.Equal((5, true, bakedGoodsScript.Levels.cooked), (hotTrayScript.instance.fryIndex, GameObject.Find("Soft Drink(Clone)") != null, cookie.levels));
-        Assert.Empty(new[] { "Fryer", "Drinks", "Oven" }.Where(s => GameObject.Find("Out of Order Sign " + s) != null));
+        foreach (string sign in new[] { "Fryer", "Drinks", "Oven" }) Assert.Null(GameObject.Find("Out of Order Sign " + sign));
     }
 
     [Fact]

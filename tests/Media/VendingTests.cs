@@ -47,7 +47,7 @@ public class VendingTests : MediaTest
 
     void Press<T>() where T : IInteractive => ((IInteractive)Object.FindObjectOfType(typeof(T))).Interact();
 
-    vendingItem Shown => items[vms.selectionIndex];
+    vendingItem OnScreen => items[vms.selectionIndex];
 
     void Browse(string item)
     {
@@ -118,14 +118,14 @@ public class VendingTests : MediaTest
         Progress.currency = 0;
         Machine();
         vms.StartScramble();
-        vendingItem before = Shown;
+        vendingItem before = OnScreen;
         Host.Seconds(0.41f);
-        Assert.NotSame(before, Shown);
-        Assert.Equal(Shown.description, vms.descrip.text);
+        Assert.NotSame(before, OnScreen);
+        Assert.Equal(OnScreen.description, vms.descrip.text);
         vms.StopScramble();
-        before = Shown;
+        before = OnScreen;
         Host.Seconds(1f);
-        Assert.Same(before, Shown);
+        Assert.Same(before, OnScreen);
 
         vms.SelectOverride();
         Host.Step();
