@@ -14,8 +14,6 @@ namespace Michsky.UI.ModernUIPack
         public string title = "";
         public string description = "";
         public float timer = 3f;
-        public TextMeshProUGUI titleObj;
-        public TextMeshProUGUI descriptionObj;
 
         internal string shownTitle = "";
         internal string shownDescription = "";
@@ -26,8 +24,6 @@ namespace Michsky.UI.ModernUIPack
         {
             shownTitle = title;
             shownDescription = description;
-            if (titleObj != null) titleObj.text = title;
-            if (descriptionObj != null) descriptionObj.text = description;
         }
 
         // Opens the popup; it closes by itself after `timer` seconds of game time.

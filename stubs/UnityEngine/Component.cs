@@ -23,23 +23,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObjectRef.GetComponent<T>();
         public Component GetComponent(Type type) => gameObjectRef.GetComponent(type);
-        public Component GetComponent(string type) => gameObjectRef.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => gameObjectRef.TryGetComponent(out component);
-        public T[] GetComponents<T>() => gameObjectRef.GetComponents<T>();
-        public Component[] GetComponents(Type type) => gameObjectRef.GetComponents(type);
         public T GetComponentInChildren<T>() => gameObjectRef.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => gameObjectRef.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObjectRef.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObjectRef.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObjectRef.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>() => gameObjectRef.GetComponentsInParent<T>();
 
         public void SendMessage(string methodName) => gameObjectRef.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObjectRef.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObjectRef.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => gameObjectRef.SendMessage(methodName, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-            => gameObjectRef.BroadcastMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -65,8 +55,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<Engine.Invocation> invocations = new List<Engine.Invocation>();
         internal bool awoken, started;
-
-        public bool useGUILayout { get; set; } = true;
 
         public static void print(object message) => Debug.Log(message);
 
@@ -124,11 +112,5 @@ namespace UnityEngine
             => invocations.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
 
         public void CancelInvoke() => invocations.Clear();
-
-        public void CancelInvoke(string methodName) => invocations.RemoveAll(i => i.method == methodName);
-
-        public bool IsInvoking(string methodName) => invocations.Exists(i => i.method == methodName);
-
-        public bool IsInvoking() => invocations.Count > 0;
     }
 }

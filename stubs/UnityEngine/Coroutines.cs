@@ -51,13 +51,8 @@ namespace UnityEngine
     {
         internal int doneFrame = int.MaxValue;
         internal int loadFrame;
-        internal Action onDone;
         public bool isDone => Time.frameCount >= doneFrame;
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { doneFrame = Time.frameCount; onDone?.Invoke(); completed?.Invoke(this); }
+        internal void Finish() => doneFrame = Time.frameCount;
     }
 
     public sealed class Coroutine : YieldInstruction

@@ -49,13 +49,10 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => current.Contains(key);
         public static bool GetKeyDown(KeyCode key) => current.Contains(key) && !previous.Contains(key);
         public static bool GetKeyUp(KeyCode key) => !current.Contains(key) && previous.Contains(key);
-        public static bool GetKey(string name) => GetKey(KeyFromName(name));
         public static bool GetKeyDown(string name) => GetKeyDown(KeyFromName(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(KeyFromName(name));
 
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 
         public static bool anyKey => current.Count > 0;
         public static bool anyKeyDown => current.Any(k => !previous.Contains(k));
@@ -78,44 +75,27 @@ namespace UnityEngine
         }
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => Mathf.Sign(GetAxis(axisName)) * (GetAxis(axisName) == 0f ? 0f : 1f);
 
         // The default input manager's buttons: Fire1 is the left mouse button or left Ctrl, Fire2 the
-        // right mouse button or left Alt, Jump the space bar.
+        // right mouse button or left Alt.
         static KeyCode[] ButtonKeys(string buttonName)
         {
             switch (buttonName)
             {
                 case "Fire1": return new[] { KeyCode.Mouse0, KeyCode.LeftControl };
                 case "Fire2": return new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
-                case "Jump": return new[] { KeyCode.Space };
-                case "Submit": return new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.Space };
-                case "Cancel": return new[] { KeyCode.Escape };
                 default: throw new ArgumentException("Input Button " + buttonName + " is not setup.");
             }
         }
 
-        public static bool GetButton(string buttonName) => ButtonKeys(buttonName).Any(GetKey);
         public static bool GetButtonDown(string buttonName) => ButtonKeys(buttonName).Any(GetKeyDown);
-        public static bool GetButtonUp(string buttonName) => ButtonKeys(buttonName).Any(GetKeyUp);
 
-        internal static KeyCode KeyFromName(string name)
+        // Key names as Unity's input manager gives them ("space", "left shift", "e").
+        static KeyCode KeyFromName(string name)
         {
-            string n = name.Replace(" ", "").ToLowerInvariant();
-            switch (n)
-            {
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "enter": return KeyCode.Return;
-                case "leftctrl": return KeyCode.LeftControl;
-                case "rightctrl": return KeyCode.RightControl;
-            }
-            if (n.Length == 1 && char.IsDigit(n[0])) return KeyCode.Alpha0 + (n[0] - '0');
-            if (n.StartsWith("mouse") && n.Length == 6 && char.IsDigit(n[5])) return KeyCode.Mouse0 + (n[5] - '0');
+            string n = name.Replace(" ", "");
             foreach (KeyCode k in Enum.GetValues(typeof(KeyCode)))
-                if (k.ToString().ToLowerInvariant() == n) return k;
+                if (string.Equals(k.ToString(), n, StringComparison.OrdinalIgnoreCase)) return k;
             throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
     }

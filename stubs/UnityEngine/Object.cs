@@ -6,9 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
-
     public class Object
     {
         static int nextId;
@@ -25,16 +22,12 @@ namespace UnityEngine
         internal virtual string gameObjectName() => objectName;
         internal virtual void setName(string value) => objectName = value ?? "";
 
-        public HideFlags hideFlags { get; set; }
-
         internal Object CopyWithNewId()
         {
             var copy = (Object)MemberwiseClone();
             copy.instanceId = ++nextId;
             return copy;
         }
-
-        public int GetInstanceID() => instanceId;
 
         public override string ToString() => name + " (" + GetType().FullName + ")";
 

@@ -23,9 +23,9 @@ namespace UnityEngine
         }
 
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public int cullingMask { get; set; } = -1;
+        internal float nearClipPlane = 0.3f;
+        internal float farClipPlane = 1000f;
+        internal int cullingMask = -1;
         public RenderTexture targetTexture { get; set; }
 
         internal float aspect => targetTexture != null && targetTexture.height > 0

@@ -29,8 +29,7 @@ namespace UnityEngine.SceneManagement
         public string name => sceneName;
         public int buildIndex => index;
         public bool isLoaded => SceneManager.loaded.Contains(this);
-        public bool IsValid() => handle != 0;
-        public GameObject[] GetRootGameObjects()
+        internal GameObject[] GetRootGameObjects()
         {
             Scene self = this;
             return Engine.LiveObjects().Where(go => go.transform.parent == null && go.scene == self).ToArray();
@@ -54,7 +53,6 @@ namespace UnityEngine.SceneManagement
         static Scene? creating;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
 
         internal static string[] BuildScenes
         {
@@ -69,22 +67,11 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public static int sceneCountInBuildSettings => BuildScenes.Length;
-
-        public static int sceneCount => loaded.Count;
-
         // The scene new objects go to: the one being loaded while its contents are created, else the
         // active one.
         internal static Scene SceneForNewObjects => creating ?? active;
 
         public static Scene GetActiveScene() => active;
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            active = scene;
-            return true;
-        }
 
         public static Scene GetSceneByName(string name) => loaded.FirstOrDefault(s => s.name == name);
 
@@ -108,21 +95,16 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => Queue(IndexOf(sceneName), mode, 0);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => Queue(sceneBuildIndex, mode, 0);
+        public static void LoadScene(string sceneName) => Queue(IndexOf(sceneName), LoadSceneMode.Single, 0);
+        public static void LoadScene(int sceneBuildIndex) => Queue(sceneBuildIndex, LoadSceneMode.Single, 0);
 
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) => Queue(IndexOf(sceneName), mode, 1);
+        public static AsyncOperation LoadSceneAsync(string sceneName) => Queue(IndexOf(sceneName), LoadSceneMode.Single, 1);
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => Queue(sceneBuildIndex, mode, 1);
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(loaded.FirstOrDefault(s => s.buildIndex == sceneBuildIndex));
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex)
         {
+            Scene scene = loaded.FirstOrDefault(s => s.buildIndex == sceneBuildIndex);
             if (!scene.isLoaded) return null;
             Unload(scene);
             var op = new AsyncOperation();
@@ -134,7 +116,6 @@ namespace UnityEngine.SceneManagement
         {
             foreach (GameObject go in scene.GetRootGameObjects()) Engine.DestroyNow(go);
             loaded.Remove(scene);
-            sceneUnloaded?.Invoke(scene);
         }
 
         // At the end of a frame: the loads that are due take effect.
@@ -142,18 +123,14 @@ namespace UnityEngine.SceneManagement
         {
             foreach (PendingLoad load in pending.ToArray())
             {
-                if (load.operation.loadFrame > Time.frameCount || !load.operation.allowSceneActivation) continue;
+                if (load.operation.loadFrame > Time.frameCount) continue;
                 pending.Remove(load);
                 if (load.mode == LoadSceneMode.Single)
                 {
                     foreach (Scene s in loaded.ToArray()) Unload(s);
                 }
                 Scene scene = Open(load.buildIndex);
-                if (load.mode == LoadSceneMode.Single)
-                {
-                    active = scene;
-                    Time.levelLoadTime = Time.time;
-                }
+                if (load.mode == LoadSceneMode.Single) active = scene;
                 BuildContents(scene);
                 load.operation.Finish();
                 // As in Unity, a callback that throws is logged and the load stands.
@@ -180,7 +157,6 @@ namespace UnityEngine.SceneManagement
         internal static void Reset(string sceneName)
         {
             sceneLoaded = null;
-            sceneUnloaded = null;
             pending.Clear();
             loaded.Clear();
             buildScenes = null;
