@@ -68,6 +68,17 @@ public abstract class GameTest : IDisposable
     protected static (string title, string description, bool open) Shown(NotificationManager popup)
         => (popup.shownTitle, popup.shownDescription, popup.isOn);
 
+    // The objects the HUD (playerHudScript) finds by name when it starts.
+    protected static void HudObjects()
+    {
+        new GameObject("Glitch Effect Profile");
+        new GameObject("Super Glitch Effect");
+        Label("Money Text").gameObject.AddComponent<Animator>();
+        Label("Objective Text");
+        Label("Location Text");
+        new GameObject("Objective Panel").AddComponent<Animator>();
+    }
+
     // An object with a text label, found by name as the scripts find it.
     protected static TextMeshProUGUI Label(string name) => new GameObject(name).AddComponent<TextMeshProUGUI>();
 

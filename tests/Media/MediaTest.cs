@@ -97,12 +97,7 @@ public abstract class MediaTest : GameTest
     // The HUD on the player's canvas, with the labels, icons and sounds its Start looks up.
     protected static playerHudScript Hud()
     {
-        Label("Money Text").gameObject.AddComponent<Animator>();
-        Label("Objective Text");
-        Label("Location Text");
-        new GameObject("Objective Panel").AddComponent<Animator>();
-        new GameObject("Glitch Effect Profile");
-        new GameObject("Super Glitch Effect");
+        HudObjects();
         playerHudScript hud = null;
         Build("PlayerCanvas", go =>
         {

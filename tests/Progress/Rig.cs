@@ -59,12 +59,7 @@ public abstract class ProgressTest : GameTest
         });
         var hud = new GameObject("Player HUD").AddComponent<playerHudScript>();
         hud.transform.SetParent(canvas.transform);
-        Label("Money Text").gameObject.AddComponent<Animator>();
-        Label("Objective Text");
-        Label("Location Text");
-        new GameObject("Objective Panel").AddComponent<Animator>();
-        new GameObject("Glitch Effect Profile");
-        new GameObject("Super Glitch Effect");
+        HudObjects();
         hud.healthIcons = Icons("Health");
         hud.energyIcons = Icons("Energy");
         hud.inventoryIcons = Icons("Item");

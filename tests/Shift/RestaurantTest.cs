@@ -88,12 +88,7 @@ public abstract class RestaurantTest : GameTest
     protected static playerHudScript Hud()
     {
         new GameObject("Main Character").AddComponent<KinematicCharacterMotor>();
-        new GameObject("Glitch Effect Profile");
-        new GameObject("Super Glitch Effect");
-        Label("Money Text").gameObject.AddComponent<Animator>();
-        Label("Objective Text");
-        Label("Location Text");
-        new GameObject("Objective Panel").AddComponent<Animator>();
+        HudObjects();
         return Build("HUD", go =>
         {
             var hud = go.AddComponent<playerHudScript>();

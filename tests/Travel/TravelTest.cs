@@ -91,12 +91,7 @@ public abstract class TravelTest : GameTest
         Progress.health = 7;
         Progress.energy = 7;
         Note = Popup();
-        new GameObject("Glitch Effect Profile");
-        new GameObject("Super Glitch Effect");
-        Label("Money Text").gameObject.AddComponent<Animator>();
-        Label("Objective Text");
-        Label("Location Text");
-        new GameObject("Objective Panel").AddComponent<Animator>();
+        HudObjects();
         Build("Player", rig =>
         {
             rig.AddComponent<ExamplePlayer>();
