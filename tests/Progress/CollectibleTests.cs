@@ -9,23 +9,6 @@ using Xunit;
 // Issue 7: collectibles save their key and count, show their popup and stay collected.
 public class CollectibleTests : ProgressTest
 {
-    NotificationManager popup;
-
-    void Scene()
-    {
-        Managers();
-        Player();
-        popup = Popup();
-        progressManager.instance.LoadData();
-    }
-
-    // A later run: the save is read again and the scene is built afresh.
-    void Reload()
-    {
-        Host.Reset("Apartment");
-        Scene();
-    }
-
     static cdCollectScript Cd() => Build("CD Case", go =>
     {
         go.AddComponent<AudioSource>().clip = Clip();
@@ -45,7 +28,7 @@ public class CollectibleTests : ProgressTest
         Assert.Equal(1, FileBasedPrefs.GetInt("cd3"));
         Assert.Equal(("Collectibles", "Listen to these at the restaruant!", true), Shown(popup));
         Assert.True(cd == null);
-        Reload();
+        Reload("Apartment");
         cd = Cd();
         Host.Step();
         Assert.True(cd == null);
@@ -97,7 +80,7 @@ public class CollectibleTests : ProgressTest
         Assert.Equal(("Tape #1", "Press the manual button to stop listening to the recording", true), Shown(box));
         Assert.Equal((1, 1), (progressManager.instance.totalCassettes, FileBasedPrefs.GetInt("tape1")));
         Assert.True(tape == null);
-        Reload();
+        Reload("Apartment");
         RecordingBox();
         (tape, copy) = (Tape(false), Tape(true));
         Host.Step();
@@ -152,7 +135,7 @@ public class CollectibleTests : ProgressTest
 
         Assert.Equal((title, text, true), Shown(popup));
         Assert.Equal(1, FileBasedPrefs.GetInt("book2"));
-        Reload();
+        Reload("Apartment");
         (book, test_att_script copy) = (Book(false), Book(true));
         Host.Step();
         Assert.True(book == null);
@@ -184,7 +167,7 @@ public class CollectibleTests : ProgressTest
         Assert.Equal((title, text, true), Shown(popup));
         Assert.Equal((1, 1), (manual.pages.Count, manual.pageCount));
         Assert.True(page == null);
-        Reload();
+        Reload("Apartment");
         Assert.Equal(1, progressManager.instance.page3);
         page = Page();
         Host.Step();
@@ -214,7 +197,7 @@ public class CollectibleTests : ProgressTest
         Assert.Equal((title, text, true), Shown(popup));
         Assert.Equal((1, 1), (FileBasedPrefs.GetInt("note5"), progressManager.instance.totalNotes));
         Assert.True(note == null);
-        Reload();
+        Reload("Apartment");
         (note, copy) = (NotePage(false), NotePage(true));
         Host.Step();
         Assert.True(note == null);
@@ -285,7 +268,7 @@ public class CollectibleTests : ProgressTest
         Assert.Equal((1, 0, 0), (progressManager.instance.rec1, progressManager.instance.rec2, progressManager.instance.rec3));
         Assert.Contains("ACH_Recipe", SteamUserStats.achieved);
         Assert.True(disk == null);
-        Reload();
+        Reload("Apartment");
         GameObject poster = Poster();
         Host.Step();
         Assert.False(poster == null);
@@ -320,7 +303,7 @@ public class CollectibleTests : ProgressTest
         collectibleManager.instance.jukebox = byDay ? 0 : value;
         progressManager.instance.currentDay = byDay ? value : 0;
         progressManager.instance.SaveData();
-        Reload();
+        Reload("Apartment");
         Assert.Equal(byDay ? (0, value) : (value, 0), (collectibleManager.instance.jukebox, progressManager.instance.currentDay));
         var item = new GameObject("Jukebox").AddComponent<apartmentCollectibleScript>();
         (item.playerprefToSearch, item.dayCheckInstead, item.day) = ("jukebox", byDay, 3);

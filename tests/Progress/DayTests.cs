@@ -8,18 +8,7 @@ using Xunit;
 // Issue 7: sleeping ends the day, dreams lead to the next one, and the objective follows the day.
 public class DayTests : ProgressTest
 {
-    NotificationManager popup;
-
     public DayTests() : base("Apartment") { }
-
-    progressManager Scene()
-    {
-        progressManager progress = Managers();
-        Player();
-        popup = Popup();
-        progress.LoadData();
-        return progress;
-    }
 
     static int SceneIndex => SceneManager.GetActiveScene().buildIndex;
 

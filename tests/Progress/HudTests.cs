@@ -14,7 +14,7 @@ public class HudTests : ProgressTest
     progressManager progress;
     playerHudScript hud;
 
-    void Scene()
+    void HudScene()
     {
         progress = Managers();
         Player();
@@ -48,7 +48,7 @@ public class HudTests : ProgressTest
     [Fact]
     public void AtNoHealthTheGameIsOverAndAnyKeyRetries()
     {
-        Scene();
+        HudScene();
         GameOverCanvas();
         Host.Step();
         (progress.health, progress.energy) = (1, 2);
@@ -74,7 +74,7 @@ public class HudTests : ProgressTest
     public void TheTenthDeathEarnsItsAchievement(int deaths, bool achieved)
     {
         FileBasedPrefs.SetInt("deathcount", deaths);
-        Scene();
+        HudScene();
 
         progress.health = 0;
         Host.Step();
@@ -88,7 +88,7 @@ public class HudTests : ProgressTest
     [Fact]
     public void HealthStaysBetweenNoneAndSevenWithItsIcons()
     {
-        Scene();
+        HudScene();
         Host.Seconds(1.5f);
         Assert.Equal(FirstLit(7), Lit(hud.healthIcons));
 
@@ -111,7 +111,7 @@ public class HudTests : ProgressTest
     [InlineData(false, 1)]
     public void NoDamageIsTakenWhileInvincibleOrInGodMode(bool invincible, int godmode)
     {
-        Scene();
+        HudScene();
         (hud.invincible, hud.invTimer, progress.godmode) = (invincible, 1f, godmode);
 
         hud.RemoveHealth(2, "shock");
@@ -127,7 +127,7 @@ public class HudTests : ProgressTest
     public void EnergyStaysBetweenNoneAndSevenAndLowEnergyWarns()
     {
         FileBasedPrefs.SetInt("Energy", 5);
-        Scene();
+        HudScene();
         Host.Seconds(1.5f);
         Assert.Equal(FirstLit(5), Lit(hud.energyIcons));
         Animator warning = Get<Animator>(hud, "healthAnim");
@@ -150,7 +150,7 @@ public class HudTests : ProgressTest
     [InlineData(0, 7)]
     public void WalkingDrainsEnergyAfterTheFirstDay(int day, int energy)
     {
-        Scene();
+        HudScene();
         (progress.currentDay, hud.energy) = (day, 0.05f);
         var motor = KinematicCharacterMotor.instance;
         (motor.BaseVelocity, motor.GroundingStatus.FoundAnyGround) = (new Vector3(6, 0, 0), true);
@@ -166,7 +166,7 @@ public class HudTests : ProgressTest
     public void MoneyIsShownInDollarsAndNeverGoesNegative()
     {
         FileBasedPrefs.SetInt("Currency", 40);
-        Scene();
+        HudScene();
         TextMeshProUGUI money = GameObject.Find("Money Text").GetComponent<TextMeshProUGUI>();
         Assert.Equal("$40.00", money.text);
 
@@ -182,7 +182,7 @@ public class HudTests : ProgressTest
     [Fact]
     public void TheObjectiveIsShownFlashedAndKept()
     {
-        Scene();
+        HudScene();
 
         hud.SetObjective("FIND THE KEY");
 
@@ -212,7 +212,7 @@ public class HudTests : ProgressTest
     [Fact]
     public void AVentThatHappyGuardsIsAGameOver()
     {
-        Scene();
+        HudScene();
         var vent = new GameObject("Happy Vent").AddComponent<happyVentGameOver>();
 
         Enter(vent, new GameObject("Rat").AddComponent<BoxCollider>());
@@ -228,7 +228,7 @@ public class HudTests : ProgressTest
     [InlineData(true, "Main Character", false)]
     public void HappyCapturingThePlayerEndsTheGame(bool kidnapping, string entering, bool caught)
     {
-        Scene();
+        HudScene();
         GameObject canvas = new GameObject("Capture Canvas"), player = GameObject.Find("Player");
         canvas.SetActive(false);
         var capture = Build("Capture Zone", go =>

@@ -7,22 +7,6 @@ using Xunit;
 // Issue 7: one-shot world state happens once, is saved, and is restored by Start after a reload.
 public class OneShotTests : ProgressTest
 {
-    NotificationManager popup;
-
-    void Scene()
-    {
-        Managers();
-        Player();
-        popup = Popup();
-        progressManager.instance.LoadData();
-    }
-
-    void Reload()
-    {
-        Host.Reset("City");
-        Scene();
-    }
-
     static oneTimePopupTrigger Hint() => Build("Hint Trigger", go =>
     {
         var hint = go.AddComponent<oneTimePopupTrigger>();
@@ -46,7 +30,7 @@ public class OneShotTests : ProgressTest
         Assert.Equal((title, text, true), Shown(popup));
         Assert.Equal((1, 1), (FileBasedPrefs.GetInt("hint_fryer"), FileBasedPrefs.GetInt("fryer_seen")));
         Assert.True(hint == null);
-        Reload();
+        Reload("City");
         hint = Hint();
         Host.Step();
         Assert.True(hint == null);
@@ -89,7 +73,7 @@ public class OneShotTests : ProgressTest
         Assert.True(cutscene == null);
         Assert.True(hud.enabled);
         Assert.True(GameObject.Find("Camera").GetComponent<AudioListener>().enabled);
-        Reload();
+        Reload("City");
         cutscene = Cutscene();
         Host.Step();
         Assert.True(cutscene == null);
@@ -112,7 +96,7 @@ public class OneShotTests : ProgressTest
 
         Assert.True(source.isPlaying);
         Assert.Equal(1, FileBasedPrefs.GetInt("cue_hall"));
-        Reload();
+        Reload("City");
         cue = Cue();
         Host.Step();
         Assert.True(cue == null);
@@ -150,7 +134,7 @@ public class OneShotTests : ProgressTest
         Assert.Equal((false, true), (stairs.activeSelf, broken.activeSelf));
         Assert.True(sound.isPlaying && smoke.isPlaying);
         Assert.Equal(1, FileBasedPrefs.GetInt("stairs_broke"));
-        Reload();
+        Reload("City");
         trigger = Stairs(out stairs, out broken);
         Host.Step();
         Assert.Equal((false, true), (stairs.activeSelf, broken.activeSelf));

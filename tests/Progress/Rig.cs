@@ -1,9 +1,11 @@
 using System.Linq;
 using KinematicCharacterController;
 using KinematicCharacterController.Examples;
+using Michsky.UI.ModernUIPack;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.StandIn;
 using UnityEngine.UI;
 
 // Issue 7: what the gameplay scenes hold around the player for saving, progress and the HUD.
@@ -11,11 +13,23 @@ public abstract class ProgressTest : GameTest
 {
     protected ProgressTest(string scene = "City") : base(scene) { }
 
-    // The boot scene has written the save before the managers start.
-    protected static new progressManager Managers()
+    protected NotificationManager popup;
+
+    // The scene these tests play in: the managers with the save read, the player and the popup.
+    protected progressManager Scene()
     {
-        FileBasedPrefs.ManualySave();
-        return GameTest.Managers();
+        progressManager progress = Managers();
+        Player();
+        popup = Popup();
+        progress.LoadData();
+        return progress;
+    }
+
+    // A later run: the save is read again and the scene is built afresh.
+    protected void Reload(string scene)
+    {
+        Host.Reset(scene);
+        Scene();
     }
 
     protected static AudioClip Clip(float seconds = 1f) => AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false);
