@@ -1,5 +1,4 @@
 using System.Linq;
-using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
