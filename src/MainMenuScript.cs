@@ -492,8 +492,9 @@ public class MainMenuScript : MonoBehaviour
 
         // Destroy takes effect at the end of the frame, so the old and new Progress Manager exist
         // together until then. The new one is loaded from Resources so that progress in memory
-        // matches the wiped prefs.
+        // matches the wiped prefs, and takes the instance the old one still holds.
         Destroy(GameObject.Find("Progress Manager"));
+        progressManager.instance = null;
 
         FileBasedPrefs.SetInt("EndlessMode", 0);
 

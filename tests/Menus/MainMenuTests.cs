@@ -144,6 +144,7 @@ public class MainMenuTests : MenuTest
         FileBasedPrefs.SetInt("Currency", 300);
         File.WriteAllText(Path.Combine(SaveFolder, "SaveFile.es3"), "{}");
         Directory.CreateDirectory(Path.Combine(SaveFolder, "Backup"));
+        File.WriteAllText(Path.Combine(SaveFolder, "Backup", "savebackup.txt"), "old save");
         Open();
         Resources.Load<Keybindings>("Keybindings").keybindingChecks[12].keyCode = KeyCode.G;
 
@@ -151,11 +152,13 @@ public class MainMenuTests : MenuTest
         Host.Step();
         Assert.True(progress == null);
         Assert.False(File.Exists(Path.Combine(SaveFolder, "SaveFile.es3")));
-        Assert.False(Directory.Exists(Path.Combine(SaveFolder, "Backup")));
+        Assert.False(File.Exists(Path.Combine(SaveFolder, "Backup", "savebackup.txt")));
         Assert.Equal(KeyCode.E, Resources.Load<Keybindings>("Keybindings").keybindingChecks[12].keyCode);
         Host.Seconds(5.1f);
 
         Assert.Equal("Apartment", SceneManager.GetActiveScene().name);
+        Assert.Equal(progressManager.instance, Assert.Single(Object.FindObjectsOfType<progressManager>()));
+        Assert.Equal(("French", 0, 0), (progressManager.instance.language, progressManager.instance.currentDay, progressManager.instance.currency));
         Assert.Equal((1, 1), (FileBasedPrefs.GetInt("Subtitles"), FileBasedPrefs.GetInt("subtitle_tagHSelectorValue")));
         Assert.Equal(("French", -12f), (FileBasedPrefs.GetString("language"), FileBasedPrefs.GetFloat("o_sfx")));
         Assert.Equal((-1, -1), (FileBasedPrefs.GetInt("CurrentDay", -1), FileBasedPrefs.GetInt("Currency", -1)));
