@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using InControl;
 using KinematicCharacterController.Examples;
+using Michsky.UI.ModernUIPack;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -94,16 +95,43 @@ public class PauseTests : MenuTest
         Assert.Equal(-1f, FileBasedPrefs.GetFloat("hud_visibility", -1f));
     }
 
+    // The anti-aliasing and anisotropic selectors, tagged as the scene tags them, each item's event
+    // calling the pause menu's handler with the item's index; started.
+    (HorizontalSelector aliasing, HorizontalSelector aniso) DisplaySelectors()
+    {
+        HorizontalSelector Selector(string tag, int items, System.Action<int> handler)
+        {
+            HorizontalSelector selector = null;
+            Build(tag, go =>
+            {
+                selector = go.AddComponent<HorizontalSelector>();
+                selector.selectorTag = tag;
+                for (int i = 0; i < items; i++)
+                {
+                    int item = i;
+                    selector.CreateNewItem(tag + item);
+                    selector.itemList[item].onItemSelect.AddListener(() => handler(item));
+                }
+            }, pause.transform);
+            return selector;
+        }
+        var selectors = (Selector("o_antialiasing", 3, pause.ChangeAliasing), Selector("o_anisotropic", 2, pause.ChangeAniso));
+        Host.Step();
+        return selectors;
+    }
+
     [Fact]
-    public void DisplayOptionsApplyAtOnceAndAreSavedOnResume()
+    public void DisplayOptionsApplyAtOnceAreSavedOnResumeAndComeBackOnRestart()
     {
         Open();
+        var (aliasing, aniso) = DisplaySelectors();
         Host.Press(KeyCode.Escape);
         pause.ChangeGraphics(0);
         pause.ChangeResolution(2);
         pause.ChangeFPSLock(1);
-        pause.ChangeAliasing(2);
-        pause.ChangeAniso(1);
+        aliasing.ForwardClick();
+        aliasing.ForwardClick();
+        aniso.ForwardClick();
 
         Assert.Equal((2560, 1440, true), (Screen.width, Screen.height, Screen.fullScreen));
         Assert.Equal((0, 0, 90), (QualitySettings.GetQualityLevel(), QualitySettings.vSyncCount, Application.targetFrameRate));
@@ -114,6 +142,11 @@ public class PauseTests : MenuTest
         Host.Press(KeyCode.Escape);
         Assert.Equal((2560, 1440, 0, 1), (FileBasedPrefs.GetInt("o_resw"), FileBasedPrefs.GetInt("o_resh"),
             FileBasedPrefs.GetInt("o_quality", -1), FileBasedPrefs.GetInt("o_targetfps", -1)));
+
+        Host.Reset("BurgerFarm");
+        Open();
+        DisplaySelectors();
+        Assert.Equal((0, 4, AnisotropicFiltering.Enable), (QualitySettings.GetQualityLevel(), QualitySettings.antiAliasing, QualitySettings.anisotropicFiltering));
     }
 
     [Fact]
