@@ -155,7 +155,6 @@ public class BodyTests : PlayerTest
     public void TheDamageOverlayGoesAfterASecondAndAHalfAndKillUIRemovesItsRoot()
     {
         Player();
-        Resources.Load<GameObject>("UI/Damage Canvas").AddComponent<damageCanvasScript>();
         Host.Step();
         Hud.RemoveHealth(1, "normal");
         Host.Step();

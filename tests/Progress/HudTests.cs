@@ -28,10 +28,9 @@ public class HudTests : ProgressTest
 
     static bool[] FirstLit(int n) => Enumerable.Range(0, 7).Select(i => i < n).ToArray();
 
-    // The game over canvas prefab and the swimming effects on the player's head that it calls.
-    static void GameOverCanvas()
+    // The swimming effects on the player's head that the game over canvas calls.
+    static void Head()
     {
-        Resources.Load<GameObject>("UI/Game Over Canvas").AddComponent<gameOverScript>();
         Build("Head", go =>
         {
             var swim = go.AddComponent<swimmingScript>();
@@ -49,7 +48,7 @@ public class HudTests : ProgressTest
     public void AtNoHealthTheGameIsOverAndAnyKeyRetries()
     {
         HudScene();
-        GameOverCanvas();
+        Head();
         Host.Step();
         (progress.health, progress.energy) = (1, 2);
 
