@@ -7,21 +7,12 @@ public class PlaytestTests : TravelTest
 {
     public PlaytestTests() : base("OoB_3") { }
 
-    // The end-of-playtest canvas prefab, with its script.
-    static endOfPlaytestScript Canvas(bool second)
-    {
-        var prefab = Resources.Load<GameObject>("UI/End Playtest Canvas");
-        prefab.AddComponent<AudioSource>();
-        var end = prefab.AddComponent<endOfPlaytestScript>();
-        end.secondPlaytest = second;
-        return end;
-    }
-
     [Fact]
     public void TheEndOfThePlaytestShowsItsCanvasOnceAndStopsThePlayer()
     {
         Player();
-        Canvas(false);
+        // The first playtest's build held the canvas without the second playtest's flag.
+        Resources.Load<GameObject>("UI/End Playtest Canvas").GetComponent<endOfPlaytestScript>().secondPlaytest = false;
         var trigger = With<endPlaytestTrigger>("End Playtest Trigger");
         Host.Step();
 
@@ -40,7 +31,6 @@ public class PlaytestTests : TravelTest
     [Fact]
     public void TheSecondPlaytestOpensTheSurveyAndGoesBackToTheApartment()
     {
-        Canvas(true);
         var charlie = Hidden("Charlie");
         var cam = Build("Playtest Camera", g => Set(g.AddComponent<playtestCamScript>(), "charlie", charlie)).GetComponent<playtestCamScript>();
         AudioSource gasp = Sound("Gasp");
