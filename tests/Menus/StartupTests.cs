@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using Michsky.UI.ModernUIPack;
 using TMPro;
@@ -224,20 +223,14 @@ public class IntroTests : MenuTest
     }
 
     [Theory]
-    [InlineData("English", new[] { "Clock in on time.", "Wash your hands." })]
-    [InlineData("French", new[] { "Pointez à l'heure.", "Lavez-vous les mains." })]
-    public void TheLoadingScreenShowsAHintInTheLanguage(string language, string[] hints)
+    [InlineData("English", "You need to clock out before you leave!")]
+    [InlineData("French", "Tu dois pointer avant de partir")]
+    public void TheLoadingScreenShowsAHintInTheLanguage(string language, string hint)
     {
         Managers().language = language;
-        TextMeshProUGUI hint = Label("Hint Text");
-        Build("Loading Screen", go =>
-        {
-            var loading = go.AddComponent<loadingScreenScript>();
-            loading.enghints = new List<string> { "Clock in on time.", "Wash your hands." };
-            loading.frahints = new List<string>(new[] { "Pointez à l'heure.", "Lavez-vous les mains." });
-        });
+        Object.Instantiate(Resources.Load<GameObject>("UI/Loading Screen"));
         Host.Step();
-        Assert.Contains(hint.text, hints);
+        Assert.Equal(hint, GameObject.Find("Hint Text").GetComponent<TextMeshProUGUI>().text);
     }
 
     [Fact]
