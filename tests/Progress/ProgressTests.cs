@@ -101,11 +101,6 @@ public class ProgressTests : ProgressTest
     public void InAVehicleTheNextSceneStartsInTheTruck()
     {
         FileBasedPrefs.SetInt("inVehicle", 1);
-        GameObject truck = Resources.Load<GameObject>("Vehicles/T100 Player Truck");
-        truck.AddComponent<Rigidbody>();
-        truck.AddComponent<RCC_CarControllerV3>();
-        PrefabChild(truck, "First Time Interior Light").AddComponent<Light>();
-        Set(truck.AddComponent<newVehicleScript>(), "rcc_camera", PrefabChild(truck, "RCC Camera"));
         Managers();
         Host.SceneContents = s => Player();
 
@@ -114,6 +109,9 @@ public class ProgressTests : ProgressTest
         Assert.True(newVehicleScript.instance.isInVehicle);
         Assert.Null(GameObject.Find("Player"));
         Assert.True(newVehicleScript.instance.GetComponent<RCC_CarControllerV3>().canControl);
+        Host.Seconds(0.6f);
+        Host.Press(KeyCode.E);
+        Assert.Equal((true, 0), (GameObject.Find("Player") != null, progressManager.instance.inVehicle));
     }
 
     [Fact]

@@ -105,14 +105,6 @@ public abstract class ProgressTest : GameTest
 
     protected static void Enter(Component trigger, Collider other = null) => trigger.gameObject.SendMessage("OnTriggerEnter", other ?? MainCharacter);
 
-    // A child of a prefab, as the prefab asset holds it.
-    protected static GameObject PrefabChild(GameObject prefab, string name)
-    {
-        var child = new GameObject(name, true);
-        child.transform.SetParent(prefab.transform, false);
-        return child;
-    }
-
     protected static GameObject Spawn(string name, Vector3 at)
     {
         var go = new GameObject(name);
