@@ -192,9 +192,6 @@ public class ItemTests : PlayerTest
     public void TheCameraHandsOverAPictureAfterItsCooldown()
     {
         Player();
-        GameObject prefab = Resources.Load<GameObject>("Camera/Camera Picture");
-        prefab.AddComponent<Rigidbody>();
-        prefab.AddComponent<MeshRenderer>();
         Held<handheldCameraScript>("Camera Item");
         Key(KeybindingActions.Use);
         Host.Seconds(0.5f);
@@ -202,7 +199,8 @@ public class ItemTests : PlayerTest
         Host.Seconds(2.5f);
         Key(KeybindingActions.Use);
         Host.Seconds(0.4f);
-        Assert.Equal(("Camera Picture(Clone)", 2), (Hands.currentItem.name, Hands.inventory.Count));
+        Assert.Equal(2, Hands.inventory.Count);
+        Assert.Matches("^Camera Picture[0-9]+$", Hands.currentItem.name);
         Assert.NotNull(Hands.currentItem.GetComponent<MeshRenderer>().sharedMaterial.GetTexture("_MainTex"));
         Assert.Equal(1, FileBasedPrefs.GetInt("totalpictures", 0));
         Clean();
