@@ -83,6 +83,8 @@ public class ArcadeTests : MediaTest
         }
         Assert.True(won);
         Assert.Equal(new Vector3(2, 0, 0), GameObject.Find("Machine Dollar(Clone)").transform.position);
+        GameObject.Find("Machine Dollar(Clone)").GetComponent<machineDollar>().Interact();
+        Assert.Equal(10, Progress.currency);
     }
 
     [Fact]
