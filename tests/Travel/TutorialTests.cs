@@ -113,7 +113,8 @@ public class TutorialTests : TravelTest
     public void ATutorialTriggerShowsItsTutorialOnceEver()
     {
         Player();
-        var prefab = Resources.Load<GameObject>("UI/Tutorials/Tutorial 5");
+        // The pop-up prefab the scene's trigger refers to.
+        var prefab = new GameObject("Tutorial 5", true);
         prefab.AddComponent<tutorialScript>().tutorialNumber = 5;
         var next = Hidden("Next Tutorial Trigger");
         var trigger = Trigger(prefab, next);
