@@ -1142,7 +1142,6 @@ public class burgerFarmManager : baseSimulation, ISimulation
         wage += bonusAmount;
 
         playerHudScript.instance.AddMoney(wage);
-        progressManager.instance.totalIncome += wage;
     }
 
     // Customer arrival delay

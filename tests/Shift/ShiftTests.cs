@@ -189,7 +189,7 @@ public class ShiftTests : RestaurantTest
         farm.dailyInfractions = infractionCount;
         farm.shiftTimer = 1f;
         Host.Seconds(1.5f);
-        Assert.Equal("$" + wage + ".00", Money.text);
+        Assert.Equal(("$" + wage + ".00", wage), (Money.text, progress.totalIncome));
         Assert.EndsWith(dayOnTheBoard, summary.text);
         Assert.Equal(infractionCount <= 9 ? 1 : 0, progress.totalAcceptableDays);
         Assert.Equal(System.Math.Min(day + 1, 6), progress.currentDay);
