@@ -17,7 +17,6 @@ public class BoardTests : RestaurantTest
             GameObject trash = Prefab("Trash/" + i, typeof(BoxCollider), typeof(trashItemScript));
             trash.tag = "Equippable";
         }
-        Prefab("Restaurant Items/Delivery Box", typeof(BoxCollider));
         Build("Lobby Trash Duty", go => Set(go.AddComponent<duty_LobbyTrash>(), "trashSpawnPos", new[] { At("Trash Spot", 3f, 3f) }));
         Build("Rat Trap Duty", go => Set(go.AddComponent<duty_ratTraps>(), "ratTraps", new[] { Trap("Trap 1"), Trap("Trap 2") }));
         Build("Delivery Duty", go => Set(go.AddComponent<duty_deliveries>(), "deliverySpawn", new[] { At("Back Door Spot 1", 9f), At("Back Door Spot 2", 10f) }));
@@ -129,7 +128,11 @@ public class BoardTests : RestaurantTest
         Assert.DoesNotContain("trash", dutyList.text);
         Assert.Equal(("Bonus Objectives", "An item has been crossed off your list!", true), Shown(popup));
         foreach (var trap in Object.FindObjectsOfType<mouseTrapScript>()) trap.Interact();
-        for (int i = 0; i < 2; i++) duty_deliveries.instance.CheckComplete();
+        var shelves = Add<BoxCollider>("Indoor Shelves");
+        var boxes = Object.FindObjectsOfType<duty_deliveryBox>();
+        for (int i = 0; i < 2; i++) boxes[0].SendMessage("OnTriggerEnter", shelves);
+        Assert.Contains("deliveries", dutyList.text);
+        boxes[1].SendMessage("OnTriggerEnter", shelves);
         Assert.Equal("\n\n\n", dutyList.text);
         Assert.True(duties.finishedAllDuties);
 
