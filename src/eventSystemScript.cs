@@ -153,7 +153,7 @@ public class eventSystemScript : MonoBehaviour
     /// </summary>
     public void StartEvent(Events e)
     {
-        timer = 40f;
+        timer = restaurantUpgradeSystem.instance.hasEventTimer ? 70f : 40f;
         events = e;
 
         // The handle is kept so that FinishEvent can stop this exact coroutine. Starting another

@@ -25,6 +25,7 @@ public class EventTests : CreatureTest
         farm = Farm();
         board = Board();
         events = Spawn<eventSystemScript>("Event System", Vector3.zero, typeof(AudioSource));
+        Spawn<restaurantUpgradeSystem>("Upgrade System", Vector3.zero);
         bin = Spawn<trashSystemScript>("Trash Collection", new Vector3(4, 0, 0), typeof(BoxCollider));
         Prefab("Trashbag", typeof(BoxCollider), typeof(Rigidbody), typeof(trashbagScript));
         new GameObject("Customer Spawn (1)").transform.position = new Vector3(-6, 0, 0);
@@ -45,16 +46,17 @@ public class EventTests : CreatureTest
     bool Succeeded => !events.eventActive && Played(events.GetComponent<AudioSource>()) && board.strikeIndex == 0;
 
     [Theory]
-    [InlineData("English", "Take out the trash near the back door!")]
-    [InlineData("Spanish", "Saca la basura que hay junto a la puerta de atrás")]
-    public void AnEventLeftForFortySecondsGivesAnInfractionAndAStrike(string language, string task)
+    [InlineData("English", "Take out the trash near the back door!", 0, "0:40")]
+    [InlineData("Spanish", "Saca la basura que hay junto a la puerta de atrás", 1, "1:10")]
+    public void AnEventLeftForFortySecondsOrSeventyWithTheTimerUpgradeGivesAnInfractionAndAStrike(string language, string task, int timerUpgrade, string time)
     {
+        FileBasedPrefs.SetInt("upgrade_event1", timerUpgrade);
         Restaurant(language);
         events.StartEvent(Events.trash);
         Host.Step();
-        Assert.Equal("0:40", Get<TextMeshProUGUI>(events, "timerText").text);
+        Assert.Equal(time, Get<TextMeshProUGUI>(events, "timerText").text);
         Assert.Equal(task, Task);
-        Host.Seconds(39.5f);
+        Host.Seconds(39.5f + 30 * timerUpgrade);
         Assert.Equal(0, board.strikeIndex);
         Host.Seconds(1f);
         Assert.Equal(1, board.strikeIndex);
