@@ -5,7 +5,7 @@ using UnityEngine.Rendering.PostProcessing;
 
 /// <summary>
 /// While the player is invincible, fades in post-processing, low-pass muffling and echo; afterwards
-/// it fades them back and stops.
+/// it fades them back and turns its object off, so the next drink enables it again.
 /// </summary>
 public class drunkscript : MonoBehaviour
 {
@@ -113,5 +113,6 @@ public class drunkscript : MonoBehaviour
                 }
             }
         }
+        gameObject.SetActive(false);
     }
 }

@@ -104,7 +104,8 @@ public class RealityTests : TravelTest
         var mixer = Resources.Load<AudioMixer>("Mixer");
 
         var beer = Held<alcoholScript>("Beer");
-        Host.Press(Resources.Load<Keybindings>("Keybindings").keybindingChecks.First(k => k.keybindingAction == KeybindingActions.Use).keyCode);
+        KeyCode use = Resources.Load<Keybindings>("Keybindings").keybindingChecks.First(k => k.keybindingAction == KeybindingActions.Use).keyCode;
+        Host.Press(use);
         Assert.True(drunk.activeSelf && Hud.invincible);
         Assert.True(beer == null);
         Host.Seconds(5f);
@@ -118,6 +119,11 @@ public class RealityTests : TravelTest
         Assert.True(bleeding.pp.weight <= 0f);
         mixer.GetFloat("WaterLowPass", out float clear);
         Assert.True(clear >= 22000f);
+
+        Held<alcoholScript>("Second Beer");
+        Host.Press(use);
+        Host.Seconds(5f);
+        Assert.True(bleeding.pp.weight > 0.5f);
         NoErrors();
     }
 
