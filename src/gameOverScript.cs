@@ -50,10 +50,10 @@ public class gameOverScript : MonoBehaviour
         {
             if (Input.anyKeyDown || id.AnyButtonWasReleased)
             {
-                // Health and energy are reset to 7 before the reload, since the progress manager
-                // keeps its values across the scene load.
-                progressManager.instance.health = 7;
-                progressManager.instance.energy = 7;
+                // Health and energy are saved as 7 before the reload, since the progress manager
+                // reads them back from the save when the scene loads.
+                FileBasedPrefs.SetInt("Health", 7);
+                FileBasedPrefs.SetInt("Energy", 7);
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             }
         }

@@ -52,6 +52,7 @@ public class HudTests : ProgressTest
         GameOverCanvas();
         Host.Step();
         (progress.health, progress.energy) = (1, 2);
+        progress.SaveData();
 
         hud.RemoveHealth(1, "normal");
         Host.Step(2);
