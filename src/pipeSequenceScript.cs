@@ -52,8 +52,8 @@ public class pipeSequenceScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call in the game state advances pipeIndex by one; the fifth call hides every sequence
-    /// and sets the win state.
+    /// Each call in the game state advances pipeIndex by one; the fifth call hides every sequence,
+    /// shows the win screen and sets the win state.
     /// </summary>
     public void StartSequence()
     {
@@ -92,6 +92,7 @@ public class pipeSequenceScript : MonoBehaviour
                     sequence2.SetActive(false);
                     sequence3.SetActive(false);
                     sequence4.SetActive(false);
+                    winScreen.SetActive(true);
                     this.states = States.win;
                     break;
             }

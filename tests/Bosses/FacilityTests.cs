@@ -545,6 +545,7 @@ public class FacilityTests : BossTest
         for (int i = 0; i < 4; i++) Answer(t, right: true);
         Assert.Equal(pipeSequenceScript.States.win, t.states);
         Assert.False(Get<GameObject>(t, "sequence4").activeSelf);
+        Assert.True(Get<GameObject>(t, "winScreen").activeSelf);
         NoErrors();
     }
 }
