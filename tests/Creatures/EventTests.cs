@@ -1,7 +1,6 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 using Events = eventSystemScript.Events;
@@ -26,7 +25,6 @@ public class EventTests : CreatureTest
         board = Board();
         events = Spawn<eventSystemScript>("Event System", Vector3.zero, typeof(AudioSource));
         bin = Spawn<trashSystemScript>("Trash Collection", new Vector3(4, 0, 0), typeof(BoxCollider));
-        Prefab("Trashbag", typeof(BoxCollider), typeof(Rigidbody), typeof(trashbagScript));
         new GameObject("Customer Spawn (1)").transform.position = new Vector3(-6, 0, 0);
         clog = Spawn<toiletClogEventScript>("Toilet", new Vector3(0, 0, 8));
         var appliances = Spawn<applianceControlScript>("Appliances", Vector3.zero);
@@ -87,7 +85,6 @@ public class EventTests : CreatureTest
     public void TheRatEventEndsWhenTheKilledRatIsThrownAway()
     {
         Restaurant();
-        Prefab("AI/Ratburg", typeof(NavMeshAgent), typeof(Rigidbody), typeof(BoxCollider), typeof(ratbertScript));
         var trash = Spawn<trashDestroyScript>("Trash Can", Vector3.zero, typeof(AudioSource), typeof(BoxCollider));
         events.StartEvent(Events.rat);
         Assert.Equal("Find and dispose of the live rat in the restaurant!", Task);
@@ -245,7 +242,6 @@ public class EventTests : CreatureTest
     {
         Restaurant();
         events.StartEvent(Events.toilet);
-        Prefab("Restaurant Items/Trash Bag", typeof(BoxCollider), typeof(trashbagScript));
         var tes = Spawn<trashEventScript>("Trash Event", Vector3.zero, typeof(restaurantEventSystem));
         Set(tes, "res", tes.GetComponent<restaurantEventSystem>());
         var can = Spawn<trashCollectionScript>("Dumpster", Vector3.zero, typeof(BoxCollider));
