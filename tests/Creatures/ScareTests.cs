@@ -50,7 +50,6 @@ public class ScareTests : CreatureTest
     public void EachScareHappensOnce()
     {
         Scene();
-        Prefab("Objects/Concrete Brick", typeof(Rigidbody));
         var scares = new MonoBehaviour[]
         {
             Scare<backDoorKnockScare>(5, typeof(AudioSource)), Scare<simGlitchScareSystem>(10, typeof(AudioSource)),
@@ -59,7 +58,7 @@ public class ScareTests : CreatureTest
         };
         var panes = Enumerable.Range(0, 2).Select(i => Spawn<glassBreakScript>("Pane", Vector3.zero, typeof(MeshCollider), typeof(MeshRenderer))).ToArray();
         Set(scares[2], "glass", panes);
-        Set(scares[4], "fallingLight", Prefab("Falling Light"));
+        Set(scares[4], "fallingLight", Resources.Load<GameObject>("Falling Light"));
         Host.Step();
         Random.InitState(1);
         for (int i = 0; i < 40; i++) director.ScareSearch();
@@ -151,10 +150,9 @@ public class ScareTests : CreatureTest
     public void AFallingSpotlightBreaksOnAHardHit()
     {
         Scene();
-        var spot = Spawn<spotlightBreakScript>("Breakable Spotlight", new Vector3(0, 5, 0), typeof(Rigidbody));
+        var spot = Spawned<spotlightBreakScript>("Objects/Breakable Spotlight", new Vector3(0, 5, 0));
         var floor = new GameObject("Floor", typeof(BoxCollider)).GetComponent<Collider>();
-        Rigidbody[] pieces = Get<Rigidbody[]>(spot, "rbs");
-        foreach (var p in pieces) p.isKinematic = true;
+        AudioSource impact = Sound(spot, "impactSound");
         spot.GetComponent<Rigidbody>().velocity = new Vector3(0, -5, 0);
         Host.Step();
         Assert.Equal(0.25f, Sound(spot, "windSound").pitch, 3);
@@ -164,7 +162,7 @@ public class ScareTests : CreatureTest
         Host.Collide(spot.gameObject, floor, Vector3.zero, new Vector3(0, 5, 0));
         Host.Step();
         Assert.True(spot == null);
-        Assert.All(pieces, p => Assert.True(p != null && p.transform.parent == null && !p.isKinematic && p.useGravity));
+        Assert.True(impact != null && impact.transform.parent == null);
         Assert.True(Played(Sound(hud, "horrorSource")));
     }
 

@@ -148,13 +148,9 @@ public abstract class CreatureTest : GameTest
 
     protected static dailyInfractionBoardScript Board() => Fill(new GameObject("Daily Infraction Board").AddComponent<dailyInfractionBoardScript>());
 
-    // The prefab a script loads from Resources, holding the given components.
-    protected static GameObject Prefab(string path, params Type[] with)
-    {
-        GameObject p = Resources.Load<GameObject>(path);
-        foreach (Type t in with) p.AddComponent(t);
-        return p;
-    }
+    // A prefab the game's code loads from Resources, placed as the game places it.
+    protected static T Spawned<T>(string path, Vector3 at) where T : Component
+        => UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), at, Quaternion.identity).GetComponent<T>();
 
     protected static void Enter(Component target, Component other, string message = "OnTriggerEnter")
         => target.gameObject.SendMessage(message, other.GetComponent<Collider>());
