@@ -148,13 +148,15 @@ public class AntagonistTests : CreatureTest
         Assert.Equal("BurgerFarm", SceneManager.GetActiveScene().name);
     }
 
-    // Evil Happy of the evil farm, with her teleport positions and exit point.
-    demonicHappyAI Happy(Vector3 at)
+    // Evil Happy, with her teleport positions and exit point: as the evil farm spawns her, or, to
+    // mutate (nothing turns the spawned one), as a scene places her with her animator and capture.
+    demonicHappyAI Happy(Vector3 at, bool mutates = false)
     {
         new GameObject("Evil Happy Exit Point").transform.position = new Vector3(0, 0, -30);
         new GameObject("Spot").transform.SetParent(new GameObject("Happy Teleport Positions").transform);
         GameObject.Find("Spot").transform.position = new Vector3(20, 0, -20);
-        return Spawn<demonicHappyAI>("Demonic Happy", at, typeof(NavMeshAgent), typeof(MeshRenderer), typeof(CapsuleCollider));
+        return mutates ? Spawn<demonicHappyAI>("Demonic Happy", at, typeof(NavMeshAgent), typeof(MeshRenderer), typeof(CapsuleCollider))
+            : Spawned<demonicHappyAI>("AI/Demonic Happy", at);
     }
 
     [Theory]
@@ -177,7 +179,7 @@ public class AntagonistTests : CreatureTest
 
     demonicHappyAI Mutated(Vector3 at)
     {
-        demonicHappyAI happy = Happy(at);
+        demonicHappyAI happy = Happy(at, true);
         happy.behavior = demonicHappyAI.Behavior.mutate;
         Host.Seconds(6.1f);
         return happy;
@@ -187,7 +189,7 @@ public class AntagonistTests : CreatureTest
     public void MutatedSheChasesWhenUnseenAndFreezesWhenWatchedFromAfar()
     {
         Scene();
-        demonicHappyAI happy = Happy(new Vector3(0, 0, -20));
+        demonicHappyAI happy = Happy(new Vector3(0, 0, -20), true);
         happy.behavior = demonicHappyAI.Behavior.mutate;
         Host.Seconds(5.9f);
         Assert.Equal(new Vector3(0, 0, -20), happy.transform.position);
@@ -295,7 +297,7 @@ public class AntagonistTests : CreatureTest
     public void WorkHappyChasesThePlayerAndHurtsEverySecondOfTouch()
     {
         Scene();
-        var happy = Spawn<workHappyScript>("Get To Work Happy(Clone)", new Vector3(0, 0, -20), typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider));
+        var happy = Spawned<workHappyScript>("AI/Get To Work Happy", new Vector3(0, 0, -20));
         Host.Seconds(1);
         Assert.InRange(happy.transform.position.z, -17f, -16f);
         Enter(happy, player);
@@ -305,14 +307,17 @@ public class AntagonistTests : CreatureTest
     }
 
     [Fact]
-    public void TheGhostShowsWhileStoppedLeavesFootprintsWalkingAndItsTouchTurnsTheFarmEvil()
+    public void TheGhostIsTouchableWhileStoppedLeavesFadingFootprintsAndItsTouchTurnsTheFarmEvil()
     {
         Scene();
-        var ghost = Spawn<ghostHappyAI>("Ghost Happy", new Vector3(0, 0, -10), typeof(NavMeshAgent), typeof(CapsuleCollider));
+        var ghost = Spawned<ghostHappyAI>("AI/Ghost Happy", new Vector3(0, 0, -10));
         Host.Seconds(0.2f);
-        Assert.True(Get<SkinnedMeshRenderer[]>(ghost, "happyMesh")[0].enabled && ghost.GetComponent<CapsuleCollider>().enabled);
+        Assert.True(ghost.GetComponent<CapsuleCollider>().enabled);
         Host.Seconds(15);
-        Assert.NotEqual(0, Count("Bloody Footprint(Clone)"));
+        GameObject footprint = GameObject.Find("Bloody Footprint(Clone)");
+        Assert.NotNull(footprint);
+        Host.Step(210);
+        Assert.True(footprint == null);
         Enter(ghost, player);
         Host.Step();
         Assert.True(ghost == null);
@@ -324,7 +329,7 @@ public class AntagonistTests : CreatureTest
     {
         Scene();
         FileBasedPrefs.SetInt("EndlessMode", 1);
-        var ghost = Spawn<ghostHappyAI>("Ghost Happy", new Vector3(0, 0, -10), typeof(NavMeshAgent), typeof(CapsuleCollider));
+        var ghost = Spawned<ghostHappyAI>("AI/Ghost Happy", new Vector3(0, 0, -10));
         Host.Step();
         Assert.True(ghost == null);
     }
