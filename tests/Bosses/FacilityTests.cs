@@ -337,19 +337,12 @@ public class FacilityTests : BossTest
     }
 
     [Fact]
-    public void AnEggRollsToThePlayerAndAHardHitBlowsItUpAlertingCharlie()
+    public void AnEggCharlieLaysRollsToThePlayerAndAHardHitBlowsItUpAlertingCharlie()
     {
         Facility();
-        var egg = Build("Charlie Egg", g =>
-        {
-            g.transform.position = new Vector3(3f, 0f, 0f);
-            g.AddComponent<SphereCollider>();
-            g.AddComponent<Rigidbody>();
-            var e = g.AddComponent<charlieEggScript>();
-            Set(e, "explosion", With<ParticleSystem>("Egg Explosion", g.transform).gameObject);
-            Set(e, "explosionSound", With<AudioSource>("Egg Blast", g.transform));
-            Set(e, "movingSound", g.AddComponent<AudioSource>());
-        });
+        Set(charlie, "eggSource", Thing("Egg Source", new Vector3(3f, 0f, 0f)));
+        charlieAnim.RaiseAnimationEvent("Hatch");
+        var egg = GameObject.Find("Charlie Egg(Clone)");
         var pan = Food("Frying Pan", "Equippable").GetComponent<Collider>();
         Host.Step();
         Host.Collide(egg, pan, egg.transform.position, Vector3.right * 0.5f);

@@ -133,7 +133,6 @@ public class PeteyTests : BossTest
     {
         Warehouse();
         if (wall) With<BoxCollider>("Wall").transform.position = new Vector3(0f, 1f, 5f);
-        Resources.Load<GameObject>("Throwable Burger").AddComponent<Rigidbody>();
         PullInOrder();
         int before = anim.firedTriggers.Count(t => t == act);
 
@@ -177,24 +176,9 @@ public class PeteyTests : BossTest
     {
         Warehouse();
         Body.transform.position = new Vector3(-2.5f, 0f, 0f);
-        var minion = Build("Old Warehouse AI", g =>
-        {
-            g.tag = "Customer";
-            g.transform.position = new Vector3(2.1f, 0f, 0f);
-            g.AddComponent<SphereCollider>().radius = 0.1f;
-            g.AddComponent<Animator>();
-            g.AddComponent<UnityEngine.AI.NavMeshAgent>();
-            Set(g.AddComponent<oldWarehouseAI>(), "explosion", new GameObject("Minion Explosion"));
-        });
+        var minion = Object.Instantiate(Resources.Load<GameObject>("AI/Old Warehouse AI"), new Vector3(2.1f, 0f, 0f), Quaternion.identity);
         petey.customers.Add(minion);
-        var burger = Build("Throwable Burger", g =>
-        {
-            g.AddComponent<Rigidbody>();
-            var b = g.AddComponent<throwableBurgerScript>();
-            Set(b, "explosion", With<ParticleSystem>("Explosion", g.transform));
-            Set(b, "explosionSFX", g.AddComponent<AudioSource>());
-            Set(b, "windSource", g.AddComponent<AudioSource>());
-        });
+        var burger = Object.Instantiate(Resources.Load<GameObject>("Throwable Burger"));
         Host.Step();
 
         Host.Collide(burger, Food("Floor").GetComponent<Collider>(), Vector3.zero, Vector3.down * 20f);

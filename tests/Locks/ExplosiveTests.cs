@@ -172,21 +172,8 @@ public class ExplosiveTests : LockTest
         Assert.True(bomb.armed);
     }
 
-    charlieEggScript Egg(Vector3 at)
-    {
-        charlieEggScript egg = null;
-        Build("Charlie Egg", go =>
-        {
-            go.transform.position = at;
-            go.AddComponent<Rigidbody>();
-            go.AddComponent<SphereCollider>().radius = 0.2f;
-            egg = go.AddComponent<charlieEggScript>();
-            Set(egg, "explosion", Fx(go, "Egg Blast").gameObject);
-            Set(egg, "explosionSound", Sound(go, "Egg Boom"));
-            Set(egg, "movingSound", Sound(go, "Rolling"));
-        });
-        return egg;
-    }
+    static charlieEggScript Egg(Vector3 at)
+        => Object.Instantiate(Resources.Load<GameObject>("Objects/Charlie Egg"), at, Quaternion.identity).GetComponent<charlieEggScript>();
 
     [Fact]
     public void CharliesEggBlastsWhenThePlayerComesNear()
