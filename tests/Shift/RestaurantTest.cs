@@ -231,6 +231,7 @@ public abstract class RestaurantTest : GameTest
             Set(f, "shiftWall", new GameObject("Shift Wall"));
             Set(f, "customerSpawnPositions", new[] { At("Customer Spawn", 30f) });
             At("Customer Spawn (1)", 35f);
+            At("Shutoff Source (1)", 6f);
             f.linePositions = new[] { At("Order Position", 10f), At("Order Window", 12f, 5f) };
             f.waitingPositions = new[] { At("Wait 1", 14f), At("Wait 2", 16f), At("Wait 3", 18f) };
             Set(f, "evilHappySpawnPoint", At("Evil Happy Spawn", 5f, 5f));

@@ -109,9 +109,9 @@ public class ShiftTests : RestaurantTest
 
     // The draws are seeded: each seed brings a different malfunction first (about 35 to 50 s in).
     [Theory]
-    [InlineData(4, "button guy")]
+    [InlineData(6, "button guy")]
     [InlineData(12, "blackout")]
-    [InlineData(6, "window")]
+    [InlineData(4, "window")]
     public void MalfunctionsStrikeDuringTheShift(int seed, string malfunction)
     {
         Restaurant(day: 2);
