@@ -24,16 +24,12 @@ public class DinerTests : BossTest
     }
 
     // The diner: the shift lever (started before the manager, which pulls it on a saved stage),
-    // the manager with its music, stages, teleport points and trash bags, the order counter, the
-    // farmer out in the farmyard, and the customer prefab.
+    // the manager with its music, stages, teleport points and trash bags, the order counter and the
+    // farmer out in the farmyard.
     void Diner(string language = "English")
     {
         Player(language);
         Spot("Exit Position", -20f);
-        var customer = Resources.Load<GameObject>("AI/50s Customer");
-        customer.tag = "Customer";
-        foreach (var t in new[] { typeof(BoxCollider), typeof(UnityEngine.AI.NavMeshAgent), typeof(Animator), typeof(retroCustomerScript), typeof(retroCustomerAnimationScript) })
-            customer.AddComponent(t);
         farmer = Build("Evil Farmer", g =>
         {
             g.transform.position = new Vector3(0f, 0f, 400f);

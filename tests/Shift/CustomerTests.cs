@@ -56,7 +56,6 @@ public class CustomerTests : RestaurantTest
     {
         Hud();
         At("Exit Position", -20f);
-        Prefab("AI/50s Customer", typeof(NavMeshAgent), typeof(retroCustomerScript));
         var diner = Build("Retro Simulation Manager", go =>
         {
             var m = go.AddComponent<retroSimulationManager>();
@@ -98,8 +97,6 @@ public class CustomerTests : RestaurantTest
     public void TheCityBringsWanderersFromItsSpawnPointsToItsEnds(int maxCustomers, int spawned)
     {
         Add<cityChaosScript>("City Chaos");
-        Prefab("AI/Wandering Male Customer", typeof(NavMeshAgent), typeof(cityCustomerScript));
-        Prefab("AI/Wandering Female Customer", typeof(NavMeshAgent), typeof(cityCustomerScript));
         Build("City Customer Manager", go =>
         {
             var city = go.AddComponent<cityCustomerManagerScript>();

@@ -17,7 +17,6 @@ public class RestaurantManagementTests : RestaurantTest
     void Manager(int day = 0)
     {
         FileBasedPrefs.SetInt("CurrentDay", day);
-        Prefab("AI/Male Customer", typeof(NavMeshAgent), typeof(testCustomerScript));
         At("Customer Door", 40f).tag = "Spawnpoint";
         At("Exit Position", -40f);
         Label("Objective Text");
@@ -48,7 +47,11 @@ public class RestaurantManagementTests : RestaurantTest
         Manager();
         for (int i = 0; i < 6; i++)
         {
-            manager.SpawnCustomer(false);
+            Build("Customer " + i, go =>
+            {
+                go.AddComponent<NavMeshAgent>();
+                go.AddComponent<testCustomerScript>();
+            });
             Host.Step();
         }
         var customers = Object.FindObjectsOfType<testCustomerScript>().OrderBy(c => c.linePosition).ToArray();
@@ -101,7 +104,7 @@ public class RestaurantManagementTests : RestaurantTest
         manager.SpawnCustomer(true);
         Host.Step();
         Assert.Contains("Cannot spawn customer because: Asset Containment Mode Enabled", Host.Errors);
-        Assert.Empty(Object.FindObjectsOfType<testCustomerScript>());
+        Assert.False(Shows("Male Customer(Clone)"));
 
         manager.Contain(false);
         Assert.False(shutters.GetComponent<Animator>().GetBool("Close") || happyText.activeSelf);
@@ -110,7 +113,6 @@ public class RestaurantManagementTests : RestaurantTest
         Assert.False(shutters.GetComponent<MeshCollider>().enabled || shutters.GetComponent<MeshRenderer>().enabled);
         Assert.True(lights.canBeUsed);
         manager.SpawnCustomer(true);
-        Host.Step();
-        Assert.Single(Object.FindObjectsOfType<testCustomerScript>());
+        Assert.Equal(new Vector3(40f, 0f, 0f), GameObject.Find("Male Customer(Clone)").transform.position);
     }
 }

@@ -7,7 +7,6 @@ using KinematicCharacterController;
 using Michsky.UI.ModernUIPack;
 using TMPro;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.Audio;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -71,13 +70,6 @@ public abstract class RestaurantTest : GameTest
         return prefab;
     }
 
-    protected static GameObject PrefabChild(GameObject prefab, string name)
-    {
-        var child = new GameObject(name, true);
-        child.transform.SetParent(prefab.transform, false);
-        return child;
-    }
-
     protected static bool Shows(string name) => GameObject.Find(name) != null;
 
     protected static TextMeshProUGUI Money => GameObject.Find("Money Text").GetComponent<TextMeshProUGUI>();
@@ -105,15 +97,6 @@ public abstract class RestaurantTest : GameTest
     }
 
     static Image[] Icons() => Enumerable.Range(0, 7).Select(i => Add<Animator>("Icon " + i).gameObject.AddComponent<Image>()).ToArray();
-
-    // A customer prefab as the farm spawns it: tagged, walking on the nav mesh, holding a bag spot.
-    protected static GameObject CustomerPrefab(string path)
-    {
-        GameObject prefab = Prefab(path, typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider), typeof(burgerFarmCustomerScript));
-        prefab.tag = "Customer";
-        prefab.GetComponent<burgerFarmCustomerScript>().bagHoldingSpot = PrefabChild(prefab, "Bag Holding Spot");
-        return prefab;
-    }
 
     protected static GameObject Off(string name)
     {
@@ -154,8 +137,6 @@ public abstract class RestaurantTest : GameTest
     protected void Restaurant(int day = 0)
     {
         progress.currentDay = day;
-        CustomerPrefab("AI/Male Customer");
-        CustomerPrefab("AI/Female Customer");
         Hud();
         despawn = At("Despawn Customer", -40f);
         Add<Animator>("Asset Containment Shutters");
