@@ -75,9 +75,6 @@ public abstract class KitchenTest : GameTest
     protected static drinkMachineScript DrinkMachine(bool shake = false)
     {
         new GameObject("Out of Order Sign Drinks");
-        GameObject full = Resources.Load<GameObject>(shake ? "Food/Shake" : "Food/Soft Drink");
-        full.tag = "Finished Food Item";
-        if (full.GetComponent<Collider>() == null) full.AddComponent<BoxCollider>();
         return Build(shake ? "Shake Machine" : "Soda Machine", go =>
         {
             go.AddComponent<AudioSource>();
@@ -85,7 +82,7 @@ public abstract class KitchenTest : GameTest
             var machine = go.AddComponent<drinkMachineScript>();
             machine.isShakeMachine = shake;
             Set(machine, "fillPositions", new[] { Spot("Fill Position", new Vector3(2f, 1f, 0f)) });
-            Set(machine, "cupToSpawn", full);
+            Set(machine, "cupToSpawn", Resources.Load<GameObject>(shake ? "Food/Shake" : "Food/Soft Drink"));
         }).GetComponent<drinkMachineScript>();
     }
 

@@ -31,12 +31,8 @@ public class InteractionTests : PlayerTest
     public void FoodSourcesAndTheHotTrayHandOverAFreshItem()
     {
         Player();
-        GameObject burger = Resources.Load<GameObject>("Food/Happy Burger");
-        burger.tag = "Finished Food Item";
-        burger.AddComponent<Rigidbody>();
-        Resources.Load<GameObject>("Food/Salmon Nuggets").AddComponent<Rigidbody>();
         GameObject source = Item("Burger Source", Ahead(), "FoodSource", typeof(foodSourceScript));
-        source.GetComponent<foodSourceScript>().food = burger;
+        source.GetComponent<foodSourceScript>().food = Resources.Load<GameObject>("Food/Happy Burger");
         Host.Step();
         PickUp();
         Assert.Equal("Happy Burger", Hands.currentItem.name);

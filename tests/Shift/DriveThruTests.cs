@@ -6,25 +6,11 @@ using Xunit;
 // Issue 9: the drive-thru and the bagging stations.
 public class DriveThruTests : RestaurantTest
 {
-    static GameObject Van()
-    {
-        GameObject van = Prefab("Vehicles/Delivery Van", typeof(RCC_AICarController), typeof(AudioSource), typeof(driveThruVehicleScript));
-        van.GetComponent<RCC_AICarController>().enabled = false;
-        var vehicle = van.GetComponent<driveThruVehicleScript>();
-        Set(vehicle, "honks", new[] { Clip("Honk"), Clip("Honk Honk"), Clip("Honk Honk Honk") });
-        Set(vehicle, "honkSource", van.GetComponent<AudioSource>());
-        GameObject trigger = PrefabChild(van, "Vehicle Delivery Trigger");
-        trigger.AddComponent<BoxCollider>();
-        trigger.AddComponent<burgerDeliveryTriggerScript>();
-        return van;
-    }
-
     driveThruControllerHandleScript Lever() => GameObject.Find("Handle").GetComponent<driveThruControllerHandleScript>();
 
     // The drive-thru switched on and a car at the window; seed 1 brings it on the first roll.
     GameObject CarAtTheWindow()
     {
-        Van();
         Restaurant(day: 5);
         Lever().Interact();
         Random.InitState(1);
@@ -127,13 +113,9 @@ public class DriveThruTests : RestaurantTest
     baggingSystemScript station;
     TMPro.TextMeshProUGUI bagScreen;
 
-    // A bagging station with its bag dispenser, bell and drink holder, and the open and to-go bags.
+    // A bagging station with its bag dispenser, bell and drink holder.
     void Station(bool driveThru = false)
     {
-        GameObject open = Prefab("Food/Open Bag", typeof(AudioSource), typeof(Animator), typeof(openBagScript));
-        Set(open.GetComponent<openBagScript>(), "bagsounds", new[] { Clip("Rustle") });
-        Set(open.GetComponent<openBagScript>(), "stackPositions", Enumerable.Range(0, 7).Select(i => PrefabChild(open, "Stack " + i).transform).ToArray());
-        Prefab("Food/To Go Bag", typeof(Rigidbody), typeof(BoxCollider), typeof(bagScript));
         bagScreen = Label("Bagged Items Text");
         string screenName = driveThru ? "Drive Thru Bag Items Screen" : "Lobby Bag Items Screen";
         Build(screenName, go => Set(go.AddComponent<baggedItemsScreen>(), "baggedItemsText", bagScreen));
