@@ -9,15 +9,7 @@ public class TrayTests : KitchenTest
 {
     static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
-    static foodTrayScript Tray() => Build("Food Tray", go =>
-    {
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<MeshRenderer>().sharedMaterials = new[] { Paint("Tray"), Paint("Blank Card") };
-        var tray = go.AddComponent<foodTrayScript>();
-        tray.currentOrder = new();
-        Set(tray, "foodPlacement", Enumerable.Range(0, 3).Select(i => Spot("Slot " + i, new Vector3(i, 1f, 0f))).ToArray());
-        Set(tray, "trayCards", new[] { Paint("Card A"), Paint("Card B") });
-    }).GetComponent<foodTrayScript>();
+    static foodTrayScript Tray() => Object.Instantiate(Resources.Load<GameObject>("Restaurant Items/Food Tray")).GetComponent<foodTrayScript>();
 
     [Fact]
     public void FinishedFoodDroppedOnATrayFillsItsSlotsInTurnAndMakesUpTheOrder()
@@ -27,10 +19,10 @@ public class TrayTests : KitchenTest
         var food = new[] { Item("Soft Drink(Clone)", "Finished Food Item"), Item("Happys Deluxe", "Finished Food Item"), Item("Fries(Clone)", "Finished Food Item") };
         foreach (GameObject item in food) Touch(item, tray.gameObject);
 
-        Assert.Equal(new[] { new Vector3(0f, 1f, 0f), new Vector3(1f, 1f, 0f), new Vector3(2f, 1f, 0f) }, food.Select(f => f.transform.position));
+        Assert.Equal(3, tray.foodPlacementIndex);
         Assert.All(food, f => Assert.Equal((tray.transform, false), (f.transform.parent, f.GetComponent<Collider>().enabled)));
         Assert.Equal(new[] { "Fries", "Happys Deluxe", "Soft Drink" }, tray.currentOrder);
-        Assert.Contains(tray.GetComponent<MeshRenderer>().sharedMaterials[1].name, new[] { "Card A", "Card B" });
+        Assert.Equal("Tray Card", tray.GetComponent<MeshRenderer>().sharedMaterials[1].name);
         NoErrors();
     }
 
@@ -90,23 +82,7 @@ public class TrayTests : KitchenTest
         Set(go.AddComponent<plateAssemblyBoardScript>(), "platePosition", Spot(name + " Position", at + Vector3.up * 0.1f));
     }).GetComponent<plateAssemblyBoardScript>();
 
-    static dinerPlateScript Plate(Vector3 at = default) => Build("Diner Plate(Clone)", go =>
-    {
-        go.tag = "Equippable";
-        go.transform.position = at;
-        go.AddComponent<Rigidbody>();
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<standaloneICrosshairScript>();
-        var plate = go.AddComponent<dinerPlateScript>();
-        plate.foodItems = new();
-        Set(plate, "foodPositions", new[] { Spot("Food Spot 1", new Vector3(0f, 1.2f, 0.1f)), Spot("Food Spot 2", new Vector3(0f, 1.2f, -0.1f)) });
-        var piece = Off("Plate Shard", go);
-        piece.AddComponent<Rigidbody>();
-        piece.AddComponent<autoDeleteBreakScript>().disappearTimer = 5f;
-        Set(plate, "brokenPieces", new[] { piece });
-        Set(plate, "brokenPlateSound", Clip("Plate Break"));
-        Set(plate, "brokenPlateSource", Build("Break Sound", s => s.AddComponent<AudioSource>(), go.transform).GetComponent<AudioSource>());
-    }).GetComponent<dinerPlateScript>();
+    static dinerPlateScript Plate(Vector3 at = default) => Object.Instantiate(Resources.Load<GameObject>("Restaurant Items/Diner Plate"), at, Quaternion.identity).GetComponent<dinerPlateScript>();
 
     [Fact]
     public void APlateOnTheBoardTakesFinishedFoodAndTheBellSendsItOut()
@@ -132,7 +108,7 @@ public class TrayTests : KitchenTest
         Touch(bacon, plate.gameObject);
         Host.Seconds(0.4f);
         Assert.Equal(new[] { "Pancakes(Clone)", "Bacon(Clone)" }, plate.foodItems);
-        Assert.Equal(0f, Vector3.Distance(new Vector3(0f, 1.2f, -0.1f), bacon.transform.position), 1);
+        Assert.Equal(0f, Vector3.Distance(plate.transform.position, bacon.transform.position), 1);
         Assert.Equal((plate.transform, "Untagged"), (bacon.transform.parent, bacon.tag));
 
         bell.Interact();

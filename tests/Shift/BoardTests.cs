@@ -12,11 +12,6 @@ public class BoardTests : RestaurantTest
     void Duties(int seed)
     {
         Random.InitState(seed);
-        for (int i = 1; i <= 6; i++)
-        {
-            GameObject trash = Prefab("Trash/" + i, typeof(BoxCollider), typeof(trashItemScript));
-            trash.tag = "Equippable";
-        }
         Prefab("Restaurant Items/Delivery Box", typeof(BoxCollider));
         Build("Lobby Trash Duty", go => Set(go.AddComponent<duty_LobbyTrash>(), "trashSpawnPos", new[] { At("Trash Spot", 3f, 3f) }));
         Build("Rat Trap Duty", go => Set(go.AddComponent<duty_ratTraps>(), "ratTraps", new[] { Trap("Trap 1"), Trap("Trap 2") }));
