@@ -9,7 +9,6 @@ public class KeypadTests : LockTest
 {
     keypadHackerScript hacker;
     keypadButtonScript[] buttons;
-    readonly Material plain = Mat("Button"), glow = Mat("Glow"), wrong = Mat("Wrong Glow");
 
     static readonly Vector3 InReach = new Vector3(0f, 1.6f, 1.5f);
 
@@ -55,32 +54,11 @@ public class KeypadTests : LockTest
         return door;
     }
 
-    // The hacker in the player's hand (to the side, off the line of sight), with its four-digit
-    // display and ten buttons.
+    // The hacker from the fabricator in the player's hand (to the side, off the line of sight).
     void Hacker()
     {
-        Build("Keypad Hacker", go =>
-        {
-            go.transform.position = new Vector3(3f, 0f, 0f);
-            hacker = go.AddComponent<keypadHackerScript>();
-            Set(hacker, "numbers", Enumerable.Range(0, 4).Select(i => Child(go, "Digit " + i).AddComponent<TMPro.TextMeshProUGUI>()).ToArray());
-            buttons = Enumerable.Range(0, 10).Select(i =>
-            {
-                GameObject b = Child(go, "Button " + i, new Vector3(0.05f * i, 0f, 0f));
-                b.AddComponent<BoxCollider>().enabled = false;
-                b.AddComponent<MeshRenderer>().sharedMaterial = plain;
-                var button = b.AddComponent<keypadButtonScript>();
-                button.number = i;
-                return button;
-            }).ToArray();
-            Set(hacker, "buttonCol", buttons.Select(b => b.GetComponent<BoxCollider>()).ToArray());
-            Set(hacker, "buttonMeshRend", buttons.Select(b => b.GetComponent<MeshRenderer>()).ToArray());
-            Set(hacker, "buttonMat", plain);
-            Set(hacker, "glowMat", glow);
-            Set(hacker, "wrongGlowMat", wrong);
-            Set(hacker, "explosion", Fx(go, "Explosion"));
-            foreach (string s in new[] { "hackingSound", "tick", "success", "failure", "explosionSound" }) Set(hacker, s, Sound(go, s));
-        });
+        hacker = Object.Instantiate(Resources.Load<GameObject>("Crafted Items/Keypad Hacker"), new Vector3(3f, 0f, 0f), Quaternion.identity).GetComponent<keypadHackerScript>();
+        buttons = hacker.GetComponentsInChildren<keypadButtonScript>();
         Hold(hacker.gameObject);
     }
 
@@ -98,7 +76,7 @@ public class KeypadTests : LockTest
     {
         for (int i = 0; i < 600; i++)
         {
-            keypadButtonScript lit = buttons.FirstOrDefault(b => b.GetComponent<MeshRenderer>().sharedMaterial == glow);
+            keypadButtonScript lit = buttons.FirstOrDefault(b => b.GetComponent<MeshRenderer>().sharedMaterial == Mat("Glow"));
             if (lit != null) return lit;
             Host.Step();
         }

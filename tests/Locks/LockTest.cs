@@ -123,23 +123,11 @@ public abstract class LockTest : GameTest
         if (box != null) box.enabled = false;
     }
 
-    // A burger bomb lying (or held) at a place.
+    // A burger bomb from the fabricator, lying (or held) at a place.
     protected static burgerBombScript Bomb(Vector3 at, bool noDamage = false)
     {
-        burgerBombScript bomb = null;
-        Build("Burger Bomb", go =>
-        {
-            go.tag = "Crafted Item";
-            go.transform.position = at;
-            go.AddComponent<Rigidbody>();
-            go.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
-            bomb = go.AddComponent<burgerBombScript>();
-            bomb.noDamage = noDamage;
-            Set(bomb, "explosionSounds", new[] { Clip("boom") });
-            foreach (string s in new[] { "idleTick", "countdownSound", "armSound", "explosionSound" }) Set(bomb, s, Sound(go, s));
-            Set(bomb, "indicators", new[] { Child(go, "Safe Light").AddComponent<MeshRenderer>(), Child(go, "Armed Light").AddComponent<MeshRenderer>() });
-            Fx(go, "Blast");
-        });
+        var bomb = Object.Instantiate(Resources.Load<GameObject>("Crafted Items/Burger Bomb"), at, Quaternion.identity).GetComponent<burgerBombScript>();
+        bomb.noDamage = noDamage;
         return bomb;
     }
 

@@ -14,6 +14,11 @@ public class ItemTests : PlayerTest
     {
         GameObject item = Item(name, Vector3.zero, "Equippable", typeof(T));
         item.AddComponent<AudioSource>();
+        return Held<T>(item);
+    }
+
+    T Held<T>(GameObject item) where T : Component
+    {
         Host.Step();
         Hands.ForceEquip(item);
         Host.Seconds(0.5f);
@@ -163,7 +168,7 @@ public class ItemTests : PlayerTest
         Player();
         Progress.workRetrieval = 1;
         GameObject happy = new GameObject("Get To Work Happy(Clone)");
-        var helmet = Held<chipFryerHelmetScript>("Chip Fryer Helmet");
+        var helmet = Held<chipFryerHelmetScript>(Object.Instantiate(Resources.Load<GameObject>("Crafted Items/Chip Fryer Helmet")));
         Key(KeybindingActions.Use);
         Assert.Equal((Cam.transform, new Vector3(0f, 0.081f, 0f)), (helmet.transform.parent, helmet.transform.localPosition));
         Assert.True(happy == null);
@@ -179,7 +184,7 @@ public class ItemTests : PlayerTest
     {
         Player();
         FileBasedPrefs.SetInt("Sewers", 1);
-        var helmet = Held<chipFryerHelmetScript>("Chip Fryer Helmet");
+        var helmet = Held<chipFryerHelmetScript>(Object.Instantiate(Resources.Load<GameObject>("Crafted Items/Chip Fryer Helmet")));
         Key(KeybindingActions.Use);
         Host.Seconds(7f);
         Assert.Equal("BurgerFarm", SceneManager.GetActiveScene().name);
