@@ -269,16 +269,13 @@ public abstract class RestaurantTest : GameTest
         return farm.currentCustomers[farm.currentCustomers.Count - 1].GetComponent<burgerFarmCustomerScript>();
     }
 
-    // A to-go bag with these items, dropped (no parent) as the player throws it.
+    // A to-go bag from the bagging station with these items, dropped (no parent) as the player
+    // throws it.
     protected static bagScript Bag(params string[] items)
     {
-        var bag = Build("To Go Bag", go =>
-        {
-            go.AddComponent<Rigidbody>();
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<bagScript>();
-        }).GetComponent<bagScript>();
+        var bag = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Food/To Go Bag")).GetComponent<bagScript>();
         foreach (string item in items) bag.AddFood(item);
+        Host.Step();
         return bag;
     }
 
