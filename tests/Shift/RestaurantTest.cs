@@ -7,7 +7,6 @@ using KinematicCharacterController;
 using Michsky.UI.ModernUIPack;
 using TMPro;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.Audio;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -63,21 +62,6 @@ public abstract class RestaurantTest : GameTest
 
     protected static AudioSource Sound(string name = "Sound") => Add<AudioSource>(name);
 
-    // The prefab Resources.Load gives for a path, with the components a test puts on it.
-    protected static GameObject Prefab(string path, params Type[] components)
-    {
-        GameObject prefab = Resources.Load<GameObject>(path);
-        foreach (Type t in components) prefab.AddComponent(t);
-        return prefab;
-    }
-
-    protected static GameObject PrefabChild(GameObject prefab, string name)
-    {
-        var child = new GameObject(name, true);
-        child.transform.SetParent(prefab.transform, false);
-        return child;
-    }
-
     protected static bool Shows(string name) => GameObject.Find(name) != null;
 
     protected static TextMeshProUGUI Money => GameObject.Find("Money Text").GetComponent<TextMeshProUGUI>();
@@ -105,15 +89,6 @@ public abstract class RestaurantTest : GameTest
     }
 
     static Image[] Icons() => Enumerable.Range(0, 7).Select(i => Add<Animator>("Icon " + i).gameObject.AddComponent<Image>()).ToArray();
-
-    // A customer prefab as the farm spawns it: tagged, walking on the nav mesh, holding a bag spot.
-    protected static GameObject CustomerPrefab(string path)
-    {
-        GameObject prefab = Prefab(path, typeof(NavMeshAgent), typeof(Animator), typeof(CapsuleCollider), typeof(burgerFarmCustomerScript));
-        prefab.tag = "Customer";
-        prefab.GetComponent<burgerFarmCustomerScript>().bagHoldingSpot = PrefabChild(prefab, "Bag Holding Spot");
-        return prefab;
-    }
 
     protected static GameObject Off(string name)
     {
@@ -154,8 +129,6 @@ public abstract class RestaurantTest : GameTest
     protected void Restaurant(int day = 0)
     {
         progress.currentDay = day;
-        CustomerPrefab("AI/Male Customer");
-        CustomerPrefab("AI/Female Customer");
         Hud();
         despawn = At("Despawn Customer", -40f);
         Add<Animator>("Asset Containment Shutters");
@@ -289,16 +262,13 @@ public abstract class RestaurantTest : GameTest
         return farm.currentCustomers[farm.currentCustomers.Count - 1].GetComponent<burgerFarmCustomerScript>();
     }
 
-    // A to-go bag with these items, dropped (no parent) as the player throws it.
+    // A to-go bag from the bagging station with these items, dropped (no parent) as the player
+    // throws it.
     protected static bagScript Bag(params string[] items)
     {
-        var bag = Build("To Go Bag", go =>
-        {
-            go.AddComponent<Rigidbody>();
-            go.AddComponent<BoxCollider>();
-            go.AddComponent<bagScript>();
-        }).GetComponent<bagScript>();
+        var bag = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Food/To Go Bag")).GetComponent<bagScript>();
         foreach (string item in items) bag.AddFood(item);
+        Host.Step();
         return bag;
     }
 

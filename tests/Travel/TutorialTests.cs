@@ -222,6 +222,7 @@ public class TutorialTests : TravelTest
             Set(f, "shiftWall", new GameObject("Shift Wall"));
             Set(f, "signStatus", new[] { new GameObject("Closed Sign"), Hidden("Open Sign") });
             Set(f, "customerSpawnPositions", new[] { new GameObject("Customer Spawn") });
+            f.waitingPositions = new[] { new GameObject("Wait 1") };
         }).GetComponent<burgerFarmManager>();
         Build("Special Tutorial", g => g.AddComponent<specialTutorialScript>());
         Host.Step();
