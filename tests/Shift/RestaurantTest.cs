@@ -1,7 +1,6 @@
 // What the BurgerFarm scene holds for the shift's tests: the managers, the HUD and the player, the
 // farm manager with its register screens, order timers, board, order zones, time clock, event
 // system, lights, doors and windows, and the prefabs the scripts load from Resources.
-using System;
 using System.Linq;
 using KinematicCharacterController;
 using Michsky.UI.ModernUIPack;
