@@ -222,9 +222,10 @@ public class CreatureTests : CreatureTest
         var crawler = Spawned<ventCustomerAI>("AI/Vent Customer", new Vector3(0, 0, -10));
         Host.Seconds(1);
         Assert.NotEqual(new Vector3(0, 0, -10), crawler.transform.position);
+        AudioSource scare = Sound(crawler, "jumpScare");
         Enter(crawler, player);
         Host.Step();
-        Assert.True(crawler == null && Glitch(hud, true).activeSelf);
+        Assert.True(crawler == null && Played(scare) && Glitch(hud, true).activeSelf);
         Assert.Equal(6, progress.health);
         Assert.True(Played(Sound(hud, "horrorSource")));
     }
@@ -261,7 +262,8 @@ public class CreatureTests : CreatureTest
         float far = Vector3.Distance(weird.transform.position, door.transform.position);
         Host.Seconds(1);
         Assert.True(Vector3.Distance(weird.transform.position, door.transform.position) < far - 3f);
-        Enter(weird, player); // its jump scare plays without a fault (the base checks none was thrown)
+        Enter(weird, player);
+        Assert.True(Played(Sound(weird, "jumpScare")));
     }
 
     [Fact]
