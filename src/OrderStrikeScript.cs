@@ -102,6 +102,7 @@ public class orderStrikeScript : MonoBehaviour
         switch (strikeIndex)
         {
             case 0:
+                burgerStrikes[0].SetActive(false);
                 break;
             case 1:
                 burgerStrikes[0].SetActive(true);
