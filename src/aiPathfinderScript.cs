@@ -39,7 +39,7 @@ public class aiPathfinderScript : MonoBehaviour
         NavMesh.SamplePosition(player.transform.position + Random.insideUnitSphere * 15, out hit, 15, 1);
         transform.position = hit.position;
 
-        if(rend.isVisible)
+        if(IsOnScreen())
         {
             BeginSearch();
         }
@@ -51,12 +51,19 @@ public class aiPathfinderScript : MonoBehaviour
 
     }
 
+    // Tests the renderer's current bounds against the main camera's view so that a move made in this frame counts at once.
+    private bool IsOnScreen()
+    {
+        Camera cam = Camera.main;
+        return cam != null && GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(cam), rend.bounds);
+    }
+
     public void BeginSearch2()
     {
         // If the renderer is not visible when this is called, the loop never runs and the sphere
         // is placed at the world origin.
         Vector3 finalPosition = Vector3.zero;
-        while (rend.isVisible)
+        while (IsOnScreen())
         {
             NavMeshHit hit;
             NavMesh.SamplePosition(player.transform.position + Random.insideUnitSphere * 15, out hit, 15, 1);

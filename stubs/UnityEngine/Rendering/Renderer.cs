@@ -68,6 +68,18 @@ namespace UnityEngine
 
         public bool isPartOfStaticBatch => gameObject.isStatic;
 
+        // The world box around the rendered mesh, as it stands now.
+        public Bounds bounds
+        {
+            get
+            {
+                Vector3[] corners = WorldCorners();
+                var box = new Bounds(corners[0], Vector3.zero);
+                foreach (Vector3 corner in corners) box.Encapsulate(corner);
+                return box;
+            }
+        }
+
         // The mesh drawn; without one the renderer stands for missing art the size of a unit cube.
         internal virtual Mesh RenderedMesh => null;
 
