@@ -281,18 +281,20 @@ public class antagonistAI : MonoBehaviour
         if (canTeleport && !canBeSeen && teleportPositions.Count > 0)
         {
 
-            // The loop only confirms that some usable marker exists. The destination itself is a
-            // random pick from the whole list.
+            // The loop starts at a random marker and takes the first usable one from there, so the
+            // destination is a random usable marker.
+            int start = Random.Range(0, teleportPositions.Count);
             for (int i = 0; i < teleportPositions.Count; i++)
             {
-                ITeleportable component = teleportPositions[i].GetComponent<ITeleportable>();
+                GameObject marker = teleportPositions[(start + i) % teleportPositions.Count];
+                ITeleportable component = marker.GetComponent<ITeleportable>();
                 if (component != null)
                 {
                     if (component.usable)
                     {
                         // The enemy moves to the marker's parent, so each tagged collider must
                         // have a parent transform.
-                        this.transform.position = teleportPositions[Random.Range(0, teleportPositions.Count)].transform.parent.transform.position;
+                        this.transform.position = marker.transform.parent.transform.position;
                         // The target keeps the enemy's own height, so it turns only around the
                         // vertical axis and stays upright.
                         this.transform.LookAt(new Vector3(player.transform.position.x, this.transform.position.y, player.transform.position.z));
@@ -609,10 +611,10 @@ public class antagonistAI : MonoBehaviour
             yield return new WaitForSeconds(1);
             healthMod = progressManager.instance.health;
             // Polled once a second rather than every frame. Each poll can overwrite behavior,
-            // including a powerdown or kidnap state set elsewhere.
+            // but the chase branch leaves a powerdown or kidnap state set elsewhere alone.
             if (healthMod > 0 && healthMod < 3)
             {
-                behavior = States.slasher;
+                if (behavior != States.powerdown && behavior != States.kidnap) { behavior = States.slasher; }
                 if (!burgerFarmManager.instance.acm)
                 {
                     burgerFarmManager.instance.AssetContainment(true);
