@@ -41,6 +41,7 @@ public class assemblyBoardScript : MonoBehaviour
     public bool patty;
     public bool chicken;
     public bool ham;
+    bool skipResult;
     void Start()
     {
         lerpTime = .6f;
@@ -90,6 +91,7 @@ public class assemblyBoardScript : MonoBehaviour
                     // Starts at 5 so the first topping sits 5/110 units above the bun rather than
                     // inside it.
                     stackIndex += 5;
+                    currentOrder.Clear();
                     currentOrder.Add(currentFoodItem);
                     source.clip = sounds[0];
                     source.Play();
@@ -280,19 +282,23 @@ public class assemblyBoardScript : MonoBehaviour
     }
     void SandwichCheckDebug()
     {
-        // Runs CheckTypeSandwich once per component, so naming, sound and effects repeat for each
-        // one, and a clear is queued each time.
-        foreach (GameObject go in currentOrder)
+        // Runs CheckTypeSandwich once per part of the finished sandwich to gather flags, then once
+        // more to name it, and queues a single clear. The parts are read from the sandwich, as a
+        // new build may already have cleared currentOrder.
+        skipResult = true;
+        foreach (Transform go in currentFoodItem.transform)
         {
-            CheckTypeSandwich(go);
-            StartCoroutine(ClearAssemblyBoard());
+            CheckTypeSandwich(go.gameObject);
         }
+        skipResult = false;
+        CheckTypeSandwich(currentFoodItem);
+        StartCoroutine(ClearAssemblyBoard());
         
     }
 
     /// <summary>
-    /// Flags add up across calls; a recipe name can only match once its last ingredient has been
-    /// seen, and earlier calls may first name it "Weird Sandwich".
+    /// Flags add up across calls; the name, sound and effects are applied only on a call made
+    /// with skipResult false, after every ingredient has been seen.
     /// </summary>
     void CheckTypeSandwich(GameObject x)
     {
@@ -332,6 +338,11 @@ public class assemblyBoardScript : MonoBehaviour
         if (x.name.Contains("ChickenPatty (Clone)") || x.name.Contains("ChickenPatty"))
         {
             chicken = true;
+        }
+
+        if (skipResult)
+        {
+            return;
         }
 
         // The checks run in order, so a stack with several patty types takes the first recipe that
@@ -392,8 +403,11 @@ public class assemblyBoardScript : MonoBehaviour
         isBurger = false;
         isChicken = false;
         isHam = false;
-        currentOrder.Clear();
-        stackIndex = 0;
+        if (!assemblyStarted)
+        {
+            currentOrder.Clear();
+            stackIndex = 0;
+        }
         lettuce = false;
         tomato = false;
         pickle = false;
