@@ -112,7 +112,8 @@ public class burgerBombScript : MonoBehaviour, IUsable
                         if (armed == false)
                         {
                             Usage();
-                            bomb = StartCoroutine(CountDown());
+                            if (armed == true)
+                                bomb = StartCoroutine(CountDown());
                         }
                         
                        
