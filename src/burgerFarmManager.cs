@@ -1021,7 +1021,7 @@ public class burgerFarmManager : baseSimulation, ISimulation
                 dailyInfractionBoardScript.instance.AddSummary("총" + totalCustomers + "명의 손님에게 음식을 서빙했습니다. 기준을 충족하려면 " + infractionsForLowerBonus + "회 미만의 위반 사항을 기록해야 하며, 당신은 " + currentInfractions);
                 break;
             case "Japanese":
-                dailyInfractionBoardScript.instance.AddSummary("本日の接客人数は\u3000人です。基準を満たすには、ミスを\u3000回以下にしなければいけません。あなたがミスした合計回数は\u3000回です。今日の勤務は基準を満たしていません。また明日がんばりましょう！");
+                dailyInfractionBoardScript.instance.AddSummary("本日の接客人数は" + totalCustomers + "人です。基準を満たすには、ミスを" + infractionsForLowerBonus + "回以下にしなければいけません。あなたがミスした合計回数は" + currentInfractions + "回です。");
                 break;
             case "German":
                 dailyInfractionBoardScript.instance.AddSummary("Du hast insgesamt " + totalCustomers + " Kunden bedient. Um den Mindestanforderungen zu genügen, darfst du höchstens " + infractionsForLowerBonus + " Verstöße begangen haben, und du hast insgesamt " + currentInfractions + " Verstöße begangen");
@@ -1110,7 +1110,7 @@ public class burgerFarmManager : baseSimulation, ISimulation
                     dailyInfractionBoardScript.instance.AddSummary("내일 다시 시도하세요!");
                     break;
                 case "Japanese":
-                    dailyInfractionBoardScript.instance.AddSummary("また明日がんばりましょう！");
+                    dailyInfractionBoardScript.instance.AddSummary("今日の勤務は基準を満たしていません。また明日がんばりましょう！");
                     break;
                 case "German":
                     dailyInfractionBoardScript.instance.AddSummary("Damit hast du die Arbeitsplatz-Anforderungen heute NICHT erfüllt. Versuche es morgen noch einmal!");
