@@ -9,10 +9,10 @@ public class burnSurfaceScript : MonoBehaviour
     void Start()
     {
         burnMem = burnRate;
-        // A zero rate falls back to 1.25 s for the first tick, but burnMem stays 0, so after the
-        // first hit damage repeats every physics step of contact.
+        // A zero rate falls back to 1.25 s for every tick.
         if(burnMem == 0)
         {
+            burnMem = 1.25f;
             burnRate = 1.25f;
         }
     }
