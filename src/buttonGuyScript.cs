@@ -96,7 +96,7 @@ public class buttonGuyScript : MonoBehaviour
         if(other.transform.name == "Main Character")
         {
             playerHudScript.instance.RemoveHealth(1, "normal");
-            other.transform.GetComponent<Rigidbody>().AddForce(transform.position - other.transform.position * 2550);
+            other.transform.GetComponent<Rigidbody>().AddForce((other.transform.position - transform.position) * 2550);
         }
     }
 
