@@ -73,6 +73,11 @@ public class caveSceneScript : MonoBehaviour
         if (other.transform.name == "Main Character" && !hashap)
         {
             hashap = true;
+            awake = false;
+            if (roaring != null)
+            {
+                StopCoroutine(roaring);
+            }
             Destroy(sammy);
             cavein.SetActive(true);
             chasemusic.Stop();
