@@ -19,19 +19,24 @@ public class charlieMusicScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new fade starts alongside any fade still running, and chaseb only records the latest
-	/// request.
+	/// A new fade stops the opposite fades still running (wandering asks for the normal fade every
+	/// frame, so several may run), and chaseb only records the latest request.
 	/// </summary>
 	public void Switch(bool toChase)
 	{
 		if (toChase)
 		{
 			chaseb = true;
+			StopAllCoroutines();
 			chase = StartCoroutine(SwitchToChase());
 		}
 		else
 		{
 			chaseb = false;
+			if (chase != null)
+			{
+				StopCoroutine(chase);
+			}
 			normal = StartCoroutine(SwitchToNormal());
 		}
 	}
