@@ -49,6 +49,7 @@ public class cityCustomerManagerScript : MonoBehaviour
 				{
 					Object.Instantiate(Resources.Load<GameObject>("AI/Wandering Female Customer"), spawnPoints[Random.Range(0, spawnPoints.Length)].transform.position, Quaternion.identity);
 				}
+				customerCount++;
 			}
 		}
 	}
