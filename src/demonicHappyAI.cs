@@ -248,7 +248,7 @@ public class demonicHappyAI : MonoBehaviour
 					if(!canBeSeen)
 					{
 						agent.isStopped = false;
-						agent.speed = 6.2f;
+						agent.speed = sewerHappy ? 4 : 6.2f;
 						if(path.status == NavMeshPathStatus.PathComplete)
 						{
 							agent.SetDestination(player.transform.position);
