@@ -123,7 +123,9 @@ public class demonicPeteyAI : MonoBehaviour
             yield return new WaitForSeconds(1f);
             powerBoxManager.instance.boxes[i].Interact();
         }
-        InitBehavior(Behavior.awake);
+        if(!awake){
+            InitBehavior(Behavior.awake);
+        }
     }
 
     // Update is called once per frame
