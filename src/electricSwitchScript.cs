@@ -8,7 +8,7 @@ public class electricSwitchScript : MonoBehaviour, ICrosshair, IInteractive
     public bool isToggled;
     switchboxScript sbs;
     /// <summary>
-    /// Never assigned, so this holds the identity rotation.
+    /// World rotation captured at start, restored when switched back on.
     /// </summary>
     Quaternion initialRot;
     AudioSource source;
@@ -30,6 +30,7 @@ public class electricSwitchScript : MonoBehaviour, ICrosshair, IInteractive
     void Start()
     {
         sbs = GetComponentInParent<switchboxScript>();
+        initialRot = transform.rotation;
         isToggled = true;
         source = GetComponent<AudioSource>();
     }
