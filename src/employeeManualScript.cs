@@ -124,15 +124,9 @@ public class employeeManualScript : MonoBehaviour, ICrosshair, IUsable
 				isBeingUsed = true;
 				if (currentPage != pageCount - 1)
 				{
-					currentPage++;
-					source.Play();
-					// Renderer.materials returns a copy of the array. The edited copy has to be
-					// assigned back, or the page art on screen does not change.
-					Material[] materials = page.materials;
-					// The page art always sits in material slot 2 of this renderer. The other
-					// slots are left as they are.
-					materials[2] = pages[currentPage];
-					page.materials = materials;
+					// The turn, its sound and the page art for the active language are handled by
+					// TurnPageForward.
+					TurnPageForward();
 				}
 			}
 			// The backward branch runs in the same call as the forward one. Because the forward
@@ -146,11 +140,7 @@ public class employeeManualScript : MonoBehaviour, ICrosshair, IUsable
 				isBeingUsed = true;
 				if (currentPage != 0)
 				{
-					currentPage--;
-					source.Play();
-					Material[] materials2 = page.materials;
-					materials2[2] = pages[currentPage];
-					page.materials = materials2;
+					TurnPageBackwards();
 				}
 			}
 		}
