@@ -30,10 +30,11 @@ public class endCreditsScript : MonoBehaviour
         }
 
         if (canClick == true) {
-            // A press stays possible after the 12 seconds, and each one starts another fade and
-            // Main Menu load.
+            // The first press after the 12 seconds starts the fade and Main Menu load; later
+            // presses are ignored.
             if (Input.anyKeyDown || id.AnyButtonWasReleased) {
                 EndCredits();
+                enabled = false;
             }
         }
     }
