@@ -50,9 +50,13 @@ public class endingTrigger : MonoBehaviour
         motor.SetPosition(teleSpots[1].transform.position, true);
         yield return new WaitForSeconds(5f);
         // Scene 5 loads additively and the player is moved to its "FARM SPAWN" a second later,
-        // assuming the load has finished.
-        UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(5, UnityEngine.SceneManagement.LoadSceneMode.Additive);
+        // or once the load has finished if that takes longer.
+        AsyncOperation farmLoad = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(5, UnityEngine.SceneManagement.LoadSceneMode.Additive);
         yield return new WaitForSeconds(1f);
+        while (!farmLoad.isDone)
+        {
+            yield return null;
+        }
         StartCoroutine(Glitch());
         motor.SetPosition(GameObject.Find("FARM SPAWN").transform.position, true);
         // The city is hidden while the player is in scene 5 and shown again before the return
