@@ -349,10 +349,11 @@ public class eventSystemScript : MonoBehaviour
                 }
                 break;
             // UnityEngine.Random.Range with integer arguments excludes the upper bound, so i here
-            // is 0, 1 or 2. The nested StartEvent call runs the chosen event's setup, and the text
+            // is 0, 1, 2 or 3. The nested StartEvent call runs the chosen event's setup, and the text
             // set afterwards repeats the same instruction.
             case Events.random:
-                int i = UnityEngine.Random.Range(0, 3);
+                StopCoroutine(eventTimerFlashing);
+                int i = UnityEngine.Random.Range(0, 4);
                 switch (i)
                 {
                     case 0:
@@ -445,7 +446,7 @@ public class eventSystemScript : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 3:
+                    case 2:
                         StartEvent(Events.toilet);
                         switch (progressManager.instance.language)
                         {
@@ -490,8 +491,8 @@ public class eventSystemScript : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 4:
-                        grillFireEvent.instance.StartBurn();
+                    case 3:
+                        StartEvent(Events.grillfire);
                         switch (progressManager.instance.language)
                         {
                             case "English":
