@@ -271,7 +271,7 @@ public class finalAssemblySystem : MonoBehaviour
 							if (currentFoodItem.transform.name == "TopBun(Clone)" || currentFoodItem.transform.name == "TopBun")
 							{
 								//if there is a piece of meat on the sandwich
-								if (isBurger || isChicken || isHam || isEvil)
+								if ((isBurger || isChicken || isHam || isEvil) && stackIndex < stackPositions.Length - 1)
 								{
 									Destroy(currentFoodItem.transform.GetComponent<BoxCollider>());
 									string s = currentFoodItem.transform.name.Replace("(Clone)", "");
@@ -291,7 +291,7 @@ public class finalAssemblySystem : MonoBehaviour
 
 								}
 								//if not, error message
-								else
+								else if (!(isBurger || isChicken || isHam || isEvil))
 								{
 									switch (progressManager.instance.language)
 									{
@@ -510,8 +510,8 @@ public class finalAssemblySystem : MonoBehaviour
 					//if its cooked meat
 					if (cs.level == cook_BurgerScript.CookLevel.cooked)
 					{
-						// Cooked meat dropped without a bottom bun is ignored, with no popup.
-						if (hasBottomBun)
+						// Cooked meat dropped without a bottom bun, or on a full stack, is ignored, with no popup.
+						if (hasBottomBun && stackIndex < stackPositions.Length - 1)
 						{
 
 
