@@ -56,6 +56,8 @@ public class grappleGunScript : MonoBehaviour, ICrosshair, IUsable
                     currentRb.useGravity = true;
                     currentRb.constraints = RigidbodyConstraints.FreezeRotation;
                     motor.enabled = false;
+                    // The disabled motor no longer updates its grounding, so the hook-time value is cleared.
+                    motor.GroundingStatus.IsStableOnGround = false;
                     // Rope slack is set from this gun's position: at 20 units it allows 5 to 16
                     // units of stretch.
                     var distanceToLerp = Vector3.Distance(transform.position, hookedPoint);
@@ -117,8 +119,8 @@ public class grappleGunScript : MonoBehaviour, ICrosshair, IUsable
                 {
                     spring.maxDistance -= Time.deltaTime * 10f;
                 }
-                // Letting out rope is refused while the motor reports stable ground, though that
-                // status comes from a motor that is disabled during the swing.
+                // Letting out rope is refused while the motor reports stable ground; that status is
+                // cleared on hooking because the motor is disabled during the swing.
                 if (Input.GetAxis("Mouse ScrollWheel") < 0.0f && !motor.GroundingStatus.IsStableOnGround)
                 {
                     spring.maxDistance += Time.deltaTime * 10f;
