@@ -146,6 +146,7 @@ public class handheldCameraScript : MonoBehaviour, IUsable
         cameraFlash.enabled = false;
 
         yield return new WaitForSeconds(0.3f);
+        yield return new WaitForEndOfFrame();
 
         // The capture happens 0.3 seconds later, while the UI and the model are still hidden; they
         // are shown again right after.
