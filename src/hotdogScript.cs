@@ -70,7 +70,7 @@ public class hotdogScript : MonoBehaviour
 				frySound.Play();
 			}
 		}
-		else
+		else if (!isBurning)
 		{
 			if (grease.isPlaying)
 			{
