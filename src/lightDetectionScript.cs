@@ -32,8 +32,8 @@ public class lightDetectionScript : MonoBehaviour {
         LightDetection();
     }
     /// <summary>
-    /// Every light writes the shared visibility state each frame, so a light that is not over the
-    /// player can overwrite the result of one that is.
+    /// A light writes the shared visibility state while over the player, and a light that is not
+    /// over the player clears it only once, after it was the one hitting the player.
     /// </summary>
     void LightDetection() {
         if(isOverPlayer == true) { // if the player is within the spotlight
@@ -43,19 +43,23 @@ public class lightDetectionScript : MonoBehaviour {
             if(Physics.Raycast(transform.position, (player.transform.position - transform.position) + (Vector3.up * -0.5f), out lightHit, Mathf.Infinity)) { // shoot the ray outwards
                 if(lightHit.transform.name == "Main Character") { // if they hit the player
                     playerVisibilityScript.instance.canBeSeen = true; //the player can be seen
+                    isHittingPlayer = true;
                     // The light level grows with distance. For example, 6 units away gives 3.
                     playerVisibilityScript.instance.playerLightLevel = Vector3.Distance(player.transform.position, transform.position) / 2f; // and the distance determines what the rating is.
                 } else {
                     playerVisibilityScript.instance.canBeSeen = false; // they're no longer hitting the player
+                    isHittingPlayer = false;
                     playerVisibilityScript.instance.playerLightLevel = 0;
                 }
             } else {
                 playerVisibilityScript.instance.canBeSeen = false; // stop targeting the player.
+                isHittingPlayer = false;
                 playerVisibilityScript.instance.playerLightLevel = 0;
             }
-        } else {
+        } else if(isHittingPlayer) {
             playerVisibilityScript.instance.canBeSeen = false; // stop targeting the player
             playerVisibilityScript.instance.playerLightLevel = 0;
+            isHittingPlayer = false;
         }
     }
     private void OnTriggerEnter(Collider other) {
