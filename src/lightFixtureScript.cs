@@ -31,6 +31,7 @@ public class lightFixtureScript : MonoBehaviour
         }
         if(!isOn)
         {
+            StopAllCoroutines();
             lightsOn.SetActive(false);
             lightsOff.SetActive(true);
             light.enabled = false;
@@ -66,6 +67,7 @@ public class lightFixtureScript : MonoBehaviour
 
     public void KillLighting()
     {
+        StopAllCoroutines();
         lightsOn.SetActive(false);
         lightsOff.SetActive(true);
         light.enabled = false;
