@@ -16,6 +16,7 @@ public class microwaveDoorScript : MonoBehaviour, ICrosshair, IInteractive
         // The door is locked while the microwave runs.
         if (microwave.isRunning == false){
             isOpen = !isOpen;
+            StopAllCoroutines();
             if (isOpen){
                 anim.SetBool("Open", true);
             }
