@@ -1090,20 +1090,18 @@ public class moddedPlayerInteraction : MonoBehaviour
                                 Destroy(autoSaved);
                             }
 
-                            // This path increments itemIndex instead of setting it to the count.
-                            // It only matches the new item's slot when itemIndex was already the
-                            // last index.
+                            // itemIndex is set to the old count, which is the index the new item
+                            // gets from Add below.
                             if (inventory.Count > 0)
                             {
                                 currentItem.SetActive(false);                           
-                                itemIndex += 1;
+                                itemIndex = inventory.Count;
                             }
 
-                            // A fresh empty GameObject is created here and then replaced on the
-                            // branches that set temp. If a Hot Tray has no nuggets or fries left,
-                            // this empty object is what gets added to the inventory, and its
-                            // GetComponent<Rigidbody>() below returns null.
-                            GameObject temp = new GameObject();
+                            // temp starts empty and is set on the branches that produce an item.
+                            // If a Hot Tray has no nuggets or fries left, it stays null and
+                            // nothing is equipped.
+                            GameObject temp = null;
 
                             if(hit.transform.tag == "FoodSource")
                             {
@@ -1148,6 +1146,17 @@ public class moddedPlayerInteraction : MonoBehaviour
                             else
                             {
                                 temp = hit.transform.gameObject;
+                            }
+
+                            if (temp == null)
+                            {
+                                if (inventory.Count > 0)
+                                {
+                                    currentItem.SetActive(true);
+                                    itemIndex = inventory.IndexOf(currentItem);
+                                }
+                                Interact(hit);
+                                return;
                             }
 
                             inventory.Add(temp);
