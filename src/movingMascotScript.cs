@@ -29,8 +29,8 @@ public class movingMascotScript : MonoBehaviour
                 NavMeshHit hit;
                 // Samples within 15 units on area mask 1; if no point is found, hit.position is
                 // not a valid spot.
-                NavMesh.SamplePosition(transform.position + Random.insideUnitSphere * 15, out hit, 15f, 1);
-                transform.position = hit.position;
+                if (NavMesh.SamplePosition(transform.position + Random.insideUnitSphere * 15, out hit, 15f, 1))
+                    transform.position = hit.position;
                 timer = Random.Range(30, 180);
             }
         }
