@@ -168,6 +168,8 @@ public class newBackpackScript : MonoBehaviour
             progressManager.instance.backpackContents.Remove(progressManager.instance.backpackContents[menu.index]);
             newPlayerInteraction.instance.ForceBackpackInteraction();
             menu.itemList.RemoveAt(menu.index);
+            if (menu.index >= menu.itemList.Count)
+                menu.index = Mathf.Max(0, menu.itemList.Count - 1);
 
             CycleSound();
             try
