@@ -118,6 +118,7 @@ public class orderFulfillmentScript : MonoBehaviour
                     // at 5 and 10.
                     int tempWrongOrders = FileBasedPrefs.GetInt("Stat_WrongOrders",0);
                     tempWrongOrders++;
+                    progressManager.instance.wrongOrders++;
                     FileBasedPrefs.SetInt("Stat_WrongOrders",tempWrongOrders);
                     if(tempWrongOrders >= 5) {      
                         try {
