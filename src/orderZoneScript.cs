@@ -19,8 +19,8 @@ public class orderZoneScript : MonoBehaviour
         source = GetComponent<AudioSource>();
     }
     /// <summary>
-    /// Starts ordering as soon as a customer enters; the customer is remembered for the coroutine's
-    /// final step.
+    /// Starts ordering as soon as a customer enters; the customer is also remembered as the current
+    /// customer.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -48,6 +48,6 @@ public class orderZoneScript : MonoBehaviour
         // on.
         yield return new WaitForSeconds(Random.Range(2, 4));
 
-        currentCustomer.GetComponent<burgerFarmCustomerScript>().ProceedToOrderWindow();
+        other.GetComponent<burgerFarmCustomerScript>().ProceedToOrderWindow();
     }
 }
