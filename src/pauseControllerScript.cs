@@ -617,14 +617,16 @@ public class pauseControllerScript : MonoBehaviour
 
 	/// <summary>
 	/// After four seconds the confirmation text is hidden and the game resumes fully, closing every
-	/// panel as the unpause path in Update does. isPaused is not changed here.
+	/// panel as the unpause path in Update does, and clears isPaused so the next Escape pauses.
 	/// </summary>
 	private IEnumerator HideDelayMessageSent()
 	{
-		// This delay runs on scaled time. If time scale is still 0 while the report panel is open,
-		// it will not finish until time resumes.
-		yield return new WaitForSeconds(4f);
-		GameObject.Find("Message Sent!").GetComponent<TextMeshProUGUI>().enabled = false;
+		// The label is looked up while the report panel is still active. The delay runs on real
+		// time, so it finishes even while time scale is 0.
+		TextMeshProUGUI messageSent = GameObject.Find("Message Sent!").GetComponent<TextMeshProUGUI>();
+		yield return new WaitForSecondsRealtime(4f);
+		messageSent.enabled = false;
+		isPaused = false;
 		Time.timeScale = 1f;
 		pauseMenu.SetActive(value: false);
 		GameManagement.UtilityScript.ResumePlayer();
