@@ -336,7 +336,8 @@ public class playerFootstepScript : MonoBehaviour
                 isAirborn = true;
                 footstepSource.pitch = Random.Range(0.9f, 1.1f);
 
-                // If the ray has never hit, currentMaterial is still null here.
+                // If the ray has never hit, currentMaterial is still null here and no clip plays.
+                if (currentMaterial == null) return;
                 if (currentMaterial.name == "Surface_Concrete (Instance)")
                 {
                     footstepSource.PlayOneShot(concreteJump[Random.Range(0, concreteJump.Length)]);
