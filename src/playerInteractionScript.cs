@@ -350,7 +350,7 @@ public class playerInteractionScript : MonoBehaviour
                 // A food source spawns a fresh copy instead of handing over itself. The prefab is
                 // loaded from Resources/Food by the food's name, so a name with no matching prefab
                 // makes Instantiate throw.
-                if (hit.transform.tag == "FoodSource" && isEquipping == false && hasItem == false)
+                if (hit.transform.tag == "FoodSource" && isEquipping == false && hasItem == false && !equipManual)
                 {
                     var foodItem = Instantiate((GameObject)Resources.Load("Food/" + hit.transform.GetComponent<foodSourceScript>().food.name), hit.transform.position, Quaternion.identity);
                     hit.transform.GetComponent<AudioSource>().Play();
@@ -375,7 +375,7 @@ public class playerInteractionScript : MonoBehaviour
                 }
 
                 // GetComponentInParent checks the hit object itself before its ancestors.
-                if (hit.transform.tag == "Hot Tray" && isEquipping == false && hasItem == false)
+                if (hit.transform.tag == "Hot Tray" && isEquipping == false && hasItem == false && !equipManual)
                 {
                     hotTrayScript hotTray = hit.transform.GetComponentInParent<hotTrayScript>();
                     // An index of 0 gives nothing. TakeItem is called only after a successful
