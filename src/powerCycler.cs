@@ -239,6 +239,10 @@ public class powerCycler : MonoBehaviour
 	{
 		buttonSource.clip = buttonClips[Random.Range(0, buttonClips.Length)];
 		buttonSource.Play();
+		if (!activated)
+		{
+			return;
+		}
 		// Each press stops the next dial in order; stopIndex 1 to 4 maps to dials 1 to 4.
 		stopIndex++;
 		switch (stopIndex)
@@ -316,11 +320,11 @@ public class powerCycler : MonoBehaviour
 		{
 			Debug.Log("Can't find charlie, he hasn't spawned yet probably");
 		}
+		activated = false;
 		yield return new WaitForSeconds(1f);
 		// Reset after the delay so the next round starts again at dial 1.
 		stopIndex = 0;
 		SwitchState(Phases._lose);
-		activated = false;
 		yield return new WaitForSeconds(5f);
 		// Restarting _game re-enables all dials from where they stopped, not from new random
 		// offsets.
