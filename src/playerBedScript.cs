@@ -138,6 +138,7 @@ public class playerBedScript : MonoBehaviour, ICrosshair, IInteractive
         // Daily notes and the sold-items count are cleared before time advances so the next day
         // starts empty.
         FileBasedPrefs.SetString("notes", "");
+        progressManager.instance.notes = "";
         FileBasedPrefs.SetInt("totalsolditems", 0);
         // Random.Range with int bounds excludes the max, so only indices 0 to 2 are used;
         // yawnSounds needs at least three entries.

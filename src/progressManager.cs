@@ -639,7 +639,7 @@ public class progressManager : MonoBehaviour
 			SaveInventory();
 			FileBasedPrefs.SetInt("stats_totalsteps", totalSteps);
 			FileBasedPrefs.SetInt("stats_income", totalIncome);
-			FileBasedPrefs.SetString("notes", "");
+			FileBasedPrefs.SetString("notes", notes);
 
 			try
             {
