@@ -23,8 +23,12 @@ public class rebindSeqScript : MonoBehaviour
 	{
 		// Runs once at Start; the coroutine does not loop.
 		string m_string = Input.inputString;
-		// Enum.Parse throws on an empty or non-matching input string.
-		print((KeyCode)Enum.Parse(typeof(KeyCode), m_string));
+		// An empty or non-matching input string prints nothing.
+		KeyCode key;
+		if (Enum.TryParse(m_string, true, out key))
+		{
+			print(key);
+		}
 		yield return null;
 	}
 }
