@@ -815,6 +815,10 @@ public class retroSimulationManager : MonoBehaviour
             }
             farmAmbience.Play();
             evilFarmerScript.instance.WakeUp();
+            if (!scarySong3.isPlaying)
+            {
+                scarySong3.Play();
+            }
         }
     }
 }
