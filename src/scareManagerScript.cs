@@ -158,7 +158,7 @@ public class scareManagerScript : MonoBehaviour
 		//Spawn in something random.
 		if (SceneManager.GetActiveScene().name == "BurgerFarm")
 		{
-			switch (Random.Range(0, 3))
+			switch (Random.Range(0, 4))
 			{
 				case 0:
 
