@@ -66,8 +66,9 @@ public class sprayPaintScript : MonoBehaviour, ICrosshair, IUsable
                     if (Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit, 5.0f))
                     {
                         // Only statically batched renderers get paint; a hit collider without a
-                        // Renderer throws here.
-                        if (hit.transform.GetComponent<Renderer>().isPartOfStaticBatch == true ) { 
+                        // Renderer is skipped.
+                        Renderer hitRenderer = hit.transform.GetComponent<Renderer>();
+                        if (hitRenderer != null && hitRenderer.isPartOfStaticBatch == true ) { 
 
                             // Scaling Vector3.up does not change the rotation; the decal's up axis
                             // is aligned with the surface normal.
