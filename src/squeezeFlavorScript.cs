@@ -63,40 +63,40 @@ public class squeezeFlavorScript : MonoBehaviour, ICrosshair, IInteractive
 				UtilityScript.ContextPopup("Malt Station", "You must have malt mixture in the cup before adding flavoring");
 				break;
 			case "Spanish":
-				UtilityScript.ContextPopup("Palanca", "Está rota; ya no volverá a funcionar.");
+				UtilityScript.ContextPopup("Máquina de batidos", "Antes de añadir sabores, tienes que llenar el vaso con el batido.");
 				break;
 			case "Portuguese":
-				UtilityScript.ContextPopup("Alavanca", "Está quebrada, não funciona mais!");
+				UtilityScript.ContextPopup("Estação do milk - shake", "Você precisa de um copo cheio de mistura de milk-shake antes de incluir sabores!");
 				break;
 			case "Russian":
-				UtilityScript.ContextPopup("Рычаг", "Он сломан и больше работать не будет!"); 
+				UtilityScript.ContextPopup("Солодовый аппарат", "Перед добавлением вкусов нужно наполнить чашку солодовой смесью!");
 				break;
 			case "French":
-				UtilityScript.ContextPopup("Levier", "Il est cassé, impossible de le faire fonctionner");
+				UtilityScript.ContextPopup("Machine à milk - shake", "Tu as besoin d'une tasse remplie d'une base de lait en poudre avant d'ajouter des saveurs\u00A0!");
 				break;
 			case "Turkish":
-				UtilityScript.ContextPopup("Kaldıraç", "Kırık, çalışmıyor artık!");  
+				UtilityScript.ContextPopup("Malt İstasyonu", "Tatları eklemeden önce malt karışımı ile dolu bir fincana ihtiyacın var!");
 				break;
 			case "Simplified Chinese":
-				UtilityScript.ContextPopup("把手", "坏了，不能用了！");
+				UtilityScript.ContextPopup("奶昔站", "在选择口味之前你需要先准备一杯奶昔混合物！");
 				break;
 			case "Traditional Chinese":
-				UtilityScript.ContextPopup("控制桿", "它故障了，已經無法使用！");
+				UtilityScript.ContextPopup("麥芽酒餐台", "你必須先有裝滿麥芽混合物的杯子，才能添加風味！");
 				break;
 			case "Korean":
-				UtilityScript.ContextPopup("레버", "부러져서 더는 작동하지 않습니다!");
+				UtilityScript.ContextPopup("밀크셰이크 조리대", "맛을 첨가하려면 우선 컵에 밀크셰이크 혼합물을 채워야 합니다!");
 				break;
 			case "Japanese":
-				UtilityScript.ContextPopup("レバー", "壊れているようです");
+				UtilityScript.ContextPopup("ミルクステーション", "フレーバーを加える前にコップにミルクシェイク用の材料が入ったカップが必要です！");
 				break;
 			case "German":
-				UtilityScript.ContextPopup("Hebel", "Funktioniert nicht mehr. Der ist wohl kaputt!");
+				UtilityScript.ContextPopup("Malzstation", "Du brauchst einen Becher voller Malzmischung, bevor du Geschmacksstoffe hinzufügen kannst!");
 				break;
 			case "Italian":
-				UtilityScript.ContextPopup("Leva", "È rotta, non funziona più!");
+				UtilityScript.ContextPopup("Postazione frappè", "Ti serve un tazza piena di frappè prima di poter aggiungere i sapori!");
 				break;
 			case "Polish":
-				UtilityScript.ContextPopup("Dźwignia", "Nie działa i już do niczego się nie nada.");
+				UtilityScript.ContextPopup("Stacja koktajlowa", "Zanim dodasz smak, musisz napełnić kubek mieszanką koktajlową!");
 				break;
 			}
 			return;
