@@ -18,6 +18,7 @@ public class televisionScript : MonoBehaviour {
     bool tagged;
     float vidTime;
     bool isPlaying;
+    bool pausedForTime;
 
     [SerializeField]
     tvInteractionScript tvinter;
@@ -32,16 +33,21 @@ public class televisionScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        // Pauses with game time; the next check can restart playback while the player is not
-        // paused and the TV toggle is off.
+        // Pauses with game time and resumes only what it paused; the next check restarts the
+        // current clip while the player is not paused and the TV toggle is off.
         if (Time.timeScale < 1)
         {
+            if (video.isPlaying)
+            {
+                pausedForTime = true;
+            }
             video.Pause();
-        } else
+        } else if (pausedForTime)
         {
+            pausedForTime = false;
             video.Play();
         }
-        if (!playerFunctionHelper.instance.playerIsPaused && !tvinter.tvToggle)
+        if (isPlaying && !playerFunctionHelper.instance.playerIsPaused && !tvinter.tvToggle)
         {
             video.Play();
         }
