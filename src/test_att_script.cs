@@ -198,8 +198,11 @@ public class test_att_script : MonoBehaviour, ICrosshair, IInteractive
         {
             // Exit keys work alongside Interact. E may also trigger Interact in the same frame,
             // which is one reason for the cooldown.
-            if (Input.GetKeyDown(KeyCode.Tab) || id.LeftBumper || Input.GetKeyDown(KeyCode.E))
+            if (cooldown <= 0f && (Input.GetKeyDown(KeyCode.Tab) || id.LeftBumper || Input.GetKeyDown(KeyCode.E)))
+            {
                 QuitScren();
+                cooldown = 0.5f;
+            }
         }
         if (isLerp)
         {
