@@ -54,7 +54,8 @@ public class vehicleScript : MonoBehaviour, ICrosshair, IInteractive
 
     void Start()
     {
-        // Until this fires after 5 seconds, respawnPoint is Vector3.zero.
+        // Until this fires after 5 seconds, respawnPoint is the starting position.
+        respawnPoint = transform.position;
         StartCoroutine(grabrespawnpoint());
 
         engineEnabled = false;
@@ -118,6 +119,8 @@ public class vehicleScript : MonoBehaviour, ICrosshair, IInteractive
         if(speed > 1000)
         {
             transform.position = respawnPoint;
+            rb.velocity = Vector3.zero;
+            rb.angularVelocity = Vector3.zero;
         }
     }
 
