@@ -224,6 +224,7 @@ public class newAssemblyBoardScript : MonoBehaviour
             source.clip = sounds[0];
             source.Play();
 
+            currentOrder.Clear();
             currentOrder.Add(currentFoodItem);
         }
         else if (!assemblyStarted)
@@ -345,8 +346,8 @@ public class newAssemblyBoardScript : MonoBehaviour
             currentFoodItem.AddComponent<standaloneICrosshairScript>();
         }
 
-        // Flags and the stack list are reset only after this delay, so a new sandwich started
-        // within 2 seconds still sees the old ones.
+        // Flags are reset only after this delay, so a new sandwich started within 2 seconds still
+        // sees the old ones; the stack list is left to a new sandwich started by then.
         StartCoroutine(ClearAssemblyBoard());
 
     }
@@ -403,8 +404,11 @@ public class newAssemblyBoardScript : MonoBehaviour
         isHam = false;
 
 
-        currentOrder.Clear();
-        stackIndex = 0;
+        if (!assemblyStarted)
+        {
+            currentOrder.Clear();
+            stackIndex = 0;
+        }
         lettuce = false;
         tomato = false;
         pickle = false;
