@@ -136,6 +136,24 @@ public class SandwichTests : KitchenTest
         Assert.Equal((false, 0, 0), (board.hasBottomBun, board.stackIndex, board.ingredients.Count));
     }
 
+    [Theory]
+    [InlineData(7)]
+    [InlineData(8)]
+    public void AFullStackTakesNoMoreMeatOrTopBun(int lettuce)
+    {
+        var board = Board();
+        var beef = Cooked(Meat.beef);
+        Host.Step();
+        Drop(board, Topping("BottomBun"));
+        for (int i = 0; i < lettuce; i++) Drop(board, Topping("Lettuce"));
+        Drop(board, beef.gameObject);
+        Drop(board, Topping("TopBun"));
+        Host.Seconds(1f);
+        Assert.Equal(9, board.stackIndex);
+        Assert.DoesNotContain("TopBun", board.ingredients);
+        NoErrors();
+    }
+
     [Fact]
     public void TheRestartLeverBlowsUpTheSandwichInProgressAndRestsBetweenPulls()
     {
