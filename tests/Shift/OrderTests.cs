@@ -115,7 +115,7 @@ public class OrderTests : RestaurantTest
         Assert.Equal(wrongBefore + 1, FileBasedPrefs.GetInt("Stat_WrongOrders", 0));
         Assert.True(SteamUserStats.achieved.Contains("ACH_WrongOrder") && SteamUserStats.achieved.Contains("ACH_WrongOrder5"));
         Assert.Equal(wrongBefore + 1 >= 10, SteamUserStats.achieved.Contains("ACH_WrongOrder10"));
-        Assert.Equal(extra == null ? 1 : 0, progress.wrongOrders);
+        Assert.Equal(1, progress.wrongOrders);
         Assert.Single(farm.overflowCustomers);
     }
 
