@@ -8,10 +8,11 @@ public class burnZoneScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // As in burnSurfaceScript, a zero rate gives only the first tick a 1.25 s delay.
+        // As in burnSurfaceScript, a zero rate falls back to 1.25 s for every tick.
         burnMem = burnRate;
         if(burnMem == 0)
         {
+            burnMem = 1.25f;
             burnRate = 1.25f;
         }
     }
