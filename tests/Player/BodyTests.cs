@@ -237,6 +237,27 @@ public class BodyTests : PlayerTest
     }
 
     [Fact]
+    public void FireAndAHotPlateWithoutARateBurnEveryOneAndAQuarterSeconds()
+    {
+        Player();
+        Collider body = PlayerBody();
+        var zone = Make<burnZoneScript>("Fire");
+        var surface = Make<burnSurfaceScript>("Hot Plate");
+        Host.Step();
+        Stay(zone.gameObject, body, 2f);
+        Assert.Equal(6, Progress.health);
+        zone.SendMessage("OnTriggerExit", body);
+
+        for (float t = 0f; t < 2f; t += Host.FrameTime)
+        {
+            Host.Collide(surface.gameObject, body, Vector3.zero, Vector3.zero, "OnCollisionStay");
+            Host.Step();
+        }
+        Assert.Equal(5, Progress.health);
+        Clean();
+    }
+
+    [Fact]
     public void WorkHappyHurtsOncePerSecondOfContact()
     {
         Player();
