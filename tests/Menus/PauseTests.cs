@@ -281,7 +281,7 @@ public class PauseTests : MenuTest
         Assert.True(sent.enabled);
         Assert.Equal(("The fryer clips through the wall.", "", ""), (report.text, name.text, email.text));
         Host.Seconds(5f);
-        Assert.True(sent.enabled);
+        Assert.False(sent.enabled);
         Host.Press(KeyCode.Escape);
         Host.Seconds(4.1f);
         Assert.False(sent.enabled);
