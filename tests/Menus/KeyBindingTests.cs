@@ -159,7 +159,7 @@ public class KeyBindingTests : MenuTest
     }
 
     [Fact]
-    public void TheSequenceProbePrintsTheKeyTypedAtItsStartAndThrowsOnNone()
+    public void TheSequenceProbePrintsTheKeyTypedAtItsStartAndNothingOnNone()
     {
         Host.Hold(KeyCode.LeftShift);
         Host.Hold(KeyCode.K);
@@ -171,6 +171,6 @@ public class KeyBindingTests : MenuTest
         Host.Release(KeyCode.K);
         new GameObject("Probe 2").AddComponent<rebindSeqScript>();
         Host.Step();
-        Assert.Single(Host.Exceptions);
+        Assert.Empty(Host.Exceptions);
     }
 }
