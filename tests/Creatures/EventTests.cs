@@ -183,6 +183,25 @@ public class EventTests : CreatureTest
         Assert.Equal(drawn, Task != "");
     }
 
+    [Fact]
+    public void ARandomEventIsAlwaysOneOfTheFourAndNeverACountdownWithNothingToDo()
+    {
+        Restaurant();
+        Random.InitState(1);
+        var drawn = new System.Collections.Generic.HashSet<Events>();
+        for (int n = 0; n < 20; n++)
+        {
+            events.StartEvent(Events.random);
+            Host.Step();
+            Assert.NotEqual(Events.random, events.events);
+            Assert.NotEqual("", Task);
+            drawn.Add(events.events);
+            events.FinishEvent(true);
+            Host.Step();
+        }
+        Assert.Equal(4, drawn.Count);
+    }
+
     [Theory]
     [InlineData(true, false)]
     [InlineData(false, true)]
