@@ -61,6 +61,22 @@ public class ProgressTests : ProgressTest
     }
 
     [Fact]
+    public void TheNotesTakenAreKeptInTheSaveAcrossAFreshRun()
+    {
+        progressManager progress = Managers();
+        Host.Step();
+        progress.notes = "\u2022 The code is 4411\n";
+
+        Application.Quit();
+        Host.Reset("Boot");
+        Managers();
+        Host.SceneContents = s => Player();
+        progress = Load("Apartment");
+
+        Assert.Equal("\u2022 The code is 4411\n", progress.notes);
+    }
+
+    [Fact]
     public void InEndlessModeQuittingKeepsTheStoryScene()
     {
         FileBasedPrefs.SetString("lastScene", "Sewers");
