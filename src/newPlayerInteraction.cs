@@ -1277,12 +1277,12 @@ public class newPlayerInteraction : MonoBehaviour
                             if (inventory.Count > 0)
                             {
                                 currentItem.SetActive(false);
-                                itemIndex = itemIndex += 1;
+                                itemIndex = inventory.Count;
                             }
 
-                            // A fallback object is created first. Each source branch below
-                            // replaces it with the spawned or hit item.
-                            GameObject thePickedUpItem = new GameObject();
+                            // Each source branch below sets the spawned or hit item. A hot tray
+                            // with nothing left leaves it null, and nothing is equipped.
+                            GameObject thePickedUpItem = null;
                             
                             // A food source spawns a fresh copy of its food prefab from
                             // Resources/Food, so the source itself stays in the world. The
@@ -1334,6 +1334,17 @@ public class newPlayerInteraction : MonoBehaviour
                             else
                             {
                                 thePickedUpItem = hit.transform.gameObject;
+                            }
+
+                            if (thePickedUpItem == null)
+                            {
+                                if (inventory.Count > 0)
+                                {
+                                    currentItem.SetActive(true);
+                                    itemIndex = inventory.IndexOf(currentItem);
+                                }
+                                Interact(hit);
+                                return;
                             }
 
                             inventory.Add(thePickedUpItem);
