@@ -117,6 +117,24 @@ public class ExplosiveTests : LockTest
         Assert.Same(bomb.gameObject, Hands.currentItem);
     }
 
+    [Fact]
+    public void UseWhileTheBombIsStillComingIntoTheHandNeitherArmsNorSetsItOff()
+    {
+        Game();
+        Player();
+        burgerBombScript bomb = Bomb(InHand);
+        Hold(bomb.gameObject);
+        Hands.isEquipping = true;
+        Host.Step();
+
+        Press(KeybindingActions.Use);
+        Host.Seconds(5.5f);
+
+        Assert.True(bomb != null);
+        Assert.False(bomb.armed);
+        Assert.Equal(7, Progress.health);
+    }
+
     armedBurgerBombScript ArmedBomb(Vector3 at)
     {
         armedBurgerBombScript bomb = null;

@@ -40,6 +40,34 @@ public class BackpackTests : PlayerTest
     }
 
     [Fact]
+    public void TakingOutTheLastListedItemStillLetsTheOtherOneOut()
+    {
+        Player();
+        Progress.hasBackpack = 1;
+        Host.Step();
+        GameObject box = Held("Box");
+        Key(KeybindingActions.Backpack);
+        GameObject cup = Held("Cup");
+        Key(KeybindingActions.Backpack);
+        Key(KeybindingActions.Backpack);
+        Host.Seconds(0.6f);
+        Pack.menu.ForwardClick();
+        Pack.ButtonSelect();
+        Host.Seconds(0.5f);
+        Assert.Same(cup, Hands.currentItem);
+        Key(KeybindingActions.Throw);
+        Host.Seconds(0.6f);
+
+        Key(KeybindingActions.Backpack);
+        Host.Seconds(0.6f);
+        Pack.ButtonSelect();
+        Host.Seconds(0.5f);
+        Assert.Same(box, Hands.currentItem);
+        Assert.Empty(Progress.backpackContents);
+        Clean();
+    }
+
+    [Fact]
     public void TheMenuListsWhatTheBackpackHeldBeforeTheScene()
     {
         Player();

@@ -285,6 +285,19 @@ public class ItemTests : PlayerTest
     }
 
     [Fact]
+    public void TheSprayCanSpraysPastSomethingWithNoRendererWithoutPainting()
+    {
+        Player();
+        Make<BoxCollider>("Invisible Wall", Ahead(3f)).size = new Vector3(4f, 4f, 0.2f);
+        var can = Held<sprayPaintScript>("Spray Can");
+        Host.Hold(KeyCode.Mouse0);
+        Host.Step(2);
+        Assert.Null(GameObject.Find("paint(Clone)"));
+        Assert.True(Get<AudioSource>(can, "spray").isPlaying);
+        Clean();
+    }
+
+    [Fact]
     public void ThePortableRadioTogglesAndPlaysAdsAndTalk()
     {
         Player();

@@ -133,4 +133,17 @@ public class MovementTests : PlayerTest
         Assert.Equal((true, 0f), (steps.isGrounded, wind.volume));
         Clean();
     }
+
+    [Fact]
+    public void APlayerWhoStartsInTheAirLandsWithTheGroundsSound()
+    {
+        Player();
+        AudioSource feet = Get<AudioSource>(Body.GetComponent<playerFootstepScript>(), "footstepSource");
+        Body.transform.position = new Vector3(0f, 3f, 0f);
+        Host.Step(2);
+        Body.transform.position = new Vector3(0f, 0.9f, 0f);
+        Host.Step(2);
+        Assert.StartsWith("concreteLand", feet.oneShots.Single().name);
+        Clean();
+    }
 }

@@ -97,4 +97,25 @@ public class VehicleTests : PlayerTest
         // The door check reports to a newVehicleScript, which the old truck has none of.
         Assert.All(Host.Exceptions, e => Assert.Contains("vehicleDoorCheckScript.Update", e));
     }
+
+    [Fact]
+    public void AnOverspeedTruckIsPutBackWhereItStartedAtRestSoThePlayerCanGetOut()
+    {
+        vehicleScript truck = Vehicle<vehicleScript>(t =>
+        {
+            t.playerCamera = Cam;
+            Set(t, "player", Motor);
+            Set(t, "lights", new[] { Make<Light>("Truck Light") });
+        });
+        Host.Step();
+        truck.Interact();
+        car.transform.position = new Vector3(30f, 1f, 0f);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(50f, 0f, 0f);
+        Host.Step(2);
+        Assert.Equal(new Vector3(10f, 1f, 0f), car.transform.position);
+
+        Host.Press(KeyCode.E);
+        Assert.False(truck.playerInVehicle);
+        Assert.All(Host.Exceptions, e => Assert.Contains("vehicleDoorCheckScript.Update", e));
+    }
 }
