@@ -567,14 +567,16 @@ public class antagonistAI : MonoBehaviour
         }
         else { return; }
 
+        int start = Random.Range(0, teleportPositions.Count);
         for (int i = 0; i < teleportPositions.Count; i++)
         {
-            ITeleportable component = teleportPositions[i].GetComponent<ITeleportable>();
+            GameObject marker = teleportPositions[(start + i) % teleportPositions.Count];
+            ITeleportable component = marker.GetComponent<ITeleportable>();
             if (component != null)
             {
                 if (component.usable)
                 {
-                    this.transform.position = teleportPositions[Random.Range(0, teleportPositions.Count)].transform.parent.transform.position;
+                    this.transform.position = marker.transform.parent.transform.position;
                     this.transform.LookAt(new Vector3(player.transform.position.x, this.transform.position.y, player.transform.position.z));
                     canTeleport = false;
                     StartCoroutine(Glitch());
