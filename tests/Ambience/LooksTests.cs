@@ -154,4 +154,23 @@ public class LooksTests : GameTest
         Assert.NotNull(GameObject.Find("Sphere"));
         NoErrors();
     }
+
+    [Fact]
+    public void ThePathfinderSeenByTheCameraSearchesUntilItFindsASpotOutOfView()
+    {
+        Random.InitState(3);
+        new GameObject("Main Character");
+        var camera = new GameObject("Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 0, -20);
+        var pathfinder = Build("Pathfinder", go => { go.AddComponent<MeshRenderer>(); go.AddComponent<aiPathfinderScript>(); });
+        Host.Step();
+        Assert.True(pathfinder.GetComponent<MeshRenderer>().isVisible);
+
+        Host.Press(KeyCode.P);
+        Host.Step();
+        Assert.False(pathfinder.GetComponent<MeshRenderer>().isVisible);
+        Assert.Equal(pathfinder.transform.position, GameObject.Find("Sphere").transform.position);
+        NoErrors();
+    }
 }
