@@ -376,6 +376,19 @@ public class CreatureTests : CreatureTest
         Assert.False(Sound(cave, "chasemusic").isPlaying);
     }
 
+    [Fact]
+    public void AfterTheCaveInThePursuerRoarsNoMore()
+    {
+        Scene();
+        var cave = Spawn<caveSceneScript>("Cave Exit", new Vector3(0, 0, 20));
+        cave.StartSequence();
+        Host.Seconds(1.5f);
+        Enter(cave, player);
+        int roars = Sound(cave, "roarSource").played.Count;
+        Host.Seconds(3);
+        Assert.Equal(roars, Sound(cave, "roarSource").played.Count);
+    }
+
     [Theory]
     [InlineData(0, "workDest")]
     [InlineData(1, "homeDest")]
