@@ -124,6 +124,23 @@ public class AntagonistTests : CreatureTest
     }
 
     [Fact]
+    public void AtLowHealthSheDragsTheCapturedPlayerAndAfterAnEscapeStaysFrozenTenSeconds()
+    {
+        Scene(2);
+        antagonistAI ai = Captured();
+        Host.Seconds(1.1f);
+        Assert.Equal(States.kidnap, ai.behavior);
+        for (int i = 0; i < 30 && ai.kidnap; i++) Host.Press(KeyCode.Space);
+        Host.Seconds(1.1f);
+        Enter(ai, player);
+        Assert.False(ai.kidnap);
+        Assert.Equal(States.powerdown, ai.behavior);
+        Host.Seconds(9);
+        Assert.Equal(States.slasher, ai.behavior);
+        Assert.False(ai.powerDown);
+    }
+
+    [Fact]
     public void DraggedToTheCaptureTriggerItIsGameOver()
     {
         Scene(2);
