@@ -444,7 +444,7 @@ public class pauseControllerScript : MonoBehaviour
 			screenspaceSubtitleSystem instance = screenspaceSubtitleSystem.instance;
 			if (instance != null)
 			{
-				instance.InstantSubtitleToggle(toggle: true);
+				instance.InstantSubtitleToggle(visible: true);
 			}
 			switch (progressManager.instance.language)
 			{
@@ -494,7 +494,7 @@ public class pauseControllerScript : MonoBehaviour
 		screenspaceSubtitleSystem instance2 = screenspaceSubtitleSystem.instance;
 		if (instance2 != null)
 		{
-			instance2.InstantSubtitleToggle(toggle: false);
+			instance2.InstantSubtitleToggle(visible: false);
 		}
 		switch (progressManager.instance.language)
 		{

@@ -117,9 +117,9 @@ public class postProcessingControlScript : MonoBehaviour
         sickPP.SetActive(true);
     }
 
-    public void ToggleEvilFarm(bool b)
+    public void ToggleEvilFarm(bool on)
     {
-        if (b) evilFarm.SetActive(true);
+        if (on) evilFarm.SetActive(true);
         else evilFarm.SetActive(false);
     }
 }

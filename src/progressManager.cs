@@ -394,7 +394,7 @@ public class progressManager : MonoBehaviour
 		{
 			if (currentScene == "BurgerFarm")
 			{
-				postProcessingControlScript.instance.ToggleEvilFarm(b: false);
+				postProcessingControlScript.instance.ToggleEvilFarm(on: false);
 				workRetrieval = 0;
 				// Resets the timer to the same 600 that Start uses when the timer is not positive.
 				workTimer = 600f;

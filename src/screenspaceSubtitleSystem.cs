@@ -81,9 +81,9 @@ public class screenspaceSubtitleSystem : MonoBehaviour
         subss = StartCoroutine(Subs(sub));
     }
 
-    public void InstantSubtitleToggle(bool toggle)
+    public void InstantSubtitleToggle(bool visible)
     {
-        subtitleText.enabled = toggle;
+        subtitleText.enabled = visible;
     }
 
     public void StopSubtitles()
