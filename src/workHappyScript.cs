@@ -90,8 +90,8 @@ public class workHappyScript : MonoBehaviour
 
 
                 NavMeshHit hit;
-                NavMesh.SamplePosition(player.transform.position + Random.insideUnitSphere * 15, out hit, 15f, 1);
-                agent.Warp(hit.position);
+                if (NavMesh.SamplePosition(player.transform.position + Random.insideUnitSphere * 15, out hit, 15f, 1))
+                    agent.Warp(hit.position);
             }
             else
             {
