@@ -30,8 +30,8 @@ public class burntGhostAI : MonoBehaviour
             if(SceneManager.GetActiveScene().name != "Sewers")
             {
                 NavMeshHit hit;
-                NavMesh.SamplePosition(player.transform.position + (Random.insideUnitSphere * 15), out hit, 15, 1);
-                agent.Warp(hit.position);
+                if (NavMesh.SamplePosition(player.transform.position + (Random.insideUnitSphere * 15), out hit, 15, 1))
+                    agent.Warp(hit.position);
             }
         }
     }
