@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 16: the ambient sounds. Each script runs a few seconds on the host and plays its sound.
+// The ambient sounds. Each script runs a few seconds on the host and plays its sound.
 public class AmbientSoundTests : GameTest
 {
     public AmbientSoundTests() : base("City") { }

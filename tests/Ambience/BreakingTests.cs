@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 16: things that break. Each script takes its hit, shows or sounds the break and goes.
+// Things that break. Each script takes its hit, shows or sounds the break and goes.
 public class BreakingTests : GameTest
 {
     public BreakingTests() : base("City") { }

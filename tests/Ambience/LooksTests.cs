@@ -6,7 +6,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 16: what only shows. Lights, materials, footsteps, and things that look, walk and spawn.
+// What only shows. Lights, materials, footsteps, and things that look, walk and spawn.
 public class LooksTests : GameTest
 {
     public LooksTests() : base("City") { }

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: the boot scene repairs the save and goes to the language scene or past it.
+// The boot scene repairs the save and goes to the language scene or past it.
 public class BootTests : GameTest
 {
     public BootTests() : base("Boot") { }

@@ -1,4 +1,4 @@
-// Issue 12: what the boss levels hold for the player: the managers, the rig with the motor and
+// What the boss levels hold for the player: the managers, the rig with the motor and
 // the HUD with the objects it finds by name, and the popup.
 using KinematicCharacterController;
 using Michsky.UI.ModernUIPack;

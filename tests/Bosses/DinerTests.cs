@@ -4,7 +4,7 @@ using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 12: the 50s diner: the shift lever, customers and their orders, the scare stages that
+// The 50s diner: the shift lever, customers and their orders, the scare stages that
 // follow the customers served, the trash, the teleports and the music.
 public class DinerTests : BossTest
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 12: the facility where Charlie is kept: power, pipes, the cage, Charlie and the level's
+// The facility where Charlie is kept: power, pipes, the cage, Charlie and the level's
 // traps and screens.
 public class FacilityTests : BossTest
 {

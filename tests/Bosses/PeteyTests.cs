@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 12: Petey in the warehouse: the power boxes wake him, he throws burgers and raises
+// Petey in the warehouse: the power boxes wake him, he throws burgers and raises
 // minions, three "Evil Pork" meals blow him up.
 public class PeteyTests : BossTest
 {

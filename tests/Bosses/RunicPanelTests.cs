@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 12: the runic control panel in the evil farm: the four-rune code ends the evil farm.
+// The runic control panel in the evil farm: the four-rune code ends the evil farm.
 public class RunicPanelTests : BossTest
 {
     public RunicPanelTests() : base("BurgerFarm") { }

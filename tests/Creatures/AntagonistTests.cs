@@ -7,7 +7,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using States = antagonistAI.States;
 
-// Issue 11: the antagonist in her forms, from the statue to the kidnap and the game over.
+// The antagonist in her forms, from the statue to the kidnap and the game over.
 public class AntagonistTests : CreatureTest
 {
     progressManager progress;

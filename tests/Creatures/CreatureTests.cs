@@ -6,7 +6,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 11: the other creatures: each goes for its target on the stand-in navigation, and its
+// The other creatures: each goes for its target on the stand-in navigation, and its
 // touch, blast or capture gives what its script names.
 public class CreatureTests : CreatureTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using Events = eventSystemScript.Events;
 
-// Issue 11: the restaurant's events, from their start to the prop that ends them.
+// The restaurant's events, from their start to the prop that ends them.
 public class EventTests : CreatureTest
 {
     eventSystemScript events;

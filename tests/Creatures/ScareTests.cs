@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 11: the scare director, its scares and the one-shot scares of the levels.
+// The scare director, its scares and the one-shot scares of the levels.
 public class ScareTests : CreatureTest
 {
     playerHudScript hud;

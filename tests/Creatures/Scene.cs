@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
-// Issue 11: what the scenes hold for the restaurant's events, the scares and the creatures.
+// What the scenes hold for the restaurant's events, the scares and the creatures.
 public abstract class CreatureTest : GameTest
 {
     // The draws start from the same seed in every test.

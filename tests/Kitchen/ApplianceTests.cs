@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: the power switch turns the kitchen's appliances on and off.
+// The power switch turns the kitchen's appliances on and off.
 public class ApplianceTests : KitchenTest
 {
     grilltopScript grill;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: the soda and shake machines fill an empty cup and swap it for a full one.
+// The soda and shake machines fill an empty cup and swap it for a full one.
 public class DrinkTests : KitchenTest
 {
     static drinkMachineScript Machine(bool shake = false, bool on = true)

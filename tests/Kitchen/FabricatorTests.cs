@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: the fabricator takes three loose items, keeps them in the save, and cooks the ones that
+// The fabricator takes three loose items, keeps them in the save, and cooks the ones that
 // match an unlocked recipe into a gadget.
 public class FabricatorTests : KitchenTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: a bag in the fryer cooks for 50 seconds and then restocks the hot tray.
+// A bag in the fryer cooks for 50 seconds and then restocks the hot tray.
 public class FryerTests : KitchenTest
 {
     fryerBasketScript fryer;

@@ -5,7 +5,7 @@ using Xunit;
 using Level = cook_BurgerScript.CookLevel;
 using Meat = cook_BurgerScript.MeatType;
 
-// Issue 10: meat on the grill cooks, burns and catches fire; off the heat it rots. Steaks, hot dogs
+// Meat on the grill cooks, burns and catches fire; off the heat it rots. Steaks, hot dogs
 // and heat volumes.
 public class GrillTests : KitchenTest
 {

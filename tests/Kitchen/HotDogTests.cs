@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: a bun and a cooked dog on the Happy-Dog mat, condiments, and the bell that finishes it.
+// A bun and a cooked dog on the Happy-Dog mat, condiments, and the bell that finishes it.
 public class HotDogTests : KitchenTest
 {
     readonly hotdogAssemblyScript mat;

@@ -3,7 +3,7 @@ using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.StandIn;
 
-// Issue 10: what the BurgerFarm scene holds around the kitchen, built as the scene joins it.
+// What the BurgerFarm scene holds around the kitchen, built as the scene joins it.
 public abstract class KitchenTest : GameTest
 {
     protected readonly NotificationManager popup;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: the malt station blends ice cream, pours it into the seated cup, flavours it and
+// The malt station blends ice cream, pours it into the seated cup, flavours it and
 // releases the finished malt.
 public class MaltTests : KitchenTest
 {

@@ -3,7 +3,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using Baked = bakedGoodsScript.Levels;
 
-// Issue 10: the baked goods oven and the microwave.
+// The baked goods oven and the microwave.
 public class OvenTests : KitchenTest
 {
     bakedGoodsButtonScript button;

@@ -6,7 +6,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using Meat = cook_BurgerScript.MeatType;
 
-// Issue 10: sandwiches stacked on the assembly board, the restart lever, the tutorial board and the
+// Sandwiches stacked on the assembly board, the restart lever, the tutorial board and the
 // two older boards.
 public class SandwichTests : KitchenTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 10: serving trays and their stack, the plate dispenser, the plating board and its bell,
+// Serving trays and their stack, the plate dispenser, the plating board and its bell,
 // and plates that break.
 public class TrayTests : KitchenTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 13: what a blast opens (the ice wall, the museum wall, the parking garage fence and the
+// What a blast opens (the ice wall, the museum wall, the parking garage fence and the
 // hidden hatch), kept open after a reload, and the hints they give before.
 public class BarrierTests : LockTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 13: doors and their locks, the hotel's maid key, the boss's trap door and door, the
+// Doors and their locks, the hotel's maid key, the boss's trap door and door, the
 // elevator button and the vent fan switch.
 public class DoorTests : LockTest
 {

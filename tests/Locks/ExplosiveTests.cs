@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 13: the burger bomb thrown from the hand, the armed burger bomb set off where it lies,
+// The burger bomb thrown from the hand, the armed burger bomb set off where it lies,
 // and Charlie's egg.
 public class ExplosiveTests : LockTest
 {

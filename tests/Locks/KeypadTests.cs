@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 13: keypads, the keypad hacker that breaks them (and vending machines), and the basement
+// Keypads, the keypad hacker that breaks them (and vending machines), and the basement
 // drain that frees the flooded one.
 public class KeypadTests : LockTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 13: light switches and their fixtures, and the breaker switches of the switch box.
+// Light switches and their fixtures, and the breaker switches of the switch box.
 public class LightTests : LockTest
 {
     static lightFixtureScript Fixture(string name)

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
-// Issue 13: what the scenes with locks, doors, switches and explosives hold, built as the scenes
+// What the scenes with locks, doors, switches and explosives hold, built as the scenes
 // would hold it.
 public abstract class LockTest : GameTest
 {

@@ -7,7 +7,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 14: the horse race, the slot machine and the pinball table.
+// The horse race, the slot machine and the pinball table.
 public class ArcadeTests : MediaTest
 {
     public ArcadeTests() => Hud();

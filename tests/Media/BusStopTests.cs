@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 14: the bus stop's call button.
+// The bus stop's call button.
 public class BusStopTests : MediaTest
 {
     busStopCallButton button;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 14: the audio logs on cassette and the HUD that plays them.
+// The audio logs on cassette and the HUD that plays them.
 public class CassetteTests : MediaTest
 {
     readonly NotificationManager recordingBox;

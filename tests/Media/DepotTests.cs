@@ -6,7 +6,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 14: the steal-and-sell depot and the pawn shop.
+// The steal-and-sell depot and the pawn shop.
 public class DepotTests : MediaTest
 {
     readonly vendingItem soda = VendingTests.Item("Soda", 2);

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 14: the restaurant jukebox and its buttons.
+// The restaurant jukebox and its buttons.
 public class JukeboxTests : MediaTest
 {
     jukeboxSystem jukebox;

@@ -1,4 +1,4 @@
-// Issue 14: what the scenes of the shop, arcade, music, screen and phone jobs share: the managers,
+// What the scenes of the shop, arcade, music, screen and phone jobs share: the managers,
 // the popup, the player, the HUD and the subtitle bar, built as the scenes hold them.
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using UnityEngine.Video;
 using Xunit;
 
-// Issue 14: the boss's calls, the communicator and the vacation phone.
+// The boss's calls, the communicator and the vacation phone.
 public class PhoneTests : MediaTest
 {
     AudioSource line;

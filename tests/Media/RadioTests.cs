@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 14: radios, sound buttons, the bass guitar, the talking toy and the sound managers.
+// Radios, sound buttons, the bass guitar, the talking toy and the sound managers.
 public class RadioTests : MediaTest
 {
     static void Press<T>() where T : IInteractive => ((IInteractive)Object.FindObjectOfType(typeof(T))).Interact();

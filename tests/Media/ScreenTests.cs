@@ -4,7 +4,7 @@ using UnityEngine.StandIn;
 using UnityEngine.Video;
 using Xunit;
 
-// Issue 14: the televisions and the portal's camera.
+// The televisions and the portal's camera.
 public class ScreenTests : MediaTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 14: the apartment stereo and the CDs.
+// The apartment stereo and the CDs.
 public class StereoTests : MediaTest
 {
     stereoSystemScript stereo;

@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 14: the vending and coffee machines.
+// The vending and coffee machines.
 public class VendingTests : MediaTest
 {
     readonly vendingItem[] items = { Item("Soda", 3), Item("Chips", 2), Item("Candy", 1), Item("Gum", 4) };

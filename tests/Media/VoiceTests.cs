@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 14: the narrator's quips and the companion in the closet.
+// The narrator's quips and the companion in the closet.
 public class VoiceTests : MediaTest
 {
     readonly TextMeshProUGUI subtitle;

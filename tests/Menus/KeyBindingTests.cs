@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: the Keybindings slots, the rebind screens and the game's input read through them.
+// The Keybindings slots, the rebind screens and the game's input read through them.
 public class KeyBindingTests : MenuTest
 {
     public KeyBindingTests() : base("BurgerFarm") { }

@@ -8,7 +8,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6: the main menu, its typed login intro and its buttons.
+// The main menu, its typed login intro and its buttons.
 public class MainMenuTests : MenuTest
 {
     public MainMenuTests() : base("Main Menu") { }

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
 
-// Issue 6: what the menu, pause and player scenes hold, built as the scenes would hold it.
+// What the menu, pause and player scenes hold, built as the scenes would hold it.
 public abstract class MenuTest : GameTest
 {
     protected MenuTest(string scene) : base(scene) { }

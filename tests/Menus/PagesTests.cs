@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: the stats and notes pages of the manual, the achievement counters and triggers.
+// The stats and notes pages of the manual, the achievement counters and triggers.
 public class PagesTests : MenuTest
 {
     public PagesTests() : base("BurgerFarm") { }

@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: the pause menu and the options it saves and applies.
+// The pause menu and the options it saves and applies.
 public class PauseTests : MenuTest
 {
     public PauseTests() : base("BurgerFarm") { }

@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: scene helpers, the benchmark scene and the platform hooks.
+// Scene helpers, the benchmark scene and the platform hooks.
 public class SceneHelperTests : MenuTest
 {
     public SceneHelperTests() : base("Intro") { }

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: consent, language pick, localized labels, intro, splash, loading hints, version.
+// Consent, language pick, localized labels, intro, splash, loading hints, version.
 public class ConsentTests : MenuTest
 {
     public ConsentTests() : base("Permission") { }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 6: the on-screen subtitle player.
+// The on-screen subtitle player.
 public class SubtitleTests : MenuTest
 {
     public SubtitleTests() : base("BurgerFarm") { }

@@ -1,4 +1,4 @@
-// Issue 8: the backpack: storing the held item (newPlayerInteraction), the backpack menu
+// The backpack: storing the held item (newPlayerInteraction), the backpack menu
 // (newBackpackScript), the world backpack (backpackScript) and backpackInventoryControl.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 8: the player's body: hints, pausing and the speed limit (playerFunctionHelper and its
+// The player's body: hints, pausing and the speed limit (playerFunctionHelper and its
 // modded twin), the UtilityScript helpers, noise and light levels, the HUD leftovers, harm and the shower.
 using GameManagement;
 using KinematicCharacterController;

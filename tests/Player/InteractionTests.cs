@@ -1,4 +1,4 @@
-// Issue 8: the hands (newPlayerInteraction on "Camera", and its older variants): pick up, throw,
+// The hands (newPlayerInteraction on "Camera", and its older variants): pick up, throw,
 // rotate, switch the held item, interact, the crosshair, and the saved items of the apartment.
 using System.IO;
 using UnityEngine;

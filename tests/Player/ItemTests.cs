@@ -1,4 +1,4 @@
-// Issue 8: held items used with the Use key or the mouse (IUsable): drinks, food, the scratcher,
+// Held items used with the Use key or the mouse (IUsable): drinks, food, the scratcher,
 // cigarettes, the chip fryer helmet, the camera and its pictures, the grapple, the spray can, the radio.
 using System.Linq;
 using KinematicCharacterController.Examples;

@@ -1,4 +1,4 @@
-// Issue 8: the employee manual (the Manual key, its pages and overlays, found pages) and the
+// The employee manual (the Manual key, its pages and overlays, found pages) and the
 // flashlight key.
 using GameManagement;
 using UnityEngine;

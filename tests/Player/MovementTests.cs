@@ -1,4 +1,4 @@
-// Issue 8: swimming (the water trigger's effects, the swap between motor and rigidbody), the drunk
+// Swimming (the water trigger's effects, the swap between motor and rigidbody), the drunk
 // effect, and footsteps by ground material.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 8: the player as a gameplay scene holds it (the character, its camera with the hands, the
+// The player as a gameplay scene holds it (the character, its camera with the hands, the
 // manual and the backpack, the HUD canvas and the managers), built for the hands, items and body tests.
 using System;
 using System.Collections.Generic;

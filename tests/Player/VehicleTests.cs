@@ -1,4 +1,4 @@
-// Issue 8: the vehicles: getting in and out of the car (newVehicleScript with vehicleDoorCheckScript)
+// The vehicles: getting in and out of the car (newVehicleScript with vehicleDoorCheckScript)
 // and of the old truck (vehicleScript) with its lights and radio.
 using UnityEngine;
 using UnityEngine.StandIn;

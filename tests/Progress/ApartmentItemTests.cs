@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: items placed in the apartment are kept by the savable item manager across scenes.
+// Items placed in the apartment are kept by the savable item manager across scenes.
 public class ApartmentItemTests : ProgressTest
 {
     public ApartmentItemTests() : base("Apartment") { }

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: collectibles save their key and count, show their popup and stay collected.
+// Collectibles save their key and count, show their popup and stay collected.
 public class CollectibleTests : ProgressTest
 {
     static cdCollectScript Cd() => Build("CD Case", go =>

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: sleeping ends the day, dreams lead to the next one, and the objective follows the day.
+// Sleeping ends the day, dreams lead to the next one, and the objective follows the day.
 public class DayTests : ProgressTest
 {
     public DayTests() : base("Apartment") { }

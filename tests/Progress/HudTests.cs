@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: the HUD keeps health, energy and money, and at no health the game is over.
+// The HUD keeps health, energy and money, and at no health the game is over.
 public class HudTests : ProgressTest
 {
     progressManager progress;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: one-shot world state happens once, is saved, and is restored by Start after a reload.
+// One-shot world state happens once, is saved, and is restored by Start after a reload.
 public class OneShotTests : ProgressTest
 {
     static oneTimePopupTrigger Hint() => Build("Hint Trigger", go =>

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: progressManager keeps progress across scenes and writes it to the save.
+// progressManager keeps progress across scenes and writes it to the save.
 public class ProgressTests : ProgressTest
 {
     static progressManager Load(string scene)

@@ -8,7 +8,7 @@ using UnityEngine.Audio;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
-// Issue 7: what the gameplay scenes hold around the player for saving, progress and the HUD.
+// What the gameplay scenes hold around the player for saving, progress and the HUD.
 public abstract class ProgressTest : GameTest
 {
     protected ProgressTest(string scene = "City") : base(scene) { }

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: the season clock is read on each scene load and turns on the season's props.
+// The season clock is read on each scene load and turns on the season's props.
 public class SeasonTests : ProgressTest
 {
     static GameObject[] SeasonalProps()

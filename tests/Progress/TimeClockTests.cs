@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 7: the time clock clocks the player in before the shift and out after it.
+// The time clock clocks the player in before the shift and out after it.
 public class TimeClockTests : ProgressTest
 {
     public TimeClockTests() : base("BurgerFarm") { }

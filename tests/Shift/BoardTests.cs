@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: the daily infraction board, the older strike board and the bonus duties.
+// The daily infraction board, the older strike board and the bonus duties.
 public class BoardTests : RestaurantTest
 {
     dutyManagerScript duties;

@@ -3,7 +3,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: the customers of the restaurant and of the other places, and the doors they open.
+// The customers of the restaurant and of the other places, and the doors they open.
 public class CustomerTests : RestaurantTest
 {
     static Vector3 Heading(Component c) => c.GetComponent<NavMeshAgent>().destination;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: the drive-thru and the bagging stations.
+// The drive-thru and the bagging stations.
 public class DriveThruTests : RestaurantTest
 {
     driveThruControllerHandleScript Lever() => GameObject.Find("Handle").GetComponent<driveThruControllerHandleScript>();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: money on the counter: coins into the register, dollars from machines, valued things.
+// Money on the counter: coins into the register, dollars from machines, valued things.
 public class MoneyTests : RestaurantTest
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: the register screens, the order timers and the hand-over of the bag in the lobby.
+// The register screens, the order timers and the hand-over of the bag in the lobby.
 public class OrderTests : RestaurantTest
 {
     static string Shown(Component timer) => Get<TMPro.TextMeshProUGUI>(timer, "timerText").text;

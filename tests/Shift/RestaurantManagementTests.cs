@@ -6,7 +6,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9: the restaurant manager of namespace Restaurant: its queue, orders, customers and shutters.
+// The restaurant manager of namespace Restaurant: its queue, orders, customers and shutters.
 public class RestaurantManagementTests : RestaurantTest
 {
     restaurantManagement manager;

@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: the shift, from opening the restaurant to the end-of-day summary.
+// The shift, from opening the restaurant to the end-of-day summary.
 public class ShiftTests : RestaurantTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 9: the restaurant upgrade shop and what the upgrades change in the kitchen.
+// The restaurant upgrade shop and what the upgrades change in the kitchen.
 public class UpgradeTests : RestaurantTest
 {
     restaurantUpgradeSystem shop;

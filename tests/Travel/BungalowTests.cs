@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using UnityEngine.Video;
 using Xunit;
 
-// Issue 15: the bungalow, its phone calls and the nuke.
+// The bungalow, its phone calls and the nuke.
 public class BungalowTests : TravelTest
 {
     public BungalowTests() : base("Bungalow") { }

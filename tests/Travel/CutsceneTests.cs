@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 15: cutscenes and the story's sequences, up to the endings.
+// Cutscenes and the story's sequences, up to the endings.
 public class CutsceneTests : TravelTest
 {
     public CutsceneTests() : base("City") { }

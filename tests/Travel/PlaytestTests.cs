@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 15: the ends of the playtest builds.
+// The ends of the playtest builds.
 public class PlaytestTests : TravelTest
 {
     public PlaytestTests() : base("OoB_3") { }

@@ -6,7 +6,7 @@ using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 15: the simulation and reality, drink and sickness on the screen.
+// The simulation and reality, drink and sickness on the screen.
 public class RealityTests : TravelTest
 {
     public RealityTests() : base("BurgerFarm") { }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 15: doors and triggers that take the player to another scene.
+// Doors and triggers that take the player to another scene.
 public class SceneDoorTests : TravelTest
 {
     public SceneDoorTests() : base("Apartment") { }

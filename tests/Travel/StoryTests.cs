@@ -3,7 +3,7 @@ using UnityEngine.AI;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 15: the story's one-shot triggers and sequences.
+// The story's one-shot triggers and sequences.
 public class StoryTests : TravelTest
 {
     public StoryTests() : base("City") { }

@@ -1,4 +1,4 @@
-// Issue 15: what the story scenes hold for the player: the managers, the rig with the motor,
+// What the story scenes hold for the player: the managers, the rig with the motor,
 // controller and camera, the "PlayerCanvas" with the pause controller and the HUD, and the popup.
 using System.Collections.Generic;
 using System.Linq;

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Issue 15: the tutorial pop-ups, their triggers and the tutorial shift.
+// The tutorial pop-ups, their triggers and the tutorial shift.
 public class TutorialTests : TravelTest
 {
     public TutorialTests() : base("First Dream Tutorial") { }
