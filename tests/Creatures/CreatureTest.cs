@@ -57,7 +57,7 @@ public abstract class CreatureTest : GameTest
                 return go;
             }
             go.transform.SetParent(parent, false);
-            return type == typeof(Transform) ? go.transform : (object)Add(go, type);
+            return type == typeof(Transform) ? go.transform : Add(go, type);
         }
         return typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : Activator.CreateInstance(type, true);
     }

@@ -202,7 +202,7 @@ public class BodyTests : PlayerTest
     public void ATouchTakesSevenHealth(System.Type harm)
     {
         Player();
-        var zone = Wire((MonoBehaviour)new GameObject("Harm").AddComponent(harm));
+        var zone = Wire(new GameObject("Harm").AddComponent(harm));
         Host.Step();
         zone.SendMessage("OnTriggerEnter", Make<BoxCollider>("Crate"));
         Assert.Equal(7, Progress.health);
