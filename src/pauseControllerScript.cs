@@ -441,10 +441,10 @@ public class pauseControllerScript : MonoBehaviour
 			FileBasedPrefs.SetInt("Subtitles", 1);
 			// The subtitle system may not exist in the current scene; the pref is saved either way
 			// and is picked up later.
-			screenspaceSubtitleSystem instance = screenspaceSubtitleSystem.instance;
-			if (instance != null)
+			screenspaceSubtitleSystem subtitles = screenspaceSubtitleSystem.instance;
+			if (subtitles != null)
 			{
-				instance.InstantSubtitleToggle(visible: true);
+				subtitles.InstantSubtitleToggle(visible: true);
 			}
 			switch (progressManager.instance.language)
 			{
@@ -491,10 +491,10 @@ public class pauseControllerScript : MonoBehaviour
 			return;
 		}
 		FileBasedPrefs.SetInt("Subtitles", 0);
-		screenspaceSubtitleSystem instance2 = screenspaceSubtitleSystem.instance;
-		if (instance2 != null)
+		screenspaceSubtitleSystem subtitleSystem = screenspaceSubtitleSystem.instance;
+		if (subtitleSystem != null)
 		{
-			instance2.InstantSubtitleToggle(visible: false);
+			subtitleSystem.InstantSubtitleToggle(visible: false);
 		}
 		switch (progressManager.instance.language)
 		{
@@ -596,17 +596,17 @@ public class pauseControllerScript : MonoBehaviour
 	{
 		// The fields are looked up by name each time, so the named objects must exist and be
 		// active while the report panel is open.
-		string text = GameObject.Find("Report Text").GetComponent<TextMeshProUGUI>().text;
-		string text2 = GameObject.Find("Your Name Field").GetComponent<TextMeshProUGUI>().text;
-		string text3 = GameObject.Find("Your Email Field").GetComponent<TextMeshProUGUI>().text;
-		string text4 = "Bug Dog";
+		string reportText = GameObject.Find("Report Text").GetComponent<TextMeshProUGUI>().text;
+		string senderName = GameObject.Find("Your Name Field").GetComponent<TextMeshProUGUI>().text;
+		string senderEmail = GameObject.Find("Your Email Field").GetComponent<TextMeshProUGUI>().text;
+		string botName = "Bug Dog";
 		string profilePictureURL = "https://avatars.example/bugreport.jpg";
 		string webhookURL = "YOUR_DISCORD_WEBHOOK_URL";
-		if (text.Length >= 10)
+		if (reportText.Length >= 10)
 		{
 			// The message body adds the application version and basic hardware data: GPU name, GPU
 			// memory and CPU frequency.
-			Dishook.Send("I've got a new report! Sent from " + text2 + ", they state that: \n" + text + "\n\n Their response email is: " + text3 + "\n \n Here's some additional info: \nVersion: " + Application.version + "\n GPU: " + SystemInfo.graphicsDeviceName + "\n GPU MEM: " + SystemInfo.graphicsMemorySize + "\n CPU Mhz: " + SystemInfo.processorFrequency, text4, profilePictureURL, webhookURL);
+			Dishook.Send("I've got a new report! Sent from " + senderName + ", they state that: \n" + reportText + "\n\n Their response email is: " + senderEmail + "\n \n Here's some additional info: \nVersion: " + Application.version + "\n GPU: " + SystemInfo.graphicsDeviceName + "\n GPU MEM: " + SystemInfo.graphicsMemorySize + "\n CPU Mhz: " + SystemInfo.processorFrequency, botName, profilePictureURL, webhookURL);
 			GameObject.Find("Message Sent!").GetComponent<TextMeshProUGUI>().enabled = true;
 			// The name and email fields are cleared after sending; the report text is kept.
 			GameObject.Find("Your Name Field").GetComponent<TextMeshProUGUI>().text = "";
@@ -1526,13 +1526,12 @@ public class pauseControllerScript : MonoBehaviour
 	/// </summary>
 	public void ClosedCaptioningToggle(bool sel)
 	{
-		bool flag = true;
 		if (!sel)
 		{
 			FileBasedPrefs.SetInt("o_CC", 0);
 			GameObject.Find("Closed Captioning").GetComponent<TextMeshProUGUI>().text = "";
 		}
-		else if (sel == flag)
+		else if (sel)
 		{
 			FileBasedPrefs.SetInt("o_CC", 1);
 		}
@@ -1549,13 +1548,12 @@ public class pauseControllerScript : MonoBehaviour
 	/// </summary>
 	private void WriteValues(bool save)
 	{
-		bool flag = true;
 		// With save true, only resolution, quality and mouse sensitivity are written here.
 		// Volumes, inversion and other options are saved by their own handlers at the moment they
 		// change.
 		if (save)
 		{
-			if (save == flag)
+			if (save)
 			{
 				// Screen.currentResolution gives the monitor's mode, which can differ from the
 				// window size chosen through ChangeResolution.
@@ -1581,7 +1579,7 @@ public class pauseControllerScript : MonoBehaviour
 			ExampleCharacterCamera instance = ExampleCharacterCamera.instance;
 			// The camera may be absent in a scene such as the main menu, so sensitivity and
 			// inversion are applied only when it exists.
-			if ((bool)instance)
+			if (instance)
 			{
 				instance.RotationSpeed = FileBasedPrefs.GetFloat("o_mousesensitivity", 1.3f);
 				// CheckMouseInversion only turns inversion on. An axis that is already inverted
