@@ -338,8 +338,8 @@ public class progressManager : MonoBehaviour
 		{
 			// The backup is written from FileBasedPrefs' JSON form, not copied byte for byte from
 			// saveData.txt.
-			string val = FileBasedPrefs.GetSaveFileAsJson();
-			File.WriteAllText(Application.persistentDataPath + "/Backup/savebackup.txt", val);
+			string saveJson = FileBasedPrefs.GetSaveFileAsJson();
+			File.WriteAllText(Application.persistentDataPath + "/Backup/savebackup.txt", saveJson);
 		}
 	}
 
@@ -536,46 +536,46 @@ public class progressManager : MonoBehaviour
 
 	private void LoadInventory()
 	{
-		List<GameObject> list = new List<GameObject>();
-		// This makes list the same object as inventory, not a copy, so the Clear at the end
+		List<GameObject> carriedItems;
+		// This makes carriedItems the same object as inventory, not a copy, so the Clear at the end
 		// empties both.
-		list = inventory;
-		if (list.Count > 0)
+		carriedItems = inventory;
+		if (carriedItems.Count > 0)
 		{
-			GameObject gameObject = GameObject.Find("Equip Position");
-			playerHudScript component = GameObject.Find("Player HUD").GetComponent<playerHudScript>();
-			List<GameObject> list2 = new List<GameObject>();
-			list2 = GameObject.Find("Camera").GetComponent<newPlayerInteraction>().inventory;
-			foreach (GameObject item in list)
+			GameObject equipPosition = GameObject.Find("Equip Position");
+			playerHudScript playerHud = GameObject.Find("Player HUD").GetComponent<playerHudScript>();
+			List<GameObject> playerInventory;
+			playerInventory = GameObject.Find("Camera").GetComponent<newPlayerInteraction>().inventory;
+			foreach (GameObject item in carriedItems)
 			{
-				item.transform.parent = gameObject.transform.parent;
-				item.transform.position = gameObject.transform.position;
+				item.transform.parent = equipPosition.transform.parent;
+				item.transform.position = equipPosition.transform.position;
 				// Removing this component lets the item unload with the scene again, now that it
 				// belongs to the player's equip hierarchy.
 				UnityEngine.Object.Destroy(item.GetComponent<dontDestroyOnLoadTemp>());
-				list2.Add(item);
+				playerInventory.Add(item);
 				item.transform.rotation = Quaternion.identity;
 				// Deactivating each carried item here is what keeps it out of the
 				// FindGameObjectsWithTag search below, which returns only active objects, so only
 				// the scene's own copies get destroyed. Keep this before that search.
 				item.SetActive(false);
 			}
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Equippable");
-			foreach (GameObject gameObject2 in array)
+			GameObject[] equippables = GameObject.FindGameObjectsWithTag("Equippable");
+			foreach (GameObject equippable in equippables)
 			{
 				for (int j = 0; j < inventory.Count; j++)
 				{
 					// Matching is by object name only, so any scene object tagged Equippable with
 					// the same name as a carried item is removed.
-					if (gameObject2.transform.name == inventory[j].transform.name)
+					if (equippable.transform.name == inventory[j].transform.name)
 					{
-						UnityEngine.Object.Destroy(gameObject2.transform.gameObject);
+						UnityEngine.Object.Destroy(equippable.transform.gameObject);
 					}
 				}
 			}
 			for (int k = 0; k < inventory.Count; k++)
 			{
-				component.AddInventory();
+				playerHud.AddInventory();
 			}
 			// Clear only after both loops, since the duplicate check and the HUD count both read
 			// inventory.Count.
