@@ -20,23 +20,23 @@ public class grilltopScript : MonoBehaviour
 		this.grillOn = !this.grillOn;
 		if (this.grillOn && this.patty.Count > 0)
 		{
-			foreach (GameObject gameObject in this.patty)
+			foreach (GameObject meat in this.patty)
 			{
-				cook_BurgerScript component = gameObject.GetComponent<cook_BurgerScript>();
-				if (component != null)
+				cook_BurgerScript cook = meat.GetComponent<cook_BurgerScript>();
+				if (cook != null)
 				{
-					component.onCookSurface = true;
+					cook.onCookSurface = true;
 				}
 			}
 		}
 		if (!this.grillOn && this.patty.Count > 0)
 		{
-			foreach (GameObject gameObject2 in this.patty)
+			foreach (GameObject meat in this.patty)
 			{
-				cook_BurgerScript component2 = gameObject2.GetComponent<cook_BurgerScript>();
-				if (component2 != null)
+				cook_BurgerScript cook = meat.GetComponent<cook_BurgerScript>();
+				if (cook != null)
 				{
-					component2.onCookSurface = false;
+					cook.onCookSurface = false;
 				}
 			}
 		}
