@@ -17,15 +17,15 @@ public class ghostHappyAI : MonoBehaviour
 		this.agent = base.GetComponent<NavMeshAgent>();
 		base.StartCoroutine(this.RandomStoppage());
 		base.StartCoroutine(this.Flash());
-		foreach (POFXBase pofxbase in this.blur)
+		foreach (POFXBase blurEffect in this.blur)
 		{
-			pofxbase.enabled = false;
+			blurEffect.enabled = false;
 		}
-		int num = 0;
-		while (num < this.happyMesh.Length)
+		int i = 0;
+		while (i < this.happyMesh.Length)
 		{
-			this.happyMesh[num].enabled = false;
-			num++;
+			this.happyMesh[i].enabled = false;
+			i++;
 		}
 		// In endless mode the ghost is removed on its first frame.
 		if (FileBasedPrefs.GetInt("EndlessMode", 0) == 1)
@@ -104,29 +104,29 @@ public class ghostHappyAI : MonoBehaviour
 			yield return new WaitForSeconds(0.1f);
 			if (!this.agent.isStopped)
 			{
-				foreach (POFXBase pofxbase in this.blur)
+				foreach (POFXBase blurEffect in this.blur)
 				{
-					pofxbase.enabled = false;
+					blurEffect.enabled = false;
 				}
-				int num = 0;
-				while (num < this.happyMesh.Length)
+				int i = 0;
+				while (i < this.happyMesh.Length)
 				{
-					this.happyMesh[num].enabled = false;
-					num++;
+					this.happyMesh[i].enabled = false;
+					i++;
 				}
 				this.captrig.enabled = false;
 			}
 			if (this.agent.isStopped)
 			{
-				foreach (POFXBase pofxbase2 in this.blur)
+				foreach (POFXBase blurEffect in this.blur)
 				{
-					pofxbase2.enabled = true;
+					blurEffect.enabled = true;
 				}
-				int num2 = 0;
-				while (num2 < this.happyMesh.Length)
+				int i = 0;
+				while (i < this.happyMesh.Length)
 				{
-					this.happyMesh[num2].enabled = true;
-					num2++;
+					this.happyMesh[i].enabled = true;
+					i++;
 				}
 				this.captrig.enabled = true;
 			}
