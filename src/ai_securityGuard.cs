@@ -72,18 +72,18 @@ public class ai_securityGuard : aiBase
 
 	private void GenerateWaypoints()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Guard_Waypoints");
-		foreach (GameObject item in array)
+		GameObject[] routes = GameObject.FindGameObjectsWithTag("Guard_Waypoints");
+		foreach (GameObject route in routes)
 		{
-			patrolRoutes.Add(item);
+			patrolRoutes.Add(route);
 		}
 		// The int Range upper bound is exclusive; with no tagged routes, Count is 0 and the
 		// indexing below throws.
 		int index = UnityEngine.Random.Range(0, patrolRoutes.Count);
 		// The route's direct children become waypoints in hierarchy order.
-		foreach (Transform item2 in patrolRoutes[index].transform)
+		foreach (Transform waypoint in patrolRoutes[index].transform)
 		{
-			waypoints.Add(item2.gameObject);
+			waypoints.Add(waypoint.gameObject);
 		}
 	}
 }
