@@ -48,9 +48,9 @@ public class parkingGarageAI : MonoBehaviour
         // Destroy takes effect at the end of the frame, so transform.position is still valid for
         // the overlap below.
         Collider[] hitColliders = Physics.OverlapSphere(transform.position, 3.8f);
-        foreach (Collider collider1 in hitColliders)
+        foreach (Collider hit in hitColliders)
         {
-            RayfireRigid rigid = collider1.GetComponent<RayfireRigid>();
+            RayfireRigid rigid = hit.GetComponent<RayfireRigid>();
             if (rigid != null)
             {
                 // Objects on layer 29 are left out of the damage.
@@ -63,14 +63,14 @@ public class parkingGarageAI : MonoBehaviour
                         rigid.Demolish();
                 }
             }
-            Rigidbody rb = collider1.GetComponent<Rigidbody>();
+            Rigidbody rb = hit.GetComponent<Rigidbody>();
             if (rb != null)
             {
                 rb.AddExplosionForce(1500f, transform.position, 5);
             }
             // The player loses one health per collider named "Main Character" inside the 3.8
             // radius.
-            if(collider1.transform.name == "Main Character")
+            if(hit.transform.name == "Main Character")
             {
                 playerHudScript.instance.RemoveHealth(1, "normal");
             }
