@@ -134,19 +134,19 @@ public class bakedGoodsOvenScript : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        bakedGoodsScript component = other.transform.GetComponent<bakedGoodsScript>();
-        if (component != null)
+        bakedGoodsScript bakedGood = other.transform.GetComponent<bakedGoodsScript>();
+        if (bakedGood != null)
         {
-            items.Add(component);
+            items.Add(bakedGood);
         }
     }
 
     private void OnTriggerExit(Collider other)
     {
-        bakedGoodsScript component = other.transform.GetComponent<bakedGoodsScript>();
-        if (component != null)
+        bakedGoodsScript bakedGood = other.transform.GetComponent<bakedGoodsScript>();
+        if (bakedGood != null)
         {
-            items.Remove(component);
+            items.Remove(bakedGood);
         }
     }
 
