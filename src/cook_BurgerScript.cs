@@ -339,8 +339,8 @@ public class cook_BurgerScript : MonoBehaviour, ICrosshair
 
 	private void OnCollisionEnter(Collision col)
 	{
-		hotdog_WarmerScript component = col.transform.GetComponent<hotdog_WarmerScript>();
-		if (component != null && component.isHot)
+		hotdog_WarmerScript warmer = col.transform.GetComponent<hotdog_WarmerScript>();
+		if (warmer != null && warmer.isHot)
 		{
 			onHotdogSurface = true;
 		}
@@ -404,8 +404,8 @@ public class cook_BurgerScript : MonoBehaviour, ICrosshair
 			cookSound.Stop();
 			grease.Stop();
 		}
-		hotdog_WarmerScript component = col.transform.GetComponent<hotdog_WarmerScript>();
-		if (component != null && component.isHot)
+		hotdog_WarmerScript warmer = col.transform.GetComponent<hotdog_WarmerScript>();
+		if (warmer != null && warmer.isHot)
 		{
 			onHotdogSurface = false;
 		}
