@@ -38,9 +38,9 @@ public class stairBreakTrigger : MonoBehaviour
 		brokenStairs.SetActive(value: true);
 		breakSound.Play();
 		ParticleSystem[] array = smoke;
-		foreach (ParticleSystem obj in array)
+		foreach (ParticleSystem smokeEffect in array)
 		{
-			obj.Play();
+			smokeEffect.Play();
 		}
 		// Written before the trigger is destroyed, so later loads take the Start path.
 		FileBasedPrefs.SetInt(playerpref, 1);
