@@ -89,23 +89,23 @@ namespace GameManagement{
 
         public static void ContextHint(string text){
             // Shown through the same popup as ContextPopup, with no title and not kept in the notes.
-            NotificationManager not = GameObject.Find("Popup Notification").GetComponent<NotificationManager>();
-            not.title = "";
-            not.description = text;
-            not.UpdateUI();
-            not.OpenNotification();
+            NotificationManager popup = GameObject.Find("Popup Notification").GetComponent<NotificationManager>();
+            popup.title = "";
+            popup.description = text;
+            popup.UpdateUI();
+            popup.OpenNotification();
         }
 
         //---USED TO ADD NOTE/RECEIPT DATA TO THE NOTE PAD---//
         public static void ContextPopup(string title, string body){
             // GameObject.Find sees only active objects, so the popup object must be active or this
             // line throws.
-            NotificationManager not = GameObject.Find("Popup Notification").GetComponent<NotificationManager>();
-            not.title = title;
-            not.description = body;
-            not.UpdateUI();
-            not.OpenNotification();
-            not.GetComponent<AudioSource>().Play();
+            NotificationManager popup = GameObject.Find("Popup Notification").GetComponent<NotificationManager>();
+            popup.title = title;
+            popup.description = body;
+            popup.UpdateUI();
+            popup.OpenNotification();
+            popup.GetComponent<AudioSource>().Play();
             // This is a substring check: a body already contained anywhere in the notes, even
             // inside a longer note, is not added again.
             if(!progressManager.instance.notes.Contains(body))
