@@ -113,7 +113,7 @@ public class employeeManualScript : MonoBehaviour, ICrosshair, IUsable
 	{
 		if (usable)
 		{
-			if (Input.GetMouseButtonDown(1) || (bool)id.LeftBumper)
+			if (Input.GetMouseButtonDown(1) || id.LeftBumper)
 			{
 				if (playerHudScript.instance.isPlayingRecording || isBeingUsed)
 				{
