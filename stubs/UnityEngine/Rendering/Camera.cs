@@ -53,22 +53,12 @@ namespace UnityEngine
         // A box is out of view when all its corners lie outside one plane of the view frustum.
         bool Sees(Vector3[] worldCorners)
         {
-            Quaternion toView = Quaternion.Inverse(transform.rotation);
-            Vector3 eye = transform.position;
-            float tanY = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), tanX = tanY * aspect;
-            var outside = new bool[6] { true, true, true, true, true, true };
-            foreach (Vector3 w in worldCorners)
+            foreach (Plane plane in GeometryUtility.CalculateFrustumPlanes(this))
             {
-                Vector3 v = toView * (w - eye);
-                outside[0] &= v.z < nearClipPlane;
-                outside[1] &= v.z > farClipPlane;
-                outside[2] &= v.x > v.z * tanX;
-                outside[3] &= -v.x > v.z * tanX;
-                outside[4] &= v.y > v.z * tanY;
-                outside[5] &= -v.y > v.z * tanY;
+                bool outside = true;
+                foreach (Vector3 w in worldCorners) outside &= plane.GetDistanceToPoint(w) < 0f;
+                if (outside) return false;
             }
-            foreach (bool o in outside)
-                if (o) return false;
             return true;
         }
     }
