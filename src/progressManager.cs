@@ -536,16 +536,14 @@ public class progressManager : MonoBehaviour
 
 	private void LoadInventory()
 	{
-		List<GameObject> carriedItems;
 		// This makes carriedItems the same object as inventory, not a copy, so the Clear at the end
 		// empties both.
-		carriedItems = inventory;
+		List<GameObject> carriedItems = inventory;
 		if (carriedItems.Count > 0)
 		{
 			GameObject equipPosition = GameObject.Find("Equip Position");
 			playerHudScript playerHud = GameObject.Find("Player HUD").GetComponent<playerHudScript>();
-			List<GameObject> playerInventory;
-			playerInventory = GameObject.Find("Camera").GetComponent<newPlayerInteraction>().inventory;
+			List<GameObject> playerInventory = GameObject.Find("Camera").GetComponent<newPlayerInteraction>().inventory;
 			foreach (GameObject item in carriedItems)
 			{
 				item.transform.parent = equipPosition.transform.parent;
