@@ -286,9 +286,9 @@ public class assemblyBoardScript : MonoBehaviour
         // more to name it, and queues a single clear. The parts are read from the sandwich, as a
         // new build may already have cleared currentOrder.
         skipResult = true;
-        foreach (Transform go in currentFoodItem.transform)
+        foreach (Transform part in currentFoodItem.transform)
         {
-            CheckTypeSandwich(go.gameObject);
+            CheckTypeSandwich(part.gameObject);
         }
         skipResult = false;
         CheckTypeSandwich(currentFoodItem);
