@@ -182,6 +182,15 @@ public class BodyTests : PlayerTest
         }
     }
 
+    void Touch(GameObject surface, Collider other, float seconds)
+    {
+        for (float t = 0f; t < seconds; t += Host.FrameTime)
+        {
+            Host.Collide(surface, other, Vector3.zero, Vector3.zero, "OnCollisionStay");
+            Host.Step();
+        }
+    }
+
     [Fact]
     public void AKillZoneTakesAllHealthAndTheGameIsOver()
     {
@@ -227,11 +236,7 @@ public class BodyTests : PlayerTest
         Assert.Equal(4, Progress.health);
         zone.SendMessage("OnTriggerExit", body);
 
-        for (float t = 0f; t < 1.05f; t += Host.FrameTime)
-        {
-            Host.Collide(surface.gameObject, body, Vector3.zero, Vector3.zero, "OnCollisionStay");
-            Host.Step();
-        }
+        Touch(surface.gameObject, body, 1.05f);
         Assert.Equal(3, Progress.health);
         Clean();
     }
@@ -248,11 +253,7 @@ public class BodyTests : PlayerTest
         Assert.Equal(6, Progress.health);
         zone.SendMessage("OnTriggerExit", body);
 
-        for (float t = 0f; t < 2f; t += Host.FrameTime)
-        {
-            Host.Collide(surface.gameObject, body, Vector3.zero, Vector3.zero, "OnCollisionStay");
-            Host.Step();
-        }
+        Touch(surface.gameObject, body, 2f);
         Assert.Equal(5, Progress.health);
         Clean();
     }
