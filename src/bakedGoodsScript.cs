@@ -44,8 +44,8 @@ public class bakedGoodsScript : MonoBehaviour
         {
             mat2 = GetComponentInChildren<SkinnedMeshRenderer>();
         }
-        // Read only once at Start, so an upgrade bought later does not speed up items that already
-        // exist.
+        // Read at Start; the oven hands over its own flag when a bake starts, so an upgrade bought
+        // later also speeds up items that already exist.
         if (FileBasedPrefs.GetInt("upgrade_oven1", 0) == 1)
         {
             upgrade1 = true;

@@ -69,6 +69,18 @@ public class OvenTests : KitchenTest
     }
 
     [Fact]
+    public void AnOvenUpgradeBoughtDuringPlayAlsoBakesItemsThatAlreadyExist()
+    {
+        Kitchen();
+        var cookie = InTheOven("Cookie(Clone)");
+        oven.SetUpgrade();
+        button.Interact();
+        Host.Seconds(15.1f);
+        Assert.Equal((true, false, true), Front());
+        Assert.Equal(Baked.cooked, cookie.levels);
+    }
+
+    [Fact]
     public void AnEmptyOvenSaysSo()
     {
         Kitchen();
