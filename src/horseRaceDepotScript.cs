@@ -187,9 +187,9 @@ public class horseRaceDepotScript : MonoBehaviour
 					this.raceTime -= Time.deltaTime;
 					for (int x = 0; x < 4; x++)
 					{
-						// Each frame every icon moves speed/2 units, so at 0.65 the icon moves
-						// 0.325 per frame; distance depends on frame rate.
-						this.horseIconGameObjects[x].transform.localPosition += new Vector3(this.horseBrains[x].speed / 2f, 0f, 0f);
+						// Every icon moves speed*30 units per second, the old step of speed/2 per
+						// frame at 60 fps, so the distance does not depend on frame rate.
+						this.horseIconGameObjects[x].transform.localPosition += new Vector3(this.horseBrains[x].speed * 30f * Time.deltaTime, 0f, 0f);
 					}
 				}
 				if (this.raceTime <= 0f)

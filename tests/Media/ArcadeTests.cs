@@ -88,6 +88,22 @@ public class ArcadeTests : MediaTest
     }
 
     [Fact]
+    public void TheHorsesRunAsFarAtThirtyAsAtAHundredAndTwentyFramesASecond()
+    {
+        HorseRace();
+        var horse = GameObject.Find("Horse 1").GetComponent<horseScript>();
+        foreach (float frame in new[] { 1f / 30f, 1f / 120f })
+        {
+            Progress.currency = 10;
+            Press<horseRace_select>();
+            while (!screens[2].activeSelf) Engine.Frame(frame);
+            // 15 s at 60 frames a second of speed/2 a frame.
+            Assert.InRange(icons[0].transform.localPosition.x / horse.speed, 449f, 452f);
+            Host.Seconds(5f);
+        }
+    }
+
+    [Fact]
     public void TheArrowsWrapThroughTheFourHorses()
     {
         HorseRace();
