@@ -302,8 +302,8 @@ public class stereoSystemScript : MonoBehaviour, IInteractive
     }
 
     /// <summary>
-    /// Pauses rather than stops, yet the elapsed counter is reset, so after resuming the next track
-    /// can begin before the current one finishes.
+    /// Pauses rather than stops and keeps the elapsed counter, so after resuming the next track
+    /// begins when the current one finishes.
     /// </summary>
     public void StopButton()
     {
@@ -319,7 +319,6 @@ public class stereoSystemScript : MonoBehaviour, IInteractive
                 source.clip = stereoSounds[0];
                 source.Stop();
                 source.Play();
-                currentSongTime = 0;
             }
         }
     }

@@ -99,6 +99,19 @@ public class StereoTests : MediaTest
     }
 
     [Fact]
+    public void AfterAPauseTheNextTrackStartsWhenTheResumedOneEnds()
+    {
+        Host.Step();
+        Insert(ThreeSongCd());
+        Host.Seconds(20f);
+        Press<stereoStopButton>();
+        Host.Seconds(5f);
+        Press<stereoPlayButton>();
+        Host.Seconds(40.1f);
+        Assert.True(Playing("Two"));
+    }
+
+    [Fact]
     public void OnlyOneCdGoesInAndOtherThingsBounceOff()
     {
         Host.Step();
