@@ -137,27 +137,25 @@ public class oldWarehouseAI : MonoBehaviour
                 // would each deal damage.
                 playerHudScript.instance.RemoveHealth(1, "normal");
             }
+        }
 
-            // This bookkeeping runs once per collider found, so the minion count may drop more
-            // than once per blast.
-            if (!parkingLot)
+        if (!parkingLot)
+        {
+            // These scenes are skipped; the catch also ignores a missing or failing
+            // antagonist.
+            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "BurgerFarm" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "Sewers")
             {
-                // These scenes are skipped; the catch also ignores a missing or failing
-                // antagonist.
-                if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "BurgerFarm" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "Sewers")
+                try
                 {
-                    try
+                    if (demonicPeteyAI.instance.totalMinions > 0)
                     {
-                        if (demonicPeteyAI.instance.totalMinions > 0)
-                        {
-                            demonicPeteyAI.instance.totalMinions--;
-                        }
+                        demonicPeteyAI.instance.totalMinions--;
+                    }
 
-                        demonicPeteyAI.instance.customers.Remove(gameObject);
-                    }
-                    catch
-                    {
-                    }
+                    demonicPeteyAI.instance.customers.Remove(gameObject);
+                }
+                catch
+                {
                 }
             }
         }

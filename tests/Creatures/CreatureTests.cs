@@ -179,6 +179,24 @@ public class CreatureTests : CreatureTest
     }
 
     [Fact]
+    public void AWarehouseMinionsBlastTakesItOffPeteysCountOnce()
+    {
+        Host.Reset("OoB_2");
+        Scene();
+        var minion = Spawned<oldWarehouseAI>("AI/Old Warehouse AI", new Vector3(0, 0, -20));
+        var petey = new GameObject("Demonic Petey").AddComponent<demonicPeteyAI>();
+        petey.enabled = false;
+        petey.totalMinions = 5;
+        petey.customers = new[] { minion.gameObject }.ToList();
+        for (int i = 0; i < 3; i++) new GameObject("Crate", typeof(BoxCollider)).transform.position = new Vector3(i, 0, -19);
+        Host.Step();
+        minion.SelfDestruct();
+        Host.Step();
+        Assert.Equal(4, petey.totalMinions);
+        Assert.Empty(petey.customers);
+    }
+
+    [Fact]
     public void AParkingGarageMinionsBlastSparesThePlayerOutOfReach()
     {
         Scene();
