@@ -883,9 +883,7 @@ public class newPlayerInteraction : MonoBehaviour
                         }
 
                         // In the Apartment scene a thrown item is registered with the savable item
-                        // manager. The one exception is an armed burger bomb: the method returns
-                        // before the item is removed from the inventory, so that item stays in the
-                        // list.
+                        // manager, except an armed burger bomb, which is about to explode.
                         if (SceneManager.GetActiveScene().name == "Apartment")
                         {
                             // Any exception from the manager lookup is swallowed, so a failure
@@ -896,11 +894,7 @@ public class newPlayerInteraction : MonoBehaviour
 
                                 if (b != null)
                                 {
-                                    if (b.armed)
-                                    {
-                                        return;
-                                    }
-                                    else
+                                    if (!b.armed)
                                     {
                                         newSavableItemManagerScript.instance.AddItemToManager(currentItem);
                                     }

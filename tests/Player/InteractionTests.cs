@@ -218,6 +218,30 @@ public class ApartmentHandsTests : PlayerTest
     }
 
     [Fact]
+    public void AnArmedBombThrownLeavesTheHandsUnsavedAndTheNextBombIsSaved()
+    {
+        new GameObject("Saved Item Container");
+        var saved = new GameObject("Savable Item Manager").AddComponent<newSavableItemManagerScript>();
+        Player();
+        GameObject Bomb() => Object.Instantiate(Resources.Load<GameObject>("Crafted Items/Burger Bomb"));
+        GameObject safe = Bomb(), armed = Bomb();
+        Host.Step();
+        Hands.ForceEquip(safe);
+        Hands.ForceEquip(armed);
+        Host.Seconds(0.5f);
+        armed.GetComponent<burgerBombScript>().armed = true;
+        Key(KeybindingActions.Throw);
+        Assert.Equal(new[] { safe }, Hands.inventory);
+        Assert.Equal(1, Hud.inventoryCount);
+        Assert.Empty(saved.savedItems);
+
+        Host.Seconds(0.5f);
+        Key(KeybindingActions.Throw);
+        Assert.Equal(new[] { safe }, saved.savedItems);
+        Clean();
+    }
+
+    [Fact]
     public void TheModdedHandsPickUpInteractAndMarkAThrownItemForTheAutoSave()
     {
         Player(modded: true);
