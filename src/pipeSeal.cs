@@ -14,9 +14,10 @@ public class pipeSeal : MonoBehaviour
 
     public List<int> incorrectAnswers;
     public List<int> totalOptions;
-    // Start is called before the first frame update
-    void Awake()
+    // Runs on every activation, so a sequence shown again after a restart gets fresh gauges.
+    void OnEnable()
     {
+        totalOptions.Clear();
         UnityEngine.Random.seed = DateTime.Now.Millisecond;
         pipeSeq = GetComponentInParent<pipeSequenceScript>();
 

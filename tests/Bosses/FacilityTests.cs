@@ -541,4 +541,27 @@ public class FacilityTests : BossTest
         Assert.True(Get<GameObject>(t, "winScreen").activeSelf);
         NoErrors();
     }
+
+    [Fact]
+    public void AfterFailingSequenceTwoTheRestartShowsSequenceOneItsOwnFreshGauges()
+    {
+        Player();
+        var t = Terminal();
+        Host.Step();
+        Press<pipeSequence_Select>(t);
+        // The seals seed the random numbers from the clock's milliseconds; let some pass so that
+        // sequence two gets other gauges than sequence one.
+        System.Threading.Thread.Sleep(2);
+        Answer(t, right: true);
+        Answer(t, right: false);
+        Host.Seconds(4.1f);
+
+        Press<pipeSequence_Select>(t);
+        var seal = Get<GameObject>(t, "sequence1").GetComponent<pipeSeal>();
+        Assert.Equal($"GAUGE (1): Flow Diameter {seal.pipe1} mm \nGAUGE (2): Flow Diameter {seal.pipe2} mm \n", t.problem.text);
+        Answer(t, right: true);
+        Assert.True(Get<GameObject>(t, "sequence2").activeSelf);
+        Assert.Equal(pipeSequenceScript.States.game, t.states);
+        NoErrors();
+    }
 }
