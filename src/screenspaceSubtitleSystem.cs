@@ -19,8 +19,7 @@ public class screenspaceSubtitleSystem : MonoBehaviour
     public static screenspaceSubtitleSystem instance;
 
     /// <summary>
-    /// True while a card is playing. It stays true after StopSubtitles, because the coroutine never
-    /// reaches its reset.
+    /// True while a card is playing; StopSubtitles resets it.
     /// </summary>
     public bool isBeingUsed;
 
@@ -76,8 +75,8 @@ public class screenspaceSubtitleSystem : MonoBehaviour
             subtitleText.enabled = false;
         }
 
-        // Only the latest coroutine is kept. Starting a new card while another is playing leaves
-        // both writing to the label, and StopSubtitles can stop only the newer one.
+        // A card still playing is stopped, so only the new card writes to the label.
+        if (subss != null) StopCoroutine(subss);
         subss = StartCoroutine(Subs(sub));
     }
 
@@ -88,7 +87,9 @@ public class screenspaceSubtitleSystem : MonoBehaviour
 
     public void StopSubtitles()
     {
-        StopCoroutine(subss);
+        if (subss != null) StopCoroutine(subss);
+        subtitleText.text = "";
+        isBeingUsed = false;
     }
 
     /// <summary>

@@ -47,7 +47,7 @@ public class SubtitleTests : MenuTest
     }
 
     [Fact]
-    public void WithSubtitlesOffNothingShowsUntilToggledAndStoppingHoldsTheLine()
+    public void WithSubtitlesOffNothingShowsUntilToggledAndStoppingClearsTheLine()
     {
         screenspaceSubtitleSystem system = Subtitles();
         system.StartSubtitle(Card(new[] { "Hello?", "Anyone there?" }, 1f));
@@ -57,8 +57,25 @@ public class SubtitleTests : MenuTest
         Assert.True(text.enabled);
         system.StopSubtitles();
         Host.Seconds(2f);
-        Assert.Equal("Hello?", text.text);
+        Assert.Equal("", text.text);
+        Assert.False(system.isBeingUsed);
+    }
+
+    [Fact]
+    public void ACardStartedMidCardReplacesTheOneStillPlaying()
+    {
+        FileBasedPrefs.SetInt("Subtitles", 1);
+        screenspaceSubtitleSystem system = Subtitles();
+        system.StartSubtitle(Card(new[] { "Is this thing on?", "Hello?" }, 1f));
+        Host.Seconds(0.5f);
+        system.StartSubtitle(Card(new[] { "Order up!" }, 3f));
+
+        Host.Seconds(2f);
+        Assert.Equal("Order up!", text.text);
         Assert.True(system.isBeingUsed);
+        Host.Seconds(1.1f);
+        Assert.Equal("", text.text);
+        Assert.False(system.isBeingUsed);
     }
 
     [Theory]
