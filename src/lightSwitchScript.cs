@@ -25,14 +25,12 @@ public class lightSwitchScript : MonoBehaviour, ICrosshair, IInteractive
         interactionTimerMem = 1f;
         interactionTimer = interactionTimerMem;
         source = GetComponentInChildren<AudioSource>();
+        canBeUsed = true;
         if(startOn)
         {
-            // Runs before canBeUsed is set, so startOn only works if canBeUsed is already true in
-            // the inspector; otherwise it shows the hint popup.
+            // canBeUsed is set first, so the start-on press is never refused with the hint popup.
             Interact();
         }
-
-        canBeUsed = true;
     }
 
     // Update is called once per frame

@@ -61,6 +61,20 @@ public class LightTests : LockTest
         Assert.False(light.lightsEnabled);
     }
 
+    [Fact]
+    public void ASwitchSetToStartOnLightsItsFixturesAtStart()
+    {
+        Game();
+        lightFixtureScript a = Fixture("Lamp A"), b = Fixture("Lamp B");
+        lightSwitchScript light = Switch(a, b);
+        light.startOn = true;
+        Host.Seconds(1.5f);
+
+        Assert.True(Lit(a) && Lit(b));
+        Assert.True(light.lightsEnabled && light.GetComponent<Animator>().GetBool("Toggle"));
+        Assert.False(Shown(Note).open);
+    }
+
     [Theory]
     [InlineData("English", "Lights", "It won't budge! Use your flashlight")]
     [InlineData("Korean", "조명", "꿈쩍도 안 합니다! 손전등을 사용하세요.")]
