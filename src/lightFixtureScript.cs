@@ -67,6 +67,7 @@ public class lightFixtureScript : MonoBehaviour
 
     public void KillLighting()
     {
+        isOn = false;
         StopAllCoroutines();
         lightsOn.SetActive(false);
         lightsOff.SetActive(true);

@@ -134,6 +134,8 @@ public class lightSwitchScript : MonoBehaviour, ICrosshair, IInteractive
     /// </summary>
     public void KillLights(bool mode)
     {
+        lightsEnabled = false;
+        anim.SetBool("Toggle", false);
         if(mode == true)
         {
             canBeUsed = false;

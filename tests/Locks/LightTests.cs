@@ -107,9 +107,11 @@ public class LightTests : LockTest
         light.KillLights(false);
         Assert.True(Dark(lamp));
         light.Interact();
+        Host.Seconds(1f);
 
         Assert.False(Shown(Note).open);
-        Assert.False(light.GetComponent<Animator>().GetBool("Toggle"));
+        Assert.True(Lit(lamp));
+        Assert.True(light.lightsEnabled && light.GetComponent<Animator>().GetBool("Toggle"));
     }
 
     [Fact]
