@@ -166,7 +166,7 @@ public class bakedGoodsOvenScript : MonoBehaviour
         foreach (bakedGoodsScript bakedGoodsScript in items)
         {
             bakedGoodsScript.GetComponent<bakedGoodsScript>().isBaking = true;
-            bakedGoodsScript.GetComponent<bakedGoodsScript>().upgrade1 = upgrade1;
+            bakedGoodsScript.upgrade1 = upgrade1;
         }
         // 31 s at 1x gains 31, and 15 s at 3x gains 45, so either wait passes the item's 30-point
         // cooked threshold.
